@@ -1,0 +1,89 @@
+// The host's commands (shared/DESIGN.md, "The host"): each is followed by one frame of the engine stand-in.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Gra
+{
+    public static class Host
+    {
+        /// <summary>Registers the scenes and loads scene 0, as the player does at its start.</summary>
+        public static void Start()
+        {
+            Sceny.Zarejestruj();
+            Silnik.ZaladujTeraz(0);
+        }
+
+        static float Liczba(string s) => float.Parse(s.Replace(',', '.'), CultureInfo.InvariantCulture);
+
+        static T Kontrolka<T>(string nazwa) where T : Component
+        {
+            var k = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == nazwa);
+            if (k == null) throw new ArgumentException("nie widać: " + nazwa);
+            return k;
+        }
+
+        /// <summary>Runs one command line and returns what it prints.</summary>
+        public static string Wykonaj(string linia)
+        {
+            var czesci = linia.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (czesci.Length == 0) return "";
+            int klatki = 1;
+            try
+            {
+                switch (czesci[0])
+                {
+                    case "klik":
+                        var przycisk = Kontrolka<Button>(czesci[1]);
+                        if (!przycisk.Dostepny) return "nieaktywny: " + czesci[1] + "\n";
+                        przycisk.onClick.Invoke();
+                        break;
+                    case "mysz": Silnik.Kliknij(Liczba(czesci[1]), Liczba(czesci[2])); break;
+                    case "nad": Silnik.Najedz(Liczba(czesci[1]), Liczba(czesci[2])); break;
+                    case "klawisz":
+                        foreach (var k in linia.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1))
+                            Input.Wcisnij(Enum.Parse<KeyCode>(k));
+                        break;
+                    case "wpisz": Kontrolka<InputField>(czesci[1]).text = czesci.Length > 2 ? czesci[2] : ""; break;
+                    case "suwak": Kontrolka<Slider>(czesci[1]).value = Liczba(czesci[2]); break;
+                    case "wybierz": Kontrolka<Dropdown>(czesci[1]).value = int.Parse(czesci[2]); break;
+                    case "przelacz": var t = Kontrolka<Toggle>(czesci[1]); t.isOn = !t.isOn; break;
+                    case "klatki": klatki = int.Parse(czesci[1]); break;
+                    case "ekran": return Ekran();
+                    case "koniec": Silnik.zakonczono = true; return "";
+                    default: return "nieznane polecenie: " + czesci[0] + "\n";
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+            {
+                return (e.Message.StartsWith("nie widać") ? e.Message : "złe polecenie: " + linia) + "\n";
+            }
+            for (int i = 0; i < klatki && !Silnik.zakonczono; i++) Silnik.Klatka();
+            return "";
+        }
+
+        /// <summary>What the screen shows: the active texts, the buttons that can be clicked, the named map objects.</summary>
+        public static string Ekran()
+        {
+            var sb = new StringBuilder();
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>())
+                if (t.enabled && t.text.Length > 0) sb.Append(t.name).Append(": ").Append(t.text).Append('\n');
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
+                if (t.enabled && t.text.Length > 0) sb.Append(t.name).Append(": ").Append(t.text).Append('\n');
+            var przyciski = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.Dostepny).Select(b => b.name).ToArray();
+            if (przyciski.Length > 0) sb.Append("przyciski: ").Append(string.Join(", ", przyciski)).Append('\n');
+            foreach (var o in Sceny.ObiektyMapy())
+            {
+                var p = o.transform.position;
+                sb.Append(o.name).Append(" @ ").Append(p.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(' ')
+                  .Append(p.y.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
+            }
+            return sb.ToString();
+        }
+    }
+}
