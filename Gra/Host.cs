@@ -17,6 +17,7 @@ namespace Gra
         {
             Sceny.Zarejestruj();
             Silnik.ZaladujTeraz(0);
+            Silnik.Klatka();
         }
 
         static float Liczba(string s) => float.Parse(s.Replace(',', '.'), CultureInfo.InvariantCulture);
@@ -75,6 +76,10 @@ namespace Gra
                 if (t.enabled && t.text.Length > 0) sb.Append(t.name).Append(": ").Append(t.text).Append('\n');
             foreach (var t in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
                 if (t.enabled && t.text.Length > 0) sb.Append(t.name).Append(": ").Append(t.text).Append('\n');
+            foreach (var s in UnityEngine.Object.FindObjectsOfType<Slider>()) sb.Append(s.name).Append(" = ").Append(s.value.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<Toggle>()) sb.Append(t.name).Append(t.isOn ? " [x]\n" : " [ ]\n");
+            foreach (var d in UnityEngine.Object.FindObjectsOfType<Dropdown>()) sb.Append(d.name).Append(" = ").Append(d.value).Append('\n');
+            foreach (var p in UnityEngine.Object.FindObjectsOfType<InputField>()) sb.Append(p.name).Append(" = \"").Append(p.text).Append("\"\n");
             var przyciski = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.Dostepny).Select(b => b.name).ToArray();
             if (przyciski.Length > 0) sb.Append("przyciski: ").Append(string.Join(", ", przyciski)).Append('\n');
             foreach (var o in Sceny.ObiektyMapy())

@@ -1,10 +1,175 @@
-// Scene 0: the main menu and every object that the scripts reach before a map is loaded.
+// Scene 0: the main menu, and every object that the scripts reach before a map is loaded. In the game these
+// are the DontDestroy objects (doWłączenia): [0] the managers with the capitals, the trees and the camera,
+// hidden in the menu; [1] the options screen; [2] the music. They live on across the scene loads.
 using UnityEngine;
+using UnityEngine.UI;
+using static Gra.Budowa;
 
 namespace Gra
 {
     public static class ScenaMenu
     {
-        public static void Buduj() { }
+        /// <summary>The missions: three trainings (their names are their scenes' names), five chapters, one duel.</summary>
+        public static readonly (string nazwa, string opis, string[] cele)[] Treningi =
+        {
+            ("Podstawy", "Poznaj mapę: ruszaj armią, zbieraj surowce i zakończ turę.", new[] { "Przesuń armię", "Zbierz surowce", "Zakończ turę" }),
+            ("Oblezenie", "Rozbuduj stolicę i pokonaj neutralne armie wokół niej.", new[] { "Zbuduj budynek w stolicy", "Pokonaj neutralną armię" }),
+            ("Zwiad", "Przejmij wioski i odkryj mapę zasłoniętą mgłą wojny.", new[] { "Przejmij wioskę", "Odkryj mapę", "Przetrwaj pięć tur" }),
+        };
+        public static readonly (string nazwa, string opis, int scena)[] Rozdzialy =
+        {
+            ("Leśna świątynia", "Rozdział I: wyprawa do świątyni w sercu lasu.", 9),
+            ("Drzwi do starego lasu", "Rozdział II: przejście przez granicę starego lasu.", 10),
+            ("Pierwsze polowanie", "Rozdział III: łowy na bestie z głębin puszczy.", 11),
+            ("Stała wizja", "Rozdział IV: wizja, która nie daje spokoju.", 12),
+            ("Ostatnia bitwa", "Rozdział V: rozstrzygnięcie wojny o chwałę.", 13),
+        };
+        public static readonly (string nazwa, string opis, int scena, int gracze) Pojedynek =
+            ("Dwie doliny", "Dwóch graczy przy jednym komputerze walczy o dwie doliny.", 4, 2);
+
+        public static EkranStartowy ekran;
+        /// <summary>The map's own interface (the HUD): hidden until Rozpoczecie shows it at the map's start.</summary>
+        public static GameObject hud;
+
+        public static void Buduj()
+        {
+            // the DontDestroy roots first: their Start must run before EkranStartowy.Start hides doWłączenia[0]
+            var gra = Nowy<DontDestroy>("Gra");
+            var opcje = Nowy<DontDestroy>("Opcje");
+            var muzykaRoot = Nowy<DontDestroy>("Muzyka");
+            ekran = Nowy<EkranStartowy>("EkranStartowy");
+            Misje(ekran);
+            Wypelnij(ekran);
+
+            var muzyka = Nowy<MusicManadzer>("MusicManadzer", muzykaRoot);
+            muzyka.muzyka = new AudioSource[5];
+            for (int i = 0; i < 5; i++) muzyka.muzyka[i] = Nowy<AudioSource>("Muzyka.playlista[" + i + "]", muzykaRoot);
+            muzyka.efektyDzwiekowe = new AudioSource[8];
+            for (int i = 0; i < 8; i++) muzyka.efektyDzwiekowe[i] = Nowy<AudioSource>("Muzyka.efekt[" + i + "]", muzykaRoot);
+            muzyka.mnoznikGlosnosci = 1;
+
+            var mm = Nowy<MovementManager>("MovementManager", gra);
+            var tag = Nowy<TurnAndGame>("TurnAndGame", gra);
+            var start = Nowy<Rozpoczecie>("Rozpoczecie", gra);
+            var drzewka = Nowy<Drzewka>("Drzewka", gra);
+            var walka = Nowy<ManadzerWalki>("ManadzerWalki", gra);
+            var kamera = Nowy<KameraControl>("Kamera", gra);
+            kamera.gameObject.AddComponent<Camera>();
+            kamera.tag = "MainCamera";
+            kamera.transform.position = new Vector3(0, 0, -10);
+            kamera.speed = 8;
+            kamera.blokadaRuchu = true;
+            kamera.movMan = mm;
+            kamera.start = start;
+            mm.faktycznaKamera = kamera.GetComponent<Camera>();
+            mm.manadzerTury = tag;
+            mm.muzyka = muzyka;
+            mm.speed = 4;
+            mm.mnoznikSpeedu = 1;
+            tag.movMan = mm;
+            tag.start = start;
+            tag.muzyka = muzyka;
+            tag.manadzerWalki = walka;
+            tag.wszystkieStolice = new Stolica[2];
+            for (int i = 0; i < 2; i++) tag.wszystkieStolice[i] = Nowy<Stolica>("Stolica" + i, gra);
+            start.kamera = kamera;
+            start.movMan = mm;
+            start.manadzerTury = tag;
+            start.stolica = tag.wszystkieStolice;
+            drzewka.manadzerTury = tag;
+            hud = Obiekt("HUD", gra, aktywny: false);
+            mm.UI = start.UI = new[] { hud };
+            Wypelnij(mm, ("goracePrzyciski", 6), ("wielkosc", 6), ("kolor", 6), ("armieGracza", 6), ("portretyArmii", 5), ("przedziałyArmii", 5),
+                     ("armiaAtakujaca", 5), ("armiaBroniaca", 5), ("liczebnikAtak", 5), ("liczebnikObrona", 5));
+            Wypelnij(tag, ("gracze", 2), ("sumyZasobow", 2), ("sumyJednostek", 2), ("wygraneBitwy", 2), ("nazwy", 2), ("zasoby", 2),
+                     ("jednostki", 2), ("bitwy", 2), ("poziom", 2), ("ktoWygral", 2), ("wprowadzenieFrakcji", 3));
+            Wypelnij(start, ("punktStolicy", 2));
+            Wypelnij(drzewka);
+            Wypelnij(walka);
+            foreach (var s in tag.wszystkieStolice) Wypelnij(s);
+
+            var menu = Nowy<Menu>("Menu", opcje);
+            menu.muzyka = muzyka;
+            menu.poruszanie = mm;
+            menu.walka = walka;
+            menu.UI = mm.UI;
+            menu.UIWalki = mm.UIwalki;
+            Pole<GameObject>(menu, "menuScreen", menu, aktywny: false);
+            foreach (var pole in new[] { "zamknij", "wyjscZGry", "Dzwiek", "predkosc", "czat", "tutorial", "wielkoscInterfacu" })
+                Pole<Component>(menu, pole, menu.menuScreen.transform);
+            Pole<GameObject>(menu, "zapisy", menu, aktywny: false);
+            Wypelnij(menu);
+            menu.wielkoscInterfacu.minValue = 0.5f;
+            menu.wielkoscInterfacu.maxValue = 2f;
+            menu.wielkoscInterfacu.value = 1f;
+            menu.panelDoPisania.SetActive(false);
+
+            ekran.doWłączenia = new[] { gra, opcje, muzykaRoot };
+            ekran.kamera = kamera;
+            ekran.movMan = mm;
+            ekran.start = start;
+            ekran.poczatek = start;
+            ekran.muzyka = muzyka;
+            ekran.drzewka = drzewka;
+            ekran.Canvas = opcje.gameObject;
+            ekran.Menu = menu.menuScreen;
+        }
+
+        static void Misje(EkranStartowy e)
+        {
+            var pierwsza = Pole<GameObject>(e, "pierwszaWarstwa", e);
+            var druga = Pole<GameObject>(e, "drugaWarstwa", e, aktywny: false);
+            var wyborMisji = Pole<GameObject>(e, "wyborMisji", e, aktywny: false);
+            var rozdzialy = Pole<GameObject>(e, "wybórRozdziału", e, aktywny: false);
+            var mapy = Pole<GameObject>(e, "wybórMapy", e, aktywny: false);
+            var zmiany = Pole<GameObject>(e, "listaZmian", e, aktywny: false);
+            var tworcy = Pole<Image>(e, "credits", e, aktywny: false);
+            foreach (var p in new[] { "graj", "quit", "menuButton", "patchNoty", "tworcy" }) Pole<Button>(e, p, pierwsza);
+            foreach (var p in new[] { "trening", "opowiesc", "pojedynkek", "tutorial", "wrocGraj" }) Pole<Button>(e, p, druga);
+            foreach (var p in new[] { "przyciskGo", "wrocTrening", "opisMisji", "nazwaMisji", "speedRunLadderboard", "laaderboard" }) Pole<Component>(e, p, wyborMisji);
+            foreach (var p in new[] { "goOpowiesc", "wrocOpowiesc", "opisRozdzialu", "nazwaRozdzialu" }) Pole<Component>(e, p, rozdzialy);
+            foreach (var p in new[] { "goPojedynek", "wrocPojedynek", "opisMapy", "nazwaMapy" }) Pole<Component>(e, p, mapy);
+            Pole<Button>(e, "zamknijPatch", zmiany);
+            Nowy<Text>("EkranStartowy.listaZmian.tekst", zmiany).text = "Zmiany: gra działa w konsoli; sceny budowane w kodzie.";
+            Nowy<Text>("EkranStartowy.credits.tekst", tworcy).text = "Twórcy: zespół Conflict for Glory 2.";
+            Nowy<Text>("EkranStartowy.speedRunLadderboard.tekst", e.speedRunLadderboard).text = "Ranking speedrunów: brak wpisów.";
+            Nowy<Text>("EkranStartowy.laaderboard.tekst", e.laaderboard).text = "Ranking: brak wpisów.";
+
+            e.misjeTreningowe = new Button[3];
+            e.celeMisji = new Text[3];
+            e.treningi = new Misja[3];
+            for (int i = 0; i < 3; i++)
+            {
+                Pole<Button>(e, "misjeTreningowe", wyborMisji, i);
+                Pole<Text>(e, "celeMisji", wyborMisji, i);
+                var m = e.treningi[i] = Nowy<Misja>(Treningi[i].nazwa, e);
+                m.opis = Treningi[i].opis;
+                m.cele = Treningi[i].cele;
+                m.liczbaGraczy = 1;
+                m.numerSceny = i + 1;
+            }
+            e.rozdziały = new Button[5];
+            e.opowiescPierwsza = new Misja[5];
+            for (int i = 0; i < 5; i++)
+            {
+                Pole<Button>(e, "rozdziały", rozdzialy, i);
+                var m = e.opowiescPierwsza[i] = Nowy<Misja>(Rozdzialy[i].nazwa, e);
+                m.opis = Rozdzialy[i].opis;
+                m.numerSceny = Rozdzialy[i].scena;
+                m.liczbaGraczy = 1;
+                m.cele = new string[0];
+            }
+            e.pojedynek = new Button[1];
+            Pole<Button>(e, "pojedynek", mapy, 0);
+            var d = Nowy<Misja>(Pojedynek.nazwa, e);
+            d.opis = Pojedynek.opis;
+            d.numerSceny = Pojedynek.scena;
+            d.liczbaGraczy = Pojedynek.gracze;
+            d.cele = new string[0];
+            e.pojedynki = new[] { d };
+            e.wyborFrakcji = new Dropdown[2];
+            e.wyboryKolorow = new GameObject[2];
+            for (int i = 0; i < 2; i++) { Pole<Dropdown>(e, "wyborFrakcji", mapy, i); Pole<GameObject>(e, "wyboryKolorow", mapy, i); }
+        }
     }
 }

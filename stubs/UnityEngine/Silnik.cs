@@ -31,6 +31,7 @@ namespace UnityEngine
         public static Action<string> brakSceny = n => Debug.Log("Scena " + n + " nie ma jeszcze budowniczego.");
         /// <summary>Every exception that a callback threw, in order.</summary>
         public static readonly List<Exception> wyjatki = new List<Exception>();
+        static readonly HashSet<string> wypisane = new HashSet<string>();
         public static bool zakonczono;
 
         /// <summary>Runs one frame: Awake, Start, triggers, mouse, Update, LateUpdate, destruction, scene load.</summary>
@@ -59,9 +60,9 @@ namespace UnityEngine
         {
             foreach (var g in obiekty) { g.zniszczony = true; foreach (var k in g.komponenty) k.zniszczony = true; }
             obiekty.Clear(); zachowania.Clear(); zderzacze.Clear(); doZniszczenia.Clear(); styki.Clear(); wyjsciaOdlozone.Clear();
-            budowniczowie.Clear(); nazwyScen.Clear(); wyjatki.Clear();
+            budowniczowie.Clear(); nazwyScen.Clear(); wyjatki.Clear(); wypisane.Clear();
             scenaDoZaladowania = null; klikniecie = null; podMysza = null; biezacaScena = 0; zakonczono = false;
-            Time.frameCount = 0; Time.time = 0;
+            Time.frameCount = 0; Time.time = 0; Input.Wyczysc();
         }
 
         internal static void Obudz()
@@ -114,7 +115,9 @@ namespace UnityEngine
             {
                 var w = e.InnerException ?? e;
                 wyjatki.Add(w);
-                Console.WriteLine(w.GetType().Name + ": " + w.Message + " (" + m.GetType().Name + "." + nazwa + ")\n" + w.StackTrace);
+                var slad = string.Join("\n", (w.StackTrace ?? "").Split('\n').Where(l => !l.Contains(" System.")));
+                if (wypisane.Add(w.GetType().Name + m.GetType().Name + nazwa + slad))
+                    Console.WriteLine(w.GetType().Name + ": " + w.Message + " (" + m.GetType().Name + "." + nazwa + ")\n" + slad);
             }
         }
 

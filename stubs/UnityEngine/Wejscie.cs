@@ -22,6 +22,7 @@ namespace UnityEngine
 
         /// <summary>The host holds this key in the next frame; it is released in the frame after.</summary>
         public static void Wcisnij(KeyCode k) => nastepne.Add(k);
+        internal static void Wyczysc() { nastepne.Clear(); trzymane.Clear(); poprzednie.Clear(); mousePosition = Vector3.zero; }
         internal static void NowaKlatka()
         {
             poprzednie = trzymane;
@@ -29,7 +30,8 @@ namespace UnityEngine
             nastepne = new HashSet<KeyCode>();
         }
         public static bool GetKey(KeyCode k) => trzymane.Contains(k);
-        public static bool GetKeyDown(KeyCode k) => trzymane.Contains(k) && !poprzednie.Contains(k);
+        /// <summary>Each press that the host makes is a new press, even if the key was held in the frame before.</summary>
+        public static bool GetKeyDown(KeyCode k) => trzymane.Contains(k);
         public static bool GetKeyUp(KeyCode k) => poprzednie.Contains(k) && !trzymane.Contains(k);
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static float GetAxisRaw(string os)
