@@ -32,7 +32,7 @@ namespace Gra
         {
             var go = Obiekt(nazwa, rodzic);
             if (typ == typeof(GameObject)) return go;
-            if (typ == typeof(Button)) go.AddComponent<Image>();
+            if (typ == typeof(Button)) { go.AddComponent<Image>(); Obiekt(nazwa + ".napis", go).AddComponent<Text>(); }
             if (typ == typeof(Slider)) { var s = go.AddComponent<Slider>(); s.maxValue = 1; return s; }
             return go.AddComponent(typ);
         }
@@ -52,7 +52,10 @@ namespace Gra
 
         /// <summary>Fills every unassigned serialised field as the editor leaves it: strings empty, arrays with the
         /// given lengths (else empty), serialisable classes new, UI fields with fresh children named OWNER.field.</summary>
-        public static T Wypelnij<T>(T m, params (string pole, int dlugosc)[] dlugosci) where T : Component
+        public static T Wypelnij<T>(T m, params (string pole, int dlugosc)[] dlugosci) where T : Component => WypelnijPod(m, m, dlugosci);
+
+        /// <summary>Wypelnij, with the fresh UI children placed under another parent (a panel).</summary>
+        public static T WypelnijPod<T>(T m, UnityEngine.Object rodzicUI, params (string pole, int dlugosc)[] dlugosci) where T : Component
         {
             foreach (var f in m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
@@ -70,11 +73,11 @@ namespace Gra
                     if (typyUI.Contains(el))
                         for (int i = 0; i < a.Length; i++)
                             if (a.GetValue(i) == null || (a.GetValue(i) is UnityEngine.Object o && !o))
-                                a.SetValue(UI(el, m.name + "." + f.Name + "[" + i + "]", m), i);
+                                a.SetValue(UI(el, m.name + "." + f.Name + "[" + i + "]", rodzicUI), i);
                     if (el == typeof(string)) for (int i = 0; i < a.Length; i++) if (a.GetValue(i) == null) a.SetValue("", i);
                     continue;
                 }
-                if (typyUI.Contains(typ)) { if (v == null || !(UnityEngine.Object)v) f.SetValue(m, UI(typ, m.name + "." + f.Name, m)); continue; }
+                if (typyUI.Contains(typ)) { if (v == null || !(UnityEngine.Object)v) f.SetValue(m, UI(typ, m.name + "." + f.Name, rodzicUI)); continue; }
                 if (v == null && !typeof(UnityEngine.Object).IsAssignableFrom(typ) && typ.IsClass && typ.IsDefined(typeof(SerializableAttribute), false))
                     f.SetValue(m, Activator.CreateInstance(typ));
             }

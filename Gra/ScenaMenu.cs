@@ -30,6 +30,55 @@ namespace Gra
         public static EkranStartowy ekran;
         /// <summary>The map's own interface (the HUD): hidden until Rozpoczecie shows it at the map's start.</summary>
         public static GameObject hud;
+        public static Typy typyGraczy, typyNeutralne;
+        public static Armia armiaZero;
+        public static PanelArmii panelArmii;
+        public static SzkieletBohater szkielet;
+
+        /// <summary>TurnAndGame's panels: the turn start, the faction intro, the victory and the score screens; the rest in the HUD.</summary>
+        static void Tura(TurnAndGame tag, GameObject gra)
+        {
+            var poczatek = Pole<GameObject>(tag, "poczatekTury", gra, aktywny: false);
+            foreach (var p in new[] { "poczatekTuryOk", "poczatekTuryTura", "poczatekTuryGracz", "poczatekTuryPrzychod" }) Pole<Component>(tag, p, poczatek);
+            var wprowadzenie = Pole<GameObject>(tag, "wprowadzenie", gra, aktywny: false);
+            Pole<Button>(tag, "koniecWprowadzenia", wprowadzenie);
+            Pole<Text>(tag, "tytul", wprowadzenie);
+            tag.wprowadzenieFrakcji = new Text[3];
+            var opisy = new[] { "Ludzie: złoto, podatki i wolny rynek.", "Mroczni: dusze poległych i przymus.", "Las: ekosystem i rosnące drzewa." };
+            for (int i = 0; i < 3; i++) Pole<Text>(tag, "wprowadzenieFrakcji", wprowadzenie, i).text = opisy[i];
+            var zwyciestwo = Pole<GameObject>(tag, "victoryScreen", gra, aktywny: false);
+            zwyciestwo.AddComponent<Image>();
+            Pole<Text>(tag, "victorytext", zwyciestwo);
+            Pole<Button>(tag, "okWynik", zwyciestwo);
+            var wyniki = Pole<GameObject>(tag, "scoreScreeeen", gra, aktywny: false);
+            foreach (var p in new[] { "nazwy", "zasoby", "jednostki", "bitwy", "poziom", "ktoWygral" })
+            {
+                tag.GetType().GetField(p).SetValue(tag, new Text[2]);
+                for (int i = 0; i < 2; i++) Pole<Text>(tag, p, wyniki, i);
+            }
+            WypelnijPod(tag, hud, ("gracze", 2), ("sumyZasobow", 2), ("sumyJednostek", 2), ("wygraneBitwy", 2));
+        }
+
+        /// <summary>MovementManager's interface: the army buttons and the capital key in the HUD, the army status and the encounter panels.</summary>
+        static void Ruch(MovementManager mm, Rozpoczecie start, PanelArmii panelArmii)
+        {
+            var status = Pole<GameObject>(mm, "statusArmii", hud, aktywny: false);
+            var spotkanie = Pole<GameObject>(mm, "panelSpotkania", hud, aktywny: false);
+            Pole<GameObject>(mm, "czat", hud, aktywny: false).AddComponent<InputField>();
+            foreach (var p in new[] { "anuluj", "doBoju" }) Pole<Button>(mm, p, spotkanie);
+            foreach (var (pole, rodzic) in new[] { ("portretyArmii", status), ("przedziałyArmii", status), ("armiaAtakujaca", spotkanie),
+                                                   ("armiaBroniaca", spotkanie), ("liczebnikAtak", spotkanie), ("liczebnikObrona", spotkanie) })
+            {
+                var f = mm.GetType().GetField(pole);
+                f.SetValue(mm, System.Array.CreateInstance(f.FieldType.GetElementType(), 5));
+                for (int i = 0; i < 5; i++) Pole<Component>(mm, pole, rodzic, i);
+            }
+            mm.UIwalki = Obiekt("UIWalki", start.gameObject.transform.parent, aktywny: false);
+            mm.goButton = Nowy<PrzyciskDoBoju>("PrzyciskDoBoju", start.gameObject.transform.parent);
+            WypelnijPod(mm.goButton, mm.UIwalki, ("stronaAtakujaca", 5), ("stronaBroniaca", 5));
+            mm.interfejs = new[] { panelArmii.Interfays, spotkanie };
+            WypelnijPod(mm, hud, ("goracePrzyciski", 6), ("wielkosc", 6), ("kolor", 6), ("armieGracza", 6));
+        }
 
         public static void Buduj()
         {
@@ -61,32 +110,72 @@ namespace Gra
             kamera.blokadaRuchu = true;
             kamera.movMan = mm;
             kamera.start = start;
+            hud = Obiekt("HUD", gra, aktywny: false);
+            typyGraczy = Jednostki.Typy("TypyGraczy", gra, false);
+            typyNeutralne = Jednostki.Typy("TypyNeutralne", gra, true);
+            typyGraczy.manadzerTury = typyNeutralne.manadzerTury = tag;
+            armiaZero = Nowy<Armia>("ArmiaZero", gra);
+            armiaZero.neutral = true;
+            armiaZero.jednostki = new OddziałJednostek[5];
+            for (int j = 0; j < 5; j++) { var o = armiaZero.jednostki[j] = Nowy<OddziałJednostek>("Oddzial" + j, armiaZero); o.typy = typyGraczy; o.typZero = o.typ = typyGraczy.typZero; Wypelnij(o); }
+            armiaZero.wizja = Nowy<Wizja>("Wizja", armiaZero);
+
             mm.faktycznaKamera = kamera.GetComponent<Camera>();
             mm.manadzerTury = tag;
             mm.muzyka = muzyka;
             mm.speed = 4;
             mm.mnoznikSpeedu = 1;
+            mm.UI = start.UI = new[] { hud };
             tag.movMan = mm;
             tag.start = start;
             tag.muzyka = muzyka;
             tag.manadzerWalki = walka;
-            tag.wszystkieStolice = new Stolica[2];
-            for (int i = 0; i < 2; i++) tag.wszystkieStolice[i] = Nowy<Stolica>("Stolica" + i, gra);
+            tag.tpy = typyGraczy;
+            tag.neutrale = typyNeutralne;
+            tag.przegrana = new Color(0.6f, 0.1f, 0.1f);
+            tag.wygrana = new Color(0.1f, 0.6f, 0.1f);
             start.kamera = kamera;
             start.movMan = mm;
             start.manadzerTury = tag;
-            start.stolica = tag.wszystkieStolice;
+            start.netural = typyNeutralne;
             drzewka.manadzerTury = tag;
-            hud = Obiekt("HUD", gra, aktywny: false);
-            mm.UI = start.UI = new[] { hud };
-            Wypelnij(mm, ("goracePrzyciski", 6), ("wielkosc", 6), ("kolor", 6), ("armieGracza", 6), ("portretyArmii", 5), ("przedziałyArmii", 5),
-                     ("armiaAtakujaca", 5), ("armiaBroniaca", 5), ("liczebnikAtak", 5), ("liczebnikObrona", 5));
-            Wypelnij(tag, ("gracze", 2), ("sumyZasobow", 2), ("sumyJednostek", 2), ("wygraneBitwy", 2), ("nazwy", 2), ("zasoby", 2),
-                     ("jednostki", 2), ("bitwy", 2), ("poziom", 2), ("ktoWygral", 2), ("wprowadzenieFrakcji", 3));
+
+            panelArmii = Nowy<PanelArmii>("PanelArmii", hud);
+            panelArmii.movMan = mm;
+            panelArmii.muzyka = muzyka;
+            panelArmii.armiaZero = panelArmii.zaznaczonaArmia = armiaZero;
+            var interfays = Pole<GameObject>(panelArmii, "Interfays", hud, aktywny: false);
+            Pole<GameObject>(panelArmii, "panelDzielenia", interfays, aktywny: false);
+            foreach (var p in new[] { "plus", "minus", "potwierdzenie", "pasek", "jeden", "dwa" }) Pole<Component>(panelArmii, p, panelArmii.panelDzielenia);
+            WypelnijPod(panelArmii, interfays, ("oddzial", 5), ("przyklad", 5), ("opisOddzialu", 5));
+            armiaZero.interfejs = panelArmii;
+            armiaZero.interfejsArmii = panelArmii.Interfays;
+            armiaZero.wpisywanieNazwy = panelArmii.wpisywanie;
+            Wypelnij(armiaZero);
+
+            szkielet = Nowy<SzkieletBohater>("SzkieletBohater", gra);
+            Pole<GameObject>(szkielet, "panelUmiejetnosci", hud, aktywny: false);
+            foreach (var p in new[] { "plusAtak", "plusObrona", "plusZarzadzanie", "plusInteligencja" }) Pole<Button>(szkielet, p, szkielet.panelUmiejetnosci);
+            Wypelnij(szkielet);
+            var wskazowki = Nowy<Tutorial>("Tutorial", hud);
+            wskazowki.manadzerTury = tag;
+            Pole<GameObject>(wskazowki, "okienko", hud, aktywny: false);
+            Pole<Text>(wskazowki, "tresc", wskazowki.okienko);
+            tag.cele = Nowy<Objetctives>("Cele", hud);
+            Pole<GameObject>(tag.cele, "ekranZwyciestwa", hud, aktywny: false);
+            Wypelnij(tag.cele);
+
+            Tura(tag, gra.gameObject);
+            Ruch(mm, start, panelArmii);
+            tag.wszystkieStolice = new Stolica[2];
+            var strefy = new StrefaStolicy[2];
+            for (int i = 0; i < 2; i++) { tag.wszystkieStolice[i] = Stolice.Stolica(i, gra.gameObject, tag); strefy[i] = tag.wszystkieStolice[i].strefa; }
+            start.stolica = tag.wszystkieStolice;
+            start.strefa = strefy;
             Wypelnij(start, ("punktStolicy", 2));
-            Wypelnij(drzewka);
-            Wypelnij(walka);
-            foreach (var s in tag.wszystkieStolice) Wypelnij(s);
+            start.poczatekTury = tag.poczatekTury;
+            Drzewa.Buduj(drzewka, tag, 2);
+            WypelnijPod(walka, mm.UIwalki);
 
             var menu = Nowy<Menu>("Menu", opcje);
             menu.muzyka = muzyka;

@@ -11,12 +11,25 @@ namespace Gra
         {
             Silnik.Wyczysc();
             Silnik.budowniczowie[0] = ScenaMenu.Buduj;
+            for (int i = 0; i < 3; i++)
+            {
+                var mapa = new Mapa { nazwa = ScenaMenu.Treningi[i].nazwa };
+                Silnik.nazwyScen[mapa.nazwa] = i + 1;
+                Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
+            }
+            var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true };
+            Silnik.nazwyScen[pojedynek.nazwa] = ScenaMenu.Pojedynek.scena;
+            Silnik.budowniczowie[ScenaMenu.Pojedynek.scena] = () => ScenaMapy.Buduj(pojedynek);
         }
 
         /// <summary>The named map objects that the screen shows with their positions.</summary>
         public static IEnumerable<GameObject> ObiektyMapy()
         {
-            yield break;
+            var kamera = Camera.main;
+            foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
+                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka)
+                    && (kamera == null || m.transform.position.z > kamera.transform.position.z))
+                    yield return m.gameObject;
         }
     }
 }

@@ -113,9 +113,10 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var wynik = new List<T>();
+            // the object itself is searched whatever its state; a child only if it is active itself
             void Zbierz(GameObject g)
             {
-                if (!includeInactive && !g.activeInHierarchy) return;
+                if (!includeInactive && g != this && !g.activeSelf) return;
                 wynik.AddRange(g.GetComponents<T>());
                 foreach (var d in g.transform.dzieci) Zbierz(d.gameObject);
             }

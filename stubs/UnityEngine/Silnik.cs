@@ -116,8 +116,8 @@ namespace UnityEngine
                 var w = e.InnerException ?? e;
                 wyjatki.Add(w);
                 var slad = string.Join("\n", (w.StackTrace ?? "").Split('\n').Where(l => !l.Contains(" System.")));
-                if (wypisane.Add(w.GetType().Name + m.GetType().Name + nazwa + slad))
-                    Console.WriteLine(w.GetType().Name + ": " + w.Message + " (" + m.GetType().Name + "." + nazwa + ")\n" + slad);
+                var naglowek = w.GetType().Name + ": " + w.Message + " (" + m.GetType().Name + "." + nazwa + ")";
+                Console.WriteLine(wypisane.Add(naglowek + slad) ? naglowek + "\n" + slad : naglowek);
             }
         }
 
@@ -326,11 +326,17 @@ namespace UnityEngine
             Input.mousePosition = kam != null ? kam.WorldToScreenPoint(new Vector3(x, y, 0)) : new Vector3(x, y, 0);
         }
 
+        /// <summary>The object that the mouse reaches at a world point: the camera's event mask and the Ignore Raycast
+        /// layer (2) leave colliders out; then the nearest to the camera, the one drawn on top, the last created.</summary>
         public static GameObject ObiektPod(float x, float y)
         {
             var p = new Vector2(x, y);
-            return zderzacze.Where(c => !c.zniszczony && c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.JestZasobem && c.OverlapPoint(p))
-                .OrderBy(c => c.transform.position.z).ThenByDescending(c => c.id).Select(c => c.gameObject).FirstOrDefault();
+            var kam = Camera.main;
+            int maska = kam != null ? kam.eventMask : -1;
+            return zderzacze.Where(c => !c.zniszczony && c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.JestZasobem
+                                        && c.gameObject.layer != 2 && (maska & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(p))
+                .OrderBy(c => c.transform.position.z).ThenByDescending(c => c.GetComponent<SpriteRenderer>()?.sortingOrder ?? 0)
+                .ThenByDescending(c => c.id).Select(c => c.gameObject).FirstOrDefault();
         }
 
         static void Mysz()

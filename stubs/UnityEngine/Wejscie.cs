@@ -52,6 +52,8 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
+        /// <summary>The layers whose colliders get mouse events.</summary>
+        public int eventMask = -1;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera") && c.enabled);
         float NaPiksel => Screen.height / (2f * orthographicSize);
         public Vector3 ScreenToWorldPoint(Vector3 p)

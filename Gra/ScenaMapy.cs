@@ -1,0 +1,187 @@
+// The map scenes: the trainings and the duel. One builder serves them all; the maps differ in their parts.
+// The players' objects (MenadzerGracza with its hero and six armies), the map's corners, the capitals' places,
+// the choices panel (Wybory), the fog and the tile prefabs live here; the managers come from scene 0.
+using UnityEngine;
+using UnityEngine.UI;
+using static Gra.Budowa;
+
+namespace Gra
+{
+    public class Mapa
+    {
+        public string nazwa;
+        public int gracze = 1;
+        public bool pvp;
+        public Vector2 maks = new Vector2(16, 12);
+        public Vector3[] stolice = { new Vector3(3.5f, 3.5f, 0), new Vector3(12.5f, 8.5f, 0) };
+    }
+
+    public static class ScenaMapy
+    {
+        /// <summary>The tile, fog and marker prefabs (assets: outside every scene, cloned by Instantiate).</summary>
+        static GameObject kratka, cegielka, znacznik;
+
+        static GameObject Prefabrykaty()
+        {
+            if (kratka) return kratka;
+            znacznik = new GameObject("Znacznik") { prefab = true };
+            znacznik.AddComponent<Znacznik>();
+            znacznik.AddComponent<SpriteRenderer>();
+            znacznik.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+            znacznik.layer = 2;
+
+            kratka = new GameObject("Kratka") { prefab = true };
+            var k = kratka.AddComponent<KratkaTerenu>();
+            kratka.AddComponent<SpriteRenderer>();
+            kratka.AddComponent<BoxCollider2D>();
+            k.Znacznik = znacznik;
+            k.kolorek = new Color(0.6f, 1f, 0.6f);
+            k.kolerekDwa = Color.white;
+
+            cegielka = new GameObject("Mgla") { prefab = true };
+            var c = cegielka.AddComponent<Ciegiełka>();
+            cegielka.AddComponent<SpriteRenderer>().color = new Color(0, 0, 0, 1);
+            cegielka.AddComponent<BoxCollider2D>().size = new Vector2(0.9f, 0.9f);
+            c.widziMnie = new bool[2];
+            c.widzialMnie = new bool[2];
+            c.ostatnioWidziany = new[] { -5, -5 };
+            return kratka;
+        }
+
+        public static void Buduj(Mapa mapa)
+        {
+            Prefabrykaty();
+            var tag = Object.FindObjectOfType<TurnAndGame>();
+            var mm = tag.movMan;
+            mm.kratka = kratka;
+            mm.znacznik = znacznik;
+
+            Nowy<KrańceMapy>("KraniecMin").transform.position = Vector3.zero;
+            var max = Nowy<KrańceMapy>("KraniecMax");
+            max.maks = true;
+            max.transform.position = new Vector3(mapa.maks.x, mapa.maks.y, 0);
+            mm.fog = Nowy<MgłaWojny>("MglaWojny");
+            mm.fog.cegiełka = cegielka;
+            mm.faktycznaKamera.eventMask = ~(1 << 8);
+
+            var wybory = Wybory(mapa, tag);
+            for (int g = 0; g < mapa.gracze; g++)
+            {
+                var miejsce = Nowy<MiejsceStolicy>("MiejsceStolicy" + g);
+                miejsce.numerGracza = g;
+                miejsce.transform.position = mapa.stolice[g];
+                Gracz(g, mapa, tag);
+            }
+            var ziemia = Nowy<SprowadzNaZiemie>("SprowadzNaZiemie");
+            ziemia.spadaj = tag.wszystkieStolice[0].gameObject;
+        }
+
+        static Wybory Wybory(Mapa mapa, TurnAndGame tag)
+        {
+            int n = mapa.gracze;
+            var w = Nowy<Wybory>("Wybory");
+            w.liczbaGraczy = n;
+            w.PvP = mapa.pvp;
+            w.kolorGraca = new Color[n];
+            w.nazwaGraca = new string[n];
+            var rasa = Pole<GameObject>(w, "Rasa", w);
+            var trudnosc = Pole<GameObject>(w, "poziomTrudnosci", w);
+            var nazwaIKolor = Pole<GameObject>(w, "nazwaIKolor", w);
+            w.wyborFrakcji = new Dropdown[n];
+            w.nazwa = new InputField[n];
+            w.red = new Slider[n]; w.green = new Slider[n]; w.blue = new Slider[n];
+            w.próbnik = new Image[n];
+            var kolory = new[] { new Color(0.2f, 0.4f, 1f), new Color(1f, 0.2f, 0.2f) };
+            for (int g = 0; g < n; g++)
+            {
+                Pole<Dropdown>(w, "wyborFrakcji", rasa, g).options.AddRange(new[] { new Dropdown.OptionData("Ludzie"), new Dropdown.OptionData("Mroczni"), new Dropdown.OptionData("Las") });
+                Pole<InputField>(w, "nazwa", nazwaIKolor, g);
+                Pole<Slider>(w, "red", nazwaIKolor, g).value = kolory[g].r;
+                Pole<Slider>(w, "green", nazwaIKolor, g).value = kolory[g].g;
+                Pole<Slider>(w, "blue", nazwaIKolor, g).value = kolory[g].b;
+                Pole<Image>(w, "próbnik", nazwaIKolor, g);
+            }
+            var t = Pole<Dropdown>(w, "wyborTrudnosci", trudnosc);
+            t.options.AddRange(new[] { new Dropdown.OptionData("Łatwy"), new Dropdown.OptionData("Normalny"), new Dropdown.OptionData("Trudny") });
+            t.value = 1;
+            return w;
+        }
+
+        static void Gracz(int g, Mapa mapa, TurnAndGame tag)
+        {
+            var typy = ScenaMenu.typyGraczy;
+            var panelArmii = ScenaMenu.panelArmii;
+            var mg = Nowy<MenadzerGracza>("Gracz" + g);
+            mg.transform.position = mapa.stolice[g] + new Vector3(0, 1, 0);
+            mg.numerGracza = g;
+            mg.startowe = 20;
+            mg.zaopatrzenieStolicy = 30;
+            mg.złoto = 2000;
+            mg.drewno = 10;
+            mg.zelazo = 10;
+            mg.typy = typy;
+            mg.stolicaGracza = tag.wszystkieStolice[g];
+            var bohater = Nowy<Bohater>("Bohater" + g, mg);
+            bohater.mojGracz = mg;
+            bohater.poziom = 1;
+            var szkielet = ScenaMenu.szkielet;
+            bohater.atakText = szkielet.atak;
+            bohater.obronaText = szkielet.obrona;
+            bohater.zarzadzanieText = szkielet.zarzadzanie;
+            bohater.inteligencjaText = szkielet.inteligencja;
+            bohater.panelDodania = szkielet.panelUmiejetnosci;
+            bohater.plusAtak = szkielet.plusAtak;
+            bohater.plusObrona = szkielet.plusObrona;
+            bohater.plusZarzadzanie = szkielet.plusZarzadzanie;
+            bohater.plusInteligencja = szkielet.plusInteligencja;
+            bohater.xpbar = szkielet.xpBar;
+            Wypelnij(bohater);
+            mg.mojBohater = bohater;
+            mg.armieGracza = new Armia[6];
+            for (int a = 0; a < 6; a++)
+            {
+                var armia = Nowy<Armia>("Armia" + g + "." + a, mg);
+                armia.transform.position = mg.transform.position;
+                armia.tag = "Armia";
+                armia.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 5;
+                armia.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+                armia.gameObject.AddComponent<KolizjaArmii>().mojaArmia = armia;
+                var interakcja = Obiekt("Interakcja", armia);
+                interakcja.tag = "Interakcja";
+                interakcja.layer = 2;
+                interakcja.AddComponent<CircleCollider2D>().radius = 0.75f;
+                armia.wizja = Nowy<Wizja>("Wizja", armia);
+                armia.wizja.tag = "Wizja";
+                armia.wizja.gameObject.layer = 2;
+                armia.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 3f;
+                armia.wizja.numerGracza = g;
+                armia.oznaczenie = Obiekt("Oznaczenie", armia);
+                armia.maxPoints = 6;
+                armia.movementPoints = 6;
+                armia.aktywnosc = a == 0;
+                armia.nazwaArmii = "Armia " + (a + 1);
+                armia.typy = typy;
+                armia.interfejs = panelArmii;
+                armia.interfejsArmii = panelArmii.Interfays;
+                armia.wpisywanieNazwy = panelArmii.wpisywanie;
+                armia.jednostki = new OddziałJednostek[5];
+                for (int j = 0; j < 5; j++)
+                {
+                    var o = armia.jednostki[j] = Nowy<OddziałJednostek>("Oddzial" + j, armia);
+                    o.typy = typy;
+                    o.typZero = typy.typZero;
+                    o.typ = typy.typZero;
+                    o.bonusyDoStatystyk = new int[5];
+                    o.zasieg = Nowy<ZasięgAtaku>("Zasieg", o);
+                    o.zasieg.mojaJednostka = o;
+                    o.mojeUczestnictwo = armia;
+                    Wypelnij(o.zasieg);
+                    Wypelnij(o);
+                }
+                Wypelnij(armia);
+                mg.armieGracza[a] = armia;
+            }
+            Wypelnij(mg);
+        }
+    }
+}
