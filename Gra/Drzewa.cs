@@ -1,5 +1,5 @@
-// The skill trees (Drzewka): one tree of each faction for every player, under the Drzewka object. Each tree's
-// interface stands in its faction's panel, which the tree buttons open.
+// The skill trees (Drzewka): one tree of each faction for every player, each with its interface, in its
+// faction's panel under the Drzewka object; the tree buttons open the panels.
 using UnityEngine;
 using UnityEngine.UI;
 using static Gra.Budowa;
@@ -29,30 +29,30 @@ namespace Gra
                 l.podatkowanie = Nowy<OnePerTurn>("Podatkowanie", l);
                 l.callToArms = Nowy<OnePerTurn>("PospoliteRuszenie", l);
                 l.donation = Nowy<OnePerTurn>("Darowizna", l);
-                WypelnijPod(l, d.PanelLudzie, ("mozliwosci", 5));
+                Wypelnij(l, ("mozliwosci", 5));
                 var m = d.mroczniDrzewo[g] = Drzewo<DrzewkoMroczni>("DrzewkoMroczni" + g, d, d.PanelMroczni, 23, g);
                 m.manadzerTury = tag;
                 m.numerGracza = g;
                 m.panel = ScenaMenu.panelArmii;
-                WypelnijPod(m, d.PanelMroczni);
+                Wypelnij(m);
                 var s = d.lasDrzewo[g] = Drzewo<DrzewkoLas>("DrzewkoLas" + g, d, d.PanelLas, 24, g);
                 s.manadzerTury = tag;
                 s.numerGracza = g;
                 s.panel = m.panel;
                 s.odjeteKoszty = new int[4];
                 s.bonusAdaptacyjny = new int[3];
-                WypelnijPod(s, d.PanelLas);
+                Wypelnij(s);
             }
         }
 
         static T Drzewo<T>(string nazwa, Drzewka d, GameObject panel, int umiejetnosci, int g) where T : MonoBehaviour
         {
-            var t = Nowy<T>(nazwa, d);
+            var t = Nowy<T>(nazwa, panel);
             var f = typeof(T).GetField("umiejetnosci");
             var u = new Umiejetnosc[umiejetnosci];
-            for (int i = 0; i < umiejetnosci; i++) u[i] = Umiejetnosc(nazwa + ".umiejetnosci[" + i + "]", panel, d);
+            for (int i = 0; i < umiejetnosci; i++) u[i] = Umiejetnosc(nazwa + ".umiejetnosci[" + i + "]", t.gameObject, d);
             f.SetValue(t, u);
-            typeof(T).GetField("bazowo").SetValue(t, Umiejetnosc(nazwa + ".bazowo", panel, d));
+            typeof(T).GetField("bazowo").SetValue(t, Umiejetnosc(nazwa + ".bazowo", t.gameObject, d));
             return t;
         }
 

@@ -14,6 +14,8 @@ namespace Gra
         public bool pvp;
         public Vector2 maks = new Vector2(16, 12);
         public Vector3[] stolice = { new Vector3(3.5f, 3.5f, 0), new Vector3(12.5f, 8.5f, 0) };
+        /// <summary>Where an army that enters wins the mission (VictoryZone), if the map has one.</summary>
+        public Vector3? strefaZwyciestwa;
     }
 
     public static class ScenaMapy
@@ -71,6 +73,14 @@ namespace Gra
                 miejsce.numerGracza = g;
                 miejsce.transform.position = mapa.stolice[g];
                 Gracz(g, mapa, tag);
+            }
+            if (mapa.strefaZwyciestwa.HasValue)
+            {
+                var strefa = Nowy<VictoryZone>("StrefaZwyciestwa");
+                strefa.transform.position = mapa.strefaZwyciestwa.Value;
+                strefa.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.9f, 0.9f);
+                strefa.gameObject.layer = 2;
+                tag.cele.objectiveText.text = "Dotrzyj armią do pola " + mapa.strefaZwyciestwa.Value.x + ", " + mapa.strefaZwyciestwa.Value.y;
             }
             var ziemia = Nowy<SprowadzNaZiemie>("SprowadzNaZiemie");
             ziemia.spadaj = tag.wszystkieStolice[0].gameObject;
@@ -153,7 +163,7 @@ namespace Gra
                 armia.wizja = Nowy<Wizja>("Wizja", armia);
                 armia.wizja.tag = "Wizja";
                 armia.wizja.gameObject.layer = 2;
-                armia.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 3f;
+                armia.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 4f;
                 armia.wizja.numerGracza = g;
                 armia.oznaczenie = Obiekt("Oznaczenie", armia);
                 armia.maxPoints = 6;

@@ -194,6 +194,7 @@ namespace Gra
             menu.panelDoPisania.SetActive(false);
 
             ekran.doWłączenia = new[] { gra, opcje, muzykaRoot };
+            tag.doWylaczenia = new[] { gra.gameObject, opcje.gameObject, muzykaRoot.gameObject };
             ekran.kamera = kamera;
             ekran.movMan = mm;
             ekran.start = start;

@@ -13,11 +13,12 @@ namespace Gra
             Silnik.budowniczowie[0] = ScenaMenu.Buduj;
             for (int i = 0; i < 3; i++)
             {
-                var mapa = new Mapa { nazwa = ScenaMenu.Treningi[i].nazwa };
+                var mapa = new Mapa { nazwa = ScenaMenu.Treningi[i].nazwa, strefaZwyciestwa = i == 0 ? new Vector3(10.5f, 3.5f, 0) : (Vector3?)null };
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }
-            var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true };
+            var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true, maks = new Vector2(14, 10),
+                                       stolice = new[] { new Vector3(3.5f, 3.5f, 0), new Vector3(10.5f, 6.5f, 0) } };
             Silnik.nazwyScen[pojedynek.nazwa] = ScenaMenu.Pojedynek.scena;
             Silnik.budowniczowie[ScenaMenu.Pojedynek.scena] = () => ScenaMapy.Buduj(pojedynek);
         }

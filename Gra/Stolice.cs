@@ -64,7 +64,7 @@ namespace Gra
             s.wizja = Nowy<Wizja>("Wizja", s, aktywny: false);
             s.wizja.tag = "Wizja";
             s.wizja.gameObject.layer = 2;
-            s.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 4f;
+            s.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 5f;
             s.wizja.numerGracza = g;
             s.ramka = Obiekt("Ramka", s);
             s.ramka.AddComponent<SpriteRenderer>();

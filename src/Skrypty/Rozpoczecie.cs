@@ -52,7 +52,7 @@ public class Rozpoczecie : MonoBehaviour
         movMan.rozpoczecieMapy();
         movMan.fog.rozpoczecieMapy();
 
-        movMan.aktualnaArmia = movMan.armieGracza[0];
+        movMan.aktualnaArmia = manadzerTury.gracze[0].armieGracza[0];
         kamera.gameObject.transform.position = new Vector3(movMan.aktualnaArmia.gameObject.transform.position.x, movMan.aktualnaArmia.gameObject.transform.position.y, -10);
 
         go.gameObject.SetActive(false);

@@ -42,9 +42,11 @@ namespace UnityEngine
             Wystartuj();
             Fizyka();
             Mysz();
-            foreach (var m in zachowania.ToArray())
+            // as in Unity's player, the newest behaviours get their Update first
+            var kolejnosc = Enumerable.Reverse(zachowania).ToArray();
+            foreach (var m in kolejnosc)
                 if (m.wystartowany && m.isActiveAndEnabled && !m.zniszczony) Wywolaj(m, "Update");
-            foreach (var m in zachowania.ToArray())
+            foreach (var m in kolejnosc)
                 if (m.wystartowany && m.isActiveAndEnabled && !m.zniszczony) Wywolaj(m, "LateUpdate");
             Sprzataj(Time.deltaTime);
             if (scenaDoZaladowania != null) Zaladuj();

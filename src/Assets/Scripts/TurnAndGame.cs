@@ -421,9 +421,9 @@ public class TurnAndGame : MonoBehaviour
         {
             for(int i = 0; i < gracze[aktualnyGracz].typy.typyJednostek.Length; i++)
             {
-                gracze[aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek[i].koszt[0] -= gracze[aktualnyGracz].stolicaGracza.odjeteKoszty;
-                gracze[aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek[i].koszt[1] -= gracze[aktualnyGracz].stolicaGracza.odjeteKoszty;
-                gracze[aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek[i].koszt[2] -= gracze[aktualnyGracz].stolicaGracza.odjeteKoszty;
+                gracze[aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek[i].koszt[0] += gracze[aktualnyGracz].stolicaGracza.odjeteKoszty;
+                gracze[aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek[i].koszt[1] += gracze[aktualnyGracz].stolicaGracza.odjeteKoszty;
+                gracze[aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek[i].koszt[2] += gracze[aktualnyGracz].stolicaGracza.odjeteKoszty;
                 gracze[aktualnyGracz].stolicaGracza.odjetoKoszty = false;
             }
         }

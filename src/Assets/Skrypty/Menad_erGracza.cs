@@ -487,7 +487,7 @@ public class MenadzerGracza : MonoBehaviour
 
             //psów
             startowe -= losowanie * stolicaGracza.mojeTypy.typyJednostek[2].zaopatrzenie[stolicaGracza.numerek];
-            pomoc = startowe / stolicaGracza.mojeTypy.typyJednostek[2].zaopatrzenie[stolicaGracza.numerek];
+            pomoc = startowe / stolicaGracza.mojeTypy.typyJednostek[1].zaopatrzenie[stolicaGracza.numerek];
             losowanie = Random.Range(0, pomoc);
             armieGracza[0].jednostki[1].poziomJednostki = 2;
             armieGracza[0].jednostki[1].liczebność = losowanie;
