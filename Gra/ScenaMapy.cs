@@ -16,6 +16,8 @@ namespace Gra
         public Vector3[] stolice = { new Vector3(3.5f, 3.5f, 0), new Vector3(12.5f, 8.5f, 0) };
         /// <summary>Where an army that enters wins the mission (VictoryZone), if the map has one.</summary>
         public Vector3? strefaZwyciestwa;
+        /// <summary>Where a wandering invader (PoruszająceAI) starts, if the map has one: it wins if it walks into an unguarded capital.</summary>
+        public Vector3? najezdzca;
     }
 
     public static class ScenaMapy
@@ -81,6 +83,22 @@ namespace Gra
                 strefa.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.9f, 0.9f);
                 strefa.gameObject.layer = 2;
                 tag.cele.objectiveText.text = "Dotrzyj armią do pola " + mapa.strefaZwyciestwa.Value.x + ", " + mapa.strefaZwyciestwa.Value.y;
+            }
+            if (mapa.najezdzca.HasValue)
+            {
+                var ai = Nowy<PoruszająceAI>("Najezdzca");
+                ai.transform.position = mapa.najezdzca.Value;
+                ai.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 5;
+                ai.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+                ai.predkosc = 1;
+                ai.manadzerTury = tag;
+                ai.target = Nowy<TargetNeutral>("Najezdzca.cel");
+                ai.target.transform.position = mapa.najezdzca.Value;
+                ai.target.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+                ai.target.gameObject.layer = 2;
+                ai.target.myAi = ai;
+                ai.target.kratka = kratka;
+                tag.cele.objectiveText.text = "Nie zostawiaj stolicy bez armii, gdy krąży najeźdźca";
             }
             var ziemia = Nowy<SprowadzNaZiemie>("SprowadzNaZiemie");
             ziemia.spadaj = tag.wszystkieStolice[0].gameObject;

@@ -13,7 +13,8 @@ namespace Gra
             Silnik.budowniczowie[0] = ScenaMenu.Buduj;
             for (int i = 0; i < 3; i++)
             {
-                var mapa = new Mapa { nazwa = ScenaMenu.Treningi[i].nazwa, strefaZwyciestwa = i == 0 ? new Vector3(10.5f, 3.5f, 0) : (Vector3?)null };
+                var mapa = new Mapa { nazwa = ScenaMenu.Treningi[i].nazwa, strefaZwyciestwa = i == 0 ? new Vector3(10.5f, 3.5f, 0) : (Vector3?)null,
+                                      najezdzca = i == 2 ? new Vector3(5.5f, 3.5f, 0) : (Vector3?)null };
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }
@@ -28,7 +29,7 @@ namespace Gra
         {
             var kamera = Camera.main;
             foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
-                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka)
+                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is PoruszająceAI)
                     && (kamera == null || m.transform.position.z > kamera.transform.position.z))
                     yield return m.gameObject;
         }

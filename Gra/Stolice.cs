@@ -58,6 +58,7 @@ namespace Gra
             s.kolorDwa = new Color(1f, 0.84f, 0f);
             s.strefa = Nowy<StrefaStolicy>("Strefa", s);
             s.strefa.gameObject.layer = 2;
+            s.strefa.tag = "StrefaMiasta";
             s.strefa.gameObject.AddComponent<CircleCollider2D>().radius = 1f;
             s.strefa.manadzerTury = tag;
             s.strefa.armiaZero = s.strefa.armiaWStrefie = ScenaMenu.armiaZero;

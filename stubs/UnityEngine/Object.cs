@@ -34,11 +34,12 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
         {
             var wynik = new List<T>();
             foreach (var go in Silnik.obiekty.ToArray())
-                if (!go.zniszczony && !go.JestZasobem && go.activeInHierarchy)
+                if (!go.zniszczony && !go.JestZasobem && (includeInactive || go.activeInHierarchy))
                 {
                     if (go is T t) wynik.Add(t);
                     foreach (var k in go.komponenty) if (k is T tk && !k.zniszczony) wynik.Add(tk);

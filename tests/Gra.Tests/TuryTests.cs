@@ -131,3 +131,64 @@ namespace Gra.Tests
         }
     }
 }
+
+namespace Gra.Tests
+{
+    /// <summary>Victory and defeat (issue 4, job 5).</summary>
+    public class KoniecGryTests
+    {
+        static void KoniecTury(string ruch = null)
+        {
+            Wykonaj("klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
+            if (ruch != null) Wykonaj(ruch, "klatki 80");
+        }
+
+        [Fact]
+        public void StrefaZwyciestwaDajeWygranaAOkWracaDoMenuSkadMoznaZaczacOdNowa()
+        {
+            Trening(0);
+            PierwszaTura();
+            Wykonaj("mysz 7.5 3.5", "klatki 80");
+            KoniecTury("mysz 10.5 3.5");
+            Assert.Contains("TurnAndGame.victorytext: Wygrana!!!", Ekran());
+            Wykonaj("klik TurnAndGame.okWynik", "klatki 2");
+            Assert.Contains("EkranStartowy.graj", Ekran());
+            Assert.DoesNotContain("@", Ekran());
+            Assert.Single(Object.FindObjectsOfType<TurnAndGame>(true));
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.trening", "klik EkranStartowy.misjeTreningowe[1]", "klik EkranStartowy.przyciskGo", "klatki 2");
+            PierwszaTura();
+            Assert.Contains("MovementManager.wielkosc[0]: 20", Ekran());
+            Assert.False(Tura.victoryScreen.activeSelf);
+        }
+
+        [Fact]
+        public void NajezdzcaWNiestrzezonejStolicyDajePrzegrana()
+        {
+            Trening(2);
+            PierwszaTura();
+            Wykonaj("mysz 3.5 7.5", "klatki 80");
+            for (int tura = 0; tura < 12 && !Tura.victoryScreen.activeSelf; tura++) KoniecTury();
+            Assert.Contains("TurnAndGame.victorytext: Przegrana :(", Ekran());
+            Assert.Equal(Tura.przegrana, Tura.victoryScreen.GetComponent<UnityEngine.UI.Image>().color);
+        }
+
+        [Fact]
+        public void ZajecieNiestrzezonejStolicyWPojedynkuPokazujeWyniki()
+        {
+            Pojedynek();
+            Wykonaj("wpisz Wybory.nazwa[0] Ala", "wpisz Wybory.nazwa[1] Olek");
+            PierwszaTura();
+            Wykonaj("mysz 6.5 3.5", "klatki 80");
+            KoniecTury();
+            Wykonaj("klatki 30", "mysz 10.5 9.5", "klatki 80");
+            KoniecTury("mysz 9.5 5.5");
+            var ekran = Ekran();
+            Assert.Contains("TurnAndGame.nazwy[1]: Olek", ekran);
+            Assert.Contains("TurnAndGame.zasoby[0]: 3500", ekran);
+            Assert.Contains("TurnAndGame.poziom[0]: 1", ekran);
+            Assert.Contains("TurnAndGame.bitwy[1]: 0", ekran);
+            Assert.Contains("TurnAndGame.ktoWygral[0]: Wygrany", ekran);
+            Assert.Contains("TurnAndGame.ktoWygral[1]: Przegrany", ekran);
+        }
+    }
+}
