@@ -42,7 +42,7 @@ namespace Gra
                     case "klik":
                         var przycisk = Kontrolka<Button>(czesci[1]);
                         if (!przycisk.Dostepny) return "nieaktywny: " + czesci[1] + "\n";
-                        przycisk.onClick.Invoke();
+                        Silnik.Bezpiecznie(przycisk.onClick.Invoke, przycisk.name + ".onClick");
                         break;
                     case "mysz": Silnik.Kliknij(Liczba(czesci[1]), Liczba(czesci[2])); break;
                     case "nad": Silnik.Najedz(Liczba(czesci[1]), Liczba(czesci[2])); break;

@@ -77,6 +77,9 @@ namespace Gra
             mm.goButton = Nowy<PrzyciskDoBoju>("PrzyciskDoBoju", start.gameObject.transform.parent);
             WypelnijPod(mm.goButton, mm.UIwalki, ("stronaAtakujaca", 5), ("stronaBroniaca", 5));
             mm.interfejs = new[] { panelArmii.Interfays, spotkanie };
+            // the step buttons stand in the village button, which shows only while the player owns a village
+            Pole<Button>(mm, "budynek", hud);
+            foreach (var p in new[] { "poprzedniBudynek", "kolejnyBudynek" }) Pole<Button>(mm, p, mm.budynek);
             WypelnijPod(mm, hud, ("goracePrzyciski", 6), ("wielkosc", 6), ("kolor", 6), ("armieGracza", 6));
         }
 
@@ -103,9 +106,10 @@ namespace Gra
             var drzewka = Nowy<Drzewka>("Drzewka", gra);
             var walka = Nowy<ManadzerWalki>("ManadzerWalki", gra);
             var kamera = Nowy<KameraControl>("Kamera", gra);
-            kamera.gameObject.AddComponent<Camera>();
-            kamera.tag = "MainCamera";
             kamera.transform.position = new Vector3(0, 0, -10);
+            var obraz = Nowy<Camera>("Kamera.obraz", kamera);
+            obraz.tag = "MainCamera";
+            obraz.gameObject.AddComponent<CameraCnap>();
             kamera.speed = 8;
             kamera.blokadaRuchu = true;
             kamera.movMan = mm;
@@ -120,7 +124,7 @@ namespace Gra
             for (int j = 0; j < 5; j++) { var o = armiaZero.jednostki[j] = Nowy<OddziałJednostek>("Oddzial" + j, armiaZero); o.typy = typyGraczy; o.typZero = o.typ = typyGraczy.typZero; Wypelnij(o); }
             armiaZero.wizja = Nowy<Wizja>("Wizja", armiaZero);
 
-            mm.faktycznaKamera = kamera.GetComponent<Camera>();
+            mm.faktycznaKamera = obraz;
             mm.manadzerTury = tag;
             mm.muzyka = muzyka;
             mm.speed = 4;

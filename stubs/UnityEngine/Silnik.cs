@@ -108,17 +108,22 @@ namespace UnityEngine
         {
             var mi = Metoda(m.GetType(), nazwa);
             if (mi == null) return;
-            try
+            Bezpiecznie(() =>
             {
-                var wynik = mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { argument });
-                if (wynik is IEnumerator) throw new NotSupportedException("coroutine");
-            }
-            catch (TargetInvocationException e)
+                try { mi.Invoke(m, mi.GetParameters().Length == 0 ? null : new[] { argument }); }
+                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }, m.GetType().Name + "." + nazwa);
+        }
+
+        /// <summary>Runs a callback or a UI listener as the player does: an exception is printed and skips only it.</summary>
+        public static void Bezpiecznie(Action praca, string opis)
+        {
+            try { praca(); }
+            catch (Exception w)
             {
-                var w = e.InnerException ?? e;
                 wyjatki.Add(w);
-                var slad = string.Join("\n", (w.StackTrace ?? "").Split('\n').Where(l => !l.Contains(" System.")));
-                var naglowek = w.GetType().Name + ": " + w.Message + " (" + m.GetType().Name + "." + nazwa + ")";
+                var slad = string.Join("\n", (w.StackTrace ?? "").Split('\n').Where(l => !l.Contains(" System.") && !l.Contains("UnityEngine.Silnik")));
+                var naglowek = w.GetType().Name + ": " + w.Message + " (" + opis + ")";
                 Console.WriteLine(wypisane.Add(naglowek + slad) ? naglowek + "\n" + slad : naglowek);
             }
         }
@@ -335,7 +340,8 @@ namespace UnityEngine
             var p = new Vector2(x, y);
             var kam = Camera.main;
             int maska = kam != null ? kam.eventMask : -1;
-            return zderzacze.Where(c => !c.zniszczony && c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.JestZasobem
+            float blisko = kam != null ? kam.transform.position.z + kam.nearClipPlane : float.MinValue;
+            return zderzacze.Where(c => !c.zniszczony && c.enabled && c.gameObject.activeInHierarchy && !c.gameObject.JestZasobem && c.transform.position.z >= blisko
                                         && c.gameObject.layer != 2 && (maska & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(p))
                 .OrderBy(c => c.transform.position.z).ThenByDescending(c => c.GetComponent<SpriteRenderer>()?.sortingOrder ?? 0)
                 .ThenByDescending(c => c.id).Select(c => c.gameObject).FirstOrDefault();

@@ -52,6 +52,7 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
+        public float nearClipPlane = 0.3f;
         /// <summary>The layers whose colliders get mouse events.</summary>
         public int eventMask = -1;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera") && c.enabled);

@@ -360,7 +360,7 @@ public class MovementManager : MonoBehaviour
     public void wyjdzZeSpotkania(){
         panelSpotkania.gameObject.SetActive(false);
         ujawnienieInterfejsów();
-        if(pVp){
+        if(pVp && FindObjectOfType<Znacznik>()){
         aktualnaArmia.transform.position = pozycjaPoczatkowa;
         aktualnaArmia.movementPoints = aktualnaArmia.movementPoints + punktyNaPodroz;
         aktualnaArmia.isMoving = false;
