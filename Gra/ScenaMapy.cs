@@ -18,6 +18,10 @@ namespace Gra
         public Vector3? strefaZwyciestwa;
         /// <summary>Where a wandering invader (PoruszająceAI) starts, if the map has one: it wins if it walks into an unguarded capital.</summary>
         public Vector3? najezdzca;
+        /// <summary>The villages (Ratusz) on the map; their guards are already beaten.</summary>
+        public Vector3[] wioski = new Vector3[0];
+        /// <summary>Where a scout (PlayerControll) starts, if the map has one: it flies to every clicked point.</summary>
+        public Vector3? zwiadowca;
     }
 
     public static class ScenaMapy
@@ -69,12 +73,14 @@ namespace Gra
             mm.faktycznaKamera.eventMask = ~(1 << 8);
 
             var wybory = Wybory(mapa, tag);
+            var wioski = new Ratusz[mapa.wioski.Length];
+            for (int i = 0; i < wioski.Length; i++) wioski[i] = Wioska("Wioska" + i, mapa.wioski[i]);
             for (int g = 0; g < mapa.gracze; g++)
             {
                 var miejsce = Nowy<MiejsceStolicy>("MiejsceStolicy" + g);
                 miejsce.numerGracza = g;
                 miejsce.transform.position = mapa.stolice[g];
-                Gracz(g, mapa, tag);
+                Gracz(g, mapa, tag).ekspansje = wioski;
             }
             if (mapa.strefaZwyciestwa.HasValue)
             {
@@ -99,6 +105,13 @@ namespace Gra
                 ai.target.myAi = ai;
                 ai.target.kratka = kratka;
                 tag.cele.objectiveText.text = "Nie zostawiaj stolicy bez armii, gdy krąży najeźdźca";
+            }
+            if (mapa.zwiadowca.HasValue)
+            {
+                var zwiad = Nowy<PlayerControll>("Zwiadowca");
+                zwiad.transform.position = mapa.zwiadowca.Value;
+                zwiad.gameObject.AddComponent<SpriteRenderer>();
+                zwiad.speed = 3;
             }
             var ziemia = Nowy<SprowadzNaZiemie>("SprowadzNaZiemie");
             ziemia.spadaj = tag.wszystkieStolice[0].gameObject;
@@ -135,7 +148,30 @@ namespace Gra
             return w;
         }
 
-        static void Gracz(int g, Mapa mapa, TurnAndGame tag)
+        static Ratusz Wioska(string nazwa, Vector3 miejsce)
+        {
+            var r = Nowy<Ratusz>(nazwa);
+            r.transform.position = miejsce;
+            r.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+            r.gameObject.AddComponent<BoxCollider2D>();
+            r.ramka = Obiekt("Ramka", r);
+            r.ramka.AddComponent<SpriteRenderer>();
+            r.wizja = Nowy<Wizja>("Wizja", r);
+            r.wizja.tag = "Wizja";
+            r.wizja.gameObject.layer = 2;
+            r.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 3f;
+            r.mojStraznik = Nowy<NeutralArmii>("Straznik", r, aktywny: false);
+            r.mojStraznik.zyje = false;
+            // the panel and its buttons are the shared SzkieletEkspansja's, as Ratusz.Start takes them
+            var szkielet = ScenaMenu.ekspansja;
+            foreach (var f in typeof(SzkieletEkspansja).GetFields())
+                typeof(Ratusz).GetField(f.Name)?.SetValue(r, f.GetValue(szkielet));
+            r.exitButton = szkielet.wyjscie;
+            r.zbudowany = szkielet.zbudowano;
+            return Wypelnij(r);
+        }
+
+        static MenadzerGracza Gracz(int g, Mapa mapa, TurnAndGame tag)
         {
             var typy = ScenaMenu.typyGraczy;
             var panelArmii = ScenaMenu.panelArmii;
@@ -210,6 +246,7 @@ namespace Gra
                 mg.armieGracza[a] = armia;
             }
             Wypelnij(mg);
+            return mg;
         }
     }
 }

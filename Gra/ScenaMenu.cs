@@ -34,6 +34,7 @@ namespace Gra
         public static Armia armiaZero;
         public static PanelArmii panelArmii;
         public static SzkieletBohater szkielet;
+        public static SzkieletEkspansja ekspansja;
 
         /// <summary>TurnAndGame's panels: the turn start, the faction intro, the victory and the score screens; the rest in the HUD.</summary>
         static void Tura(TurnAndGame tag, GameObject gra)
@@ -76,7 +77,7 @@ namespace Gra
             mm.UIwalki = Obiekt("UIWalki", start.gameObject.transform.parent, aktywny: false);
             mm.goButton = Nowy<PrzyciskDoBoju>("PrzyciskDoBoju", start.gameObject.transform.parent);
             WypelnijPod(mm.goButton, mm.UIwalki, ("stronaAtakujaca", 5), ("stronaBroniaca", 5));
-            mm.interfejs = new[] { panelArmii.Interfays, spotkanie };
+            mm.interfejs = new[] { panelArmii.Interfays, spotkanie, ekspansja.panelBudowy };
             // the step buttons stand in the village button, which shows only while the player owns a village
             Pole<Button>(mm, "budynek", hud);
             foreach (var p in new[] { "poprzedniBudynek", "kolejnyBudynek" }) Pole<Button>(mm, p, mm.budynek);
@@ -169,6 +170,9 @@ namespace Gra
             Pole<GameObject>(tag.cele, "ekranZwyciestwa", hud, aktywny: false);
             Wypelnij(tag.cele);
 
+            ekspansja = Nowy<SzkieletEkspansja>("SzkieletEkspansja", gra);
+            var panelBudowy = Pole<GameObject>(ekspansja, "panelBudowy", hud, aktywny: false);
+            WypelnijPod(ekspansja, panelBudowy, ("zbudowano", 4), ("koszt", 4));
             Tura(tag, gra.gameObject);
             Ruch(mm, start, panelArmii);
             tag.wszystkieStolice = new Stolica[2];

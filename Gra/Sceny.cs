@@ -14,7 +14,9 @@ namespace Gra
             for (int i = 0; i < 3; i++)
             {
                 var mapa = new Mapa { nazwa = ScenaMenu.Treningi[i].nazwa, strefaZwyciestwa = i == 0 ? new Vector3(10.5f, 3.5f, 0) : (Vector3?)null,
-                                      najezdzca = i == 2 ? new Vector3(5.5f, 3.5f, 0) : (Vector3?)null };
+                                      najezdzca = i == 2 ? new Vector3(5.5f, 3.5f, 0) : (Vector3?)null,
+                                      wioski = i == 2 ? new[] { new Vector3(7.5f, 7.5f, 0), new Vector3(11.5f, 4.5f, 0) } : new Vector3[0],
+                                      zwiadowca = i == 2 ? new Vector3(2.5f, 2.5f, 0) : (Vector3?)null };
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }
@@ -29,7 +31,7 @@ namespace Gra
         {
             var kamera = Camera.main;
             foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
-                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is PoruszająceAI)
+                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is PoruszająceAI || m is PlayerControll)
                     && (kamera == null || m.transform.position.z > kamera.transform.position.z))
                     yield return m.gameObject;
         }
