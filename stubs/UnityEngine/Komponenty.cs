@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         public Vector2 offset;
         internal Vector3 Srodek => transform.position + Vector3.Scale(transform.lossyScale, offset);
         internal virtual Rect Obszar() => new Rect(Srodek.x, Srodek.y, 0, 0);
@@ -56,7 +55,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipX;
         public int sortingOrder;
     }
 
@@ -66,20 +65,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, playOnAwake;
         bool gra;
         public bool isPlaying => gra;
         public void Play() => gra = true;
         public void Pause() => gra = false;
         public void Stop() => gra = false;
-        public void PlayOneShot(AudioClip c) { }
     }
 
-    public class Animator : Behaviour
-    {
-        public float speed = 1f;
-        public void SetBool(string n, bool v) { }
-        public void SetTrigger(string n) { }
-        public void Play(string n) { }
-    }
+    public class Animator : Behaviour { }
 }

@@ -104,7 +104,6 @@ namespace UnityEngine
             return k;
         }
 
-        public bool CompareTag(string t) => tag == t;
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type typ) => komponenty.FirstOrDefault(k => !k.zniszczony && typ.IsInstanceOfType(k));
         public T[] GetComponents<T>() => komponenty.Where(k => !k.zniszczony).OfType<T>().ToArray();
@@ -133,11 +132,6 @@ namespace UnityEngine
             }
             return default;
         }
-
-        public static GameObject Find(string name) => Silnik.obiekty.FirstOrDefault(g => !g.zniszczony && !g.JestZasobem && g.activeInHierarchy && g.name == name);
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Silnik.obiekty.Where(g => !g.zniszczony && !g.JestZasobem && g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -147,14 +141,9 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public string tag { get => go.tag; set => go.tag = value; }
         public override string name { get => go.name; set => go.name = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type typ) => go.GetComponent(typ);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
     }
 
@@ -169,7 +158,6 @@ namespace UnityEngine
                 if (wlaczony == value) return;
                 wlaczony = value;
                 if (this is Collider2D c && !value) Silnik.Wylaczony(c);
-                if (this is MonoBehaviour m && go.activeInHierarchy && m.obudzony) Silnik.Wywolaj(m, value ? "OnEnable" : "OnDisable");
             }
         }
         public bool isActiveAndEnabled => wlaczony && go != null && go.activeInHierarchy;
@@ -178,10 +166,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool obudzony, wystartowany;
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform rodzic;
         internal readonly List<Transform> dzieci = new List<Transform>();
@@ -191,10 +178,6 @@ namespace UnityEngine
 
         public Transform parent { get => rodzic; set => SetParent(value, true); }
         public Transform root => rodzic == null ? this : rodzic.root;
-        public int childCount => dzieci.Count;
-        public Transform GetChild(int i) => dzieci[i];
-        public Transform Find(string n) => dzieci.FirstOrDefault(d => d.name == n);
-        public IEnumerator GetEnumerator() => dzieci.ToList().GetEnumerator();
 
         public Vector3 lossyScale => rodzic == null ? localScale : Vector3.Scale(rodzic.lossyScale, localScale);
         public Vector3 position
@@ -207,7 +190,6 @@ namespace UnityEngine
             get => rodzic == null ? localRotation : rodzic.rotation * localRotation;
             set => localRotation = rodzic == null ? value : Quaternion.Inverse(rodzic.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -220,18 +202,9 @@ namespace UnityEngine
             if (worldPositionStays) position = poz;
             if (przed != go.activeInHierarchy) Silnik.ZmianaAktywnosci(go, !przed);
         }
-        public void Translate(Vector3 v) => position += v;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
 }

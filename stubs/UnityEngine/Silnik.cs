@@ -51,7 +51,6 @@ namespace UnityEngine
             Sprzataj(Time.deltaTime);
             if (scenaDoZaladowania != null) Zaladuj();
             Time.frameCount++;
-            Time.time += Time.deltaTime;
         }
 
         /// <summary>Runs the builder of a scene at once (the host's start, before the first frame).</summary>
@@ -64,7 +63,7 @@ namespace UnityEngine
             obiekty.Clear(); zachowania.Clear(); zderzacze.Clear(); doZniszczenia.Clear(); styki.Clear(); wyjsciaOdlozone.Clear();
             budowniczowie.Clear(); nazwyScen.Clear(); wyjatki.Clear(); wypisane.Clear();
             scenaDoZaladowania = null; klikniecie = null; podMysza = null; biezacaScena = 0; zakonczono = false;
-            Time.frameCount = 0; Time.time = 0; Input.Wyczysc();
+            Time.frameCount = 0; Input.Wyczysc();
         }
 
         internal static void Obudz()
@@ -74,7 +73,6 @@ namespace UnityEngine
                 {
                     m.obudzony = true;
                     Wywolaj(m, "Awake");
-                    if (m.enabled) Wywolaj(m, "OnEnable");
                 }
         }
 
@@ -137,12 +135,8 @@ namespace UnityEngine
 
         internal static void ZmianaAktywnosci(GameObject g, bool aktywny)
         {
-            var mb = g.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m.gameObject.activeInHierarchy == aktywny).ToArray();
             if (!aktywny)
-            {
                 foreach (var c in g.GetComponentsInChildren<Collider2D>(true)) Wylaczony(c);
-                foreach (var m in mb) if (m.obudzony && m.enabled) Wywolaj(m, "OnDisable");
-            }
             else if (!budowanie && !g.JestZasobem) Obudz();
         }
 
@@ -180,7 +174,7 @@ namespace UnityEngine
             {
                 if (g.activeInHierarchy) ZmianaAktywnosci(g, false);
                 foreach (var d in g.transform.dzieci.ToArray()) ZniszczTeraz(d.gameObject);
-                foreach (var k in g.komponenty.ToArray()) { if (k is MonoBehaviour m && m.obudzony) Wywolaj(m, "OnDestroy"); k.zniszczony = true; }
+                foreach (var k in g.komponenty) k.zniszczony = true;
                 g.zniszczony = true;
                 g.transform.parent?.dzieci.Remove(g.transform);
                 obiekty.Remove(g);
@@ -190,7 +184,7 @@ namespace UnityEngine
             else if (o is Component k && !(k is Transform))
             {
                 if (k is Collider2D c) { Wylaczony(c); zderzacze.Remove(c); }
-                if (k is MonoBehaviour m) { zachowania.Remove(m); if (m.obudzony) Wywolaj(m, "OnDestroy"); }
+                if (k is MonoBehaviour m) zachowania.Remove(m);
                 k.zniszczony = true;
                 k.go.komponenty.Remove(k);
             }
@@ -212,16 +206,6 @@ namespace UnityEngine
         }
 
         internal static void ZaladujScene(object cel) => scenaDoZaladowania = cel;
-
-        /// <summary>Runs a scene builder's work with Awake deferred to the end, as a loaded scene is.</summary>
-        public static void Buduj(Action praca)
-        {
-            bool bylo = budowanie;
-            budowanie = true;
-            try { praca(); }
-            finally { budowanie = bylo; }
-            if (!bylo) Obudz();
-        }
 
         // ---- cloning ----
         internal static T Klonuj<T>(T original, Vector3? pozycja, Quaternion? obrot, Transform rodzic) where T : Object

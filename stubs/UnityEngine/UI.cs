@@ -12,21 +12,10 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> sluchacze = new List<UnityAction>();
         public void AddListener(UnityAction a) => sluchacze.Add(a);
-        public void RemoveListener(UnityAction a) => sluchacze.Remove(a);
-        public void RemoveAllListeners() => sluchacze.Clear();
         public int GetPersistentEventCount() => 0;
         public void Invoke() { foreach (var a in sluchacze.ToArray()) a(); }
     }
 
-    public class UnityEvent<T0>
-    {
-        readonly List<UnityAction<T0>> sluchacze = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> a) => sluchacze.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => sluchacze.Remove(a);
-        public void RemoveAllListeners() => sluchacze.Clear();
-        public int GetPersistentEventCount() => 0;
-        public void Invoke(T0 v) { foreach (var a in sluchacze.ToArray()) a(v); }
-    }
 }
 
 namespace UnityEngine.EventSystems { internal class UIBehaviour { } }
@@ -38,7 +27,6 @@ namespace UnityEngine
 {
     public class Canvas : Behaviour
     {
-        public float scaleFactor = 1f;
         public Camera worldCamera;
     }
 }
@@ -55,13 +43,11 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     public class Selectable : Behaviour
@@ -82,34 +68,14 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
         public float minValue, maxValue = 1f;
-        public bool wholeNumbers;
         float wartosc;
-        public float value
-        {
-            get => wartosc;
-            set
-            {
-                var v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
-                if (v == wartosc) return;
-                wartosc = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => wartosc; set => wartosc = Mathf.Clamp(value, minValue, maxValue); }
     }
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        bool wlaczony;
-        public bool isOn
-        {
-            get => wlaczony;
-            set { if (wlaczony == value) return; wlaczony = value; onValueChanged.Invoke(value); }
-        }
+        public bool isOn;
     }
 
     public class Dropdown : Selectable
@@ -119,36 +85,15 @@ namespace UnityEngine.UI
             public string text;
             public OptionData(string text) { this.text = text; }
         }
-        public class DropdownEvent : UnityEvent<int> { }
-        public DropdownEvent onValueChanged = new DropdownEvent();
         public List<OptionData> options = new List<OptionData>();
         int wartosc;
-        public int value
-        {
-            get => wartosc;
-            set
-            {
-                var v = options.Count == 0 ? value : Mathf.Clamp(value, 0, options.Count - 1);
-                if (v == wartosc) return;
-                wartosc = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public int value { get => wartosc; set => wartosc = options.Count == 0 ? value : Mathf.Clamp(value, 0, options.Count - 1); }
     }
 
     public class InputField : Selectable
     {
-        public class OnChangeEvent : UnityEvent<string> { }
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public OnChangeEvent onEndEdit = new OnChangeEvent();
         string tekst = "";
-        public string text
-        {
-            get => tekst;
-            set { if (tekst == value) return; tekst = value ?? ""; onValueChanged.Invoke(tekst); }
-        }
-        public bool isFocused;
-        public void ActivateInputField() => isFocused = true;
+        public string text { get => tekst; set => tekst = value ?? ""; }
     }
 }
 
@@ -159,9 +104,7 @@ namespace TMPro
     public class TMP_Text : UnityEngine.UI.Graphic
     {
         public string text = "";
-        public float fontSize = 36f;
     }
 
     public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
 }

@@ -33,14 +33,12 @@ namespace UnityEngine
         /// <summary>Each press that the host makes is a new press, even if the key was held in the frame before.</summary>
         public static bool GetKeyDown(KeyCode k) => trzymane.Contains(k);
         public static bool GetKeyUp(KeyCode k) => poprzednie.Contains(k) && !trzymane.Contains(k);
-        public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static float GetAxisRaw(string os)
         {
             if (os == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
             if (os == "Vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1 : 0);
             throw new ArgumentException("Input Axis " + os + " is not setup.");
         }
-        public static float GetAxis(string os) => GetAxisRaw(os);
     }
 
     public static class Screen
@@ -55,7 +53,7 @@ namespace UnityEngine
         public float nearClipPlane = 0.3f;
         /// <summary>The layers whose colliders get mouse events.</summary>
         public int eventMask = -1;
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera") && c.enabled);
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled);
         float NaPiksel => Screen.height / (2f * orthographicSize);
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
@@ -72,8 +70,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.WriteLine(message);
     }
 
     public static class Application
@@ -88,29 +84,17 @@ namespace UnityEngine
                 return sciezka;
             }
         }
-        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        public static int loadedLevel => Silnik.biezacaScena;
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
-        public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void Quit() => Silnik.zakonczono = true;
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public int buildIndex;
-        public string name;
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(int index) => Silnik.ZaladujScene(index);
         public static void LoadScene(string name) => Silnik.ZaladujScene(name);
-        public static Scene GetActiveScene() => new Scene
-        {
-            buildIndex = Silnik.biezacaScena,
-            name = Silnik.nazwyScen.FirstOrDefault(p => p.Value == Silnik.biezacaScena).Key
-        };
     }
 }
