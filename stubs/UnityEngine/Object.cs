@@ -1,9 +1,7 @@
 // A plain stand-in for Unity's engine (UnityEngine): objects, Unity's null, lookup, cloning and destruction.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {

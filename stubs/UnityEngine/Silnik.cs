@@ -2,7 +2,6 @@
 // Awake, Start before the first Update, Update, LateUpdate; 2D triggers; mouse events; deferred
 // destruction and scene loads. An exception in a callback is printed and skips only that callback.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
