@@ -23,6 +23,17 @@ namespace Gra
             return go;
         }
 
+        /// <summary>A vision circle (Wizja) under RODZIC: a trigger tagged "Wizja", on the layer that the mouse passes through.</summary>
+        public static Wizja Widzenie(UnityEngine.Object rodzic, float promien, int gracz, bool aktywny = true)
+        {
+            var w = Nowy<Wizja>("Wizja", rodzic, aktywny);
+            w.tag = "Wizja";
+            w.gameObject.layer = 2;
+            w.gameObject.AddComponent<CircleCollider2D>().radius = promien;
+            w.numerGracza = gracz;
+            return w;
+        }
+
         /// <summary>A new object holding one component.</summary>
         public static T Nowy<T>(string nazwa, UnityEngine.Object rodzic = null, bool aktywny = true) where T : Component
             => Obiekt(nazwa, rodzic, aktywny).AddComponent<T>();

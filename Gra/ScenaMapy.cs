@@ -29,9 +29,9 @@ namespace Gra
         /// <summary>The tile, fog and marker prefabs (assets: outside every scene, cloned by Instantiate).</summary>
         static GameObject kratka, cegielka, znacznik;
 
-        static GameObject Prefabrykaty()
+        static void Prefabrykaty()
         {
-            if (kratka) return kratka;
+            if (kratka) return;
             znacznik = new GameObject("Znacznik") { prefab = true };
             znacznik.AddComponent<Znacznik>();
             znacznik.AddComponent<SpriteRenderer>();
@@ -53,7 +53,6 @@ namespace Gra
             c.widziMnie = new bool[2];
             c.widzialMnie = new bool[2];
             c.ostatnioWidziany = new[] { -5, -5 };
-            return kratka;
         }
 
         public static void Buduj(Mapa mapa)
@@ -72,7 +71,7 @@ namespace Gra
             mm.fog.cegiełka = cegielka;
             mm.faktycznaKamera.eventMask = ~(1 << 8);
 
-            var wybory = Wybory(mapa, tag);
+            Wybory(mapa);
             var wioski = new Ratusz[mapa.wioski.Length];
             for (int i = 0; i < wioski.Length; i++) wioski[i] = Wioska("Wioska" + i, mapa.wioski[i]);
             for (int g = 0; g < mapa.gracze; g++)
@@ -117,7 +116,7 @@ namespace Gra
             ziemia.spadaj = tag.wszystkieStolice[0].gameObject;
         }
 
-        static Wybory Wybory(Mapa mapa, TurnAndGame tag)
+        static void Wybory(Mapa mapa)
         {
             int n = mapa.gracze;
             var w = Nowy<Wybory>("Wybory");
@@ -145,7 +144,6 @@ namespace Gra
             var t = Pole<Dropdown>(w, "wyborTrudnosci", trudnosc);
             t.options.AddRange(new[] { new Dropdown.OptionData("Łatwy"), new Dropdown.OptionData("Normalny"), new Dropdown.OptionData("Trudny") });
             t.value = 1;
-            return w;
         }
 
         static Ratusz Wioska(string nazwa, Vector3 miejsce)
@@ -156,10 +154,7 @@ namespace Gra
             r.gameObject.AddComponent<BoxCollider2D>();
             r.ramka = Obiekt("Ramka", r);
             r.ramka.AddComponent<SpriteRenderer>();
-            r.wizja = Nowy<Wizja>("Wizja", r);
-            r.wizja.tag = "Wizja";
-            r.wizja.gameObject.layer = 2;
-            r.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 3f;
+            r.wizja = Widzenie(r, 3f, 0);
             r.mojStraznik = Nowy<NeutralArmii>("Straznik", r, aktywny: false);
             r.mojStraznik.zyje = false;
             // the panel and its buttons are the shared SzkieletEkspansja's, as Ratusz.Start takes them
@@ -214,11 +209,7 @@ namespace Gra
                 interakcja.tag = "Interakcja";
                 interakcja.layer = 2;
                 interakcja.AddComponent<CircleCollider2D>().radius = 0.75f;
-                armia.wizja = Nowy<Wizja>("Wizja", armia);
-                armia.wizja.tag = "Wizja";
-                armia.wizja.gameObject.layer = 2;
-                armia.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 4f;
-                armia.wizja.numerGracza = g;
+                armia.wizja = Widzenie(armia, 4f, g);
                 armia.oznaczenie = Obiekt("Oznaczenie", armia);
                 armia.maxPoints = 6;
                 armia.movementPoints = 6;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Gra
 {
-    public static partial class Sceny
+    public static class Sceny
     {
         /// <summary>Registers every scene's builder and name with the engine stand-in.</summary>
         public static void Zarejestruj()

@@ -62,11 +62,7 @@ namespace Gra
             s.strefa.gameObject.AddComponent<CircleCollider2D>().radius = 1f;
             s.strefa.manadzerTury = tag;
             s.strefa.armiaZero = s.strefa.armiaWStrefie = ScenaMenu.armiaZero;
-            s.wizja = Nowy<Wizja>("Wizja", s, aktywny: false);
-            s.wizja.tag = "Wizja";
-            s.wizja.gameObject.layer = 2;
-            s.wizja.gameObject.AddComponent<CircleCollider2D>().radius = 5f;
-            s.wizja.numerGracza = g;
+            s.wizja = Widzenie(s, 5f, g, aktywny: false);
             s.ramka = Obiekt("Ramka", s);
             s.ramka.AddComponent<SpriteRenderer>();
             foreach (var (panel, pola) in panele)
