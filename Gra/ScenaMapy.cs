@@ -22,6 +22,10 @@ namespace Gra
         public Vector3[] wioski = new Vector3[0];
         /// <summary>Where a scout (PlayerControll) starts, if the map has one: it flies to every clicked point.</summary>
         public Vector3? zwiadowca;
+        /// <summary>The players' starting gold, wood, iron, crystals and brightsteel.</summary>
+        public int[] zasoby = { 2000, 10, 10, 0, 0 };
+        /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
+        public bool budynkiStartowe;
     }
 
     public static class ScenaMapy
@@ -112,6 +116,12 @@ namespace Gra
                 zwiad.gameObject.AddComponent<SpriteRenderer>();
                 zwiad.speed = 3;
             }
+            if (mapa.budynkiStartowe)
+            {
+                var b = Nowy<BudynkiStartowe>("BudynkiStartowe");
+                b.wymianaZasobów = b.lvl1 = true;
+                b.bonusZłoto = 500;
+            }
             var ziemia = Nowy<SprowadzNaZiemie>("SprowadzNaZiemie");
             ziemia.spadaj = tag.wszystkieStolice[0].gameObject;
         }
@@ -175,9 +185,11 @@ namespace Gra
             mg.numerGracza = g;
             mg.startowe = 20;
             mg.zaopatrzenieStolicy = 30;
-            mg.złoto = 2000;
-            mg.drewno = 10;
-            mg.zelazo = 10;
+            mg.złoto = mapa.zasoby[0];
+            mg.drewno = mapa.zasoby[1];
+            mg.zelazo = mapa.zasoby[2];
+            mg.krysztaly = mapa.zasoby[3];
+            mg.jasnostal = mapa.zasoby[4];
             mg.typy = typy;
             mg.stolicaGracza = tag.wszystkieStolice[g];
             var bohater = Nowy<Bohater>("Bohater" + g, mg);

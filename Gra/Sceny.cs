@@ -17,6 +17,7 @@ namespace Gra
                                       najezdzca = i == 2 ? new Vector3(5.5f, 3.5f, 0) : (Vector3?)null,
                                       wioski = i == 2 ? new[] { new Vector3(7.5f, 7.5f, 0), new Vector3(11.5f, 4.5f, 0) } : new Vector3[0],
                                       zwiadowca = i == 2 ? new Vector3(2.5f, 2.5f, 0) : (Vector3?)null };
+                if (i == 1) { mapa.budynkiStartowe = true; mapa.zasoby = new[] { 10000, 50, 50, 10, 10 }; }
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }

@@ -29,7 +29,7 @@ namespace Gra
             ("przyciskZatwierdz", "PanelJednostek", 3), ("czasBadan", "panelUlepszen", 3), ("szanseRynkuCywilne", "panelRynku", 4),
             ("szanseRynkuWojskowe", "panelRynku", 4), ("wartosciCywilne", "panelRynku", 4), ("wartosciWojskowe", "panelRynku", 4),
         };
-        // name per faction, cost in gold per faction, wood, iron; crystals, brightsteel; how many times
+        // name per faction, cost in gold, wood, iron; crystals, brightsteel; how many times
         static readonly (string[] nazwa, int zloto, int drewno, int zelazo, int krysztaly, int jasnostal, int razy)[] budynki =
         {
             (new[] { "Targowisko", "Czarny rynek", "Wymiana darów" }, 800, 5, 0, 0, 0, 1),
@@ -67,7 +67,7 @@ namespace Gra
             s.ramka.AddComponent<SpriteRenderer>();
             foreach (var (panel, pola) in panele)
             {
-                var p = Pole<GameObject>(s, panel, panel == "opisBudynku" ? s.PanelBudowy : (Object)s, aktywny: false);
+                var p = Pole<GameObject>(s, panel, panel == "PanelStolicy" ? s : panel == "opisBudynku" ? s.PanelBudowy : s.PanelStolicy, aktywny: false);
                 foreach (var pole in pola) Pole<Component>(s, pole, p);
             }
             foreach (var (pole, panel, n) in tablice)
@@ -92,7 +92,7 @@ namespace Gra
                 var b = s.doZbudowania[i] = Nowy<BudynkiZeStolicy>("Stolica" + g + ".budynek" + i, s.PanelBudowy);
                 b.nazwa = d.nazwa;
                 b.opis = new[] { "Budynek " + d.nazwa[0] + ".", "Budynek " + d.nazwa[1] + ".", "Budynek " + d.nazwa[2] + "." };
-                b.kosztZloto = d.razy == 1 ? new[] { d.zloto, d.zloto, d.zloto } : new[] { d.zloto, d.zloto * 2, d.zloto * 3 };
+                b.kosztZloto = i != 7 ? new[] { d.zloto, d.zloto, d.zloto } : new[] { d.zloto, d.zloto * 2, d.zloto * 3 }; // by faction; the income levels by level
                 b.kosztDrewno = new[] { d.drewno, d.drewno, d.drewno };
                 b.kosztZelazo = new[] { d.zelazo, d.zelazo, d.zelazo };
                 b.kosztKrysztaly = d.krysztaly;

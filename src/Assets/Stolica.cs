@@ -978,7 +978,7 @@ public class Stolica : MonoBehaviour
             {
                 if (cenaZaJednostki[1] + mojeTypy.typyJednostek[1].koszt[numerek] <= manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto && ((liczbaJednostki[1] + 1) * mojeTypy.typyJednostek[1].zaopatrzenie[numerek]) + manadzerTury.gracze[manadzerTury.aktualnyGracz].zaopatrzenie <= manadzerTury.gracze[manadzerTury.aktualnyGracz].maksymalneZaopatrzenie && statsy.jednostka[1])
                 {
-                    if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc > liczbaJednostki[0] + 1 || manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji() != 0)
+                    if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc > liczbaJednostki[1] + 1 || manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji() != 0)
                     {
                         if (numerek != 0 || liczbaJednostki[1] < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc)
                         {
@@ -1052,7 +1052,7 @@ public class Stolica : MonoBehaviour
             {
                 if (cenaZaJednostki[2] + mojeTypy.typyJednostek[2].koszt[numerek] <= manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto && ((liczbaJednostki[2] + 1) * mojeTypy.typyJednostek[2].zaopatrzenie[numerek]) + manadzerTury.gracze[manadzerTury.aktualnyGracz].zaopatrzenie <= manadzerTury.gracze[manadzerTury.aktualnyGracz].maksymalneZaopatrzenie && statsy.jednostka[2])
                 {
-                    if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc > liczbaJednostki[0] + 1 || manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji() != 0)
+                    if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc > liczbaJednostki[2] + 1 || manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji() != 0)
                     {
                         if (numerek != 0 || liczbaJednostki[2] < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc)
                         {
@@ -2090,6 +2090,7 @@ public class Stolica : MonoBehaviour
                             manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc -= liczbaJednostki[numerPrzycisku];
                             manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].inProgres -= liczbaJednostki[numerPrzycisku];
                         }
+                        manadzerTury.sumyJednostek[numerGracza] += liczbaJednostki[numerPrzycisku];
                         liczbaJednostki[numerPrzycisku] = 0;
                         cenaZaJednostki[numerPrzycisku] = 0;
 
@@ -2114,6 +2115,7 @@ public class Stolica : MonoBehaviour
                             {
                                 manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc -= liczbaJednostki[numerPrzycisku];
                             }
+                            manadzerTury.sumyJednostek[numerGracza] += liczbaJednostki[numerPrzycisku];
                             liczbaJednostki[numerPrzycisku] = 0;
                             cenaZaJednostki[numerPrzycisku] = 0;
 
@@ -2127,7 +2129,6 @@ public class Stolica : MonoBehaviour
                 }
             }
             //Inicjacja bohatera - podliczenie sumy jednostek
-            manadzerTury.sumyJednostek[numerGracza] += liczbaJednostki[0] + liczbaJednostki[1] + liczbaJednostki[2];
             //
             liczbaJednostki[0] = 0;
             cenaZaJednostki[0] = 0;

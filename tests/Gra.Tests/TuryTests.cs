@@ -107,7 +107,7 @@ namespace Gra.Tests
             Assert.Equal(6, armia.movementPoints, 2);
             Wykonaj("klik TurnAndGame.poczatekTuryOk");
             Assert.Equal(koszt, tag.tpy.typyJednostek[0].koszt[0]);
-            Assert.Equal(koszt, tag.tpy.typyJednostek[0].koszt[2]);
+            Assert.Equal(koszt, tag.tpy.typyJednostek[0].koszt[1]);
         }
 
         [Fact]
