@@ -24,6 +24,39 @@ namespace Gra
             ("Służby królewskie", "SluzbyKrolewskie", new[] { 0 }),
         };
 
+        // the Mroczni skills (DrzewkoMroczni.potwierdz)
+        static readonly (string nazwa, string efekt, int[] wymagania)[] mroczni =
+        {
+            ("Siła jednej woli I", "Siła jednej woli", new int[0]), ("Siła jednej woli II", "Siła jednej woli", new[] { 0 }),
+            ("Siła jednej woli III", "Siła jednej woli", new[] { 1 }), ("Siła jednej woli IV", "Siła jednej woli", new[] { 2 }),
+            ("Zbrodnie wojenne I", "Zbrodnie wojenne", new int[0]), ("Zbrodnie wojenne II", "Zbrodnie wojenne", new[] { 4 }),
+            ("Zbrodnie wojenne III", "Zbrodnie wojenne", new[] { 5 }), ("Zbrodnie wojenne IV", "Zbrodnie wojenne", new[] { 6 }),
+            ("Bez wytchnienia I", "Bez wytchnienia", new int[0]), ("Bez wytchnienia II", "Bez wytchnienia", new[] { 8 }),
+            ("Bez wytchnienia III", "Bez wytchnienia", new[] { 9 }), ("Nowi rekruci I", "Nowi rekruci", new int[0]),
+            ("Nowi rekruci II", "Nowi rekruci", new[] { 11 }), ("Bezwładność duszy I", "Bezwladnosc duszy", new int[0]),
+            ("Bezwładność duszy II", "Bezwladnosc duszy", new[] { 13 }), ("Zbiorowa cierpliwość I", "Zbiorowa cierpliwosc", new int[0]),
+            ("Zbiorowa cierpliwość II", "Zbiorowa cierpliwosc", new[] { 15 }), ("Wiedza to potęga", "Wiedza to potega", new[] { 0 }),
+            ("Żywi oraz martwi I", "Zywi oraz martwi", new int[0]), ("Żywi oraz martwi II", "Zywi oraz martwi", new[] { 18 }),
+            ("Żywi oraz martwi III", "Zywi oraz martwi", new[] { 19 }), ("Prace przymusowe I", "Prace przymusowe", new[] { 0 }),
+            ("Prace przymusowe II", "Prace przymusowe", new[] { 21 }),
+        };
+        // the Las skills (DrzewkoLas.potwierdz); the two Adaptacja skills exclude each other
+        static readonly (string nazwa, string efekt, int[] wymagania)[] las =
+        {
+            ("Leśna ekspansja I", "Leśna Ekspansja", new int[0]), ("Leśna ekspansja II", "Leśna Ekspansja", new[] { 0 }),
+            ("Leśna ekspansja III", "Leśna Ekspansja", new[] { 1 }), ("Adaptacja I", "AdaptacjaJeden", new int[0]),
+            ("Adaptacja II", "AdaptacjaDwa", new int[0]), ("Łańcuch pokarmowy I", "Łańcuch Pokarmowy", new int[0]),
+            ("Łańcuch pokarmowy II", "Łańcuch Pokarmowy", new[] { 5 }), ("Łańcuch pokarmowy III", "Łańcuch Pokarmowy", new[] { 6 }),
+            ("Bioróżnorodność I", "Bioróżnorodność", new int[0]), ("Bioróżnorodność II", "Bioróżnorodność", new[] { 8 }),
+            ("Bioróżnorodność III", "Bioróżnorodność", new[] { 9 }), ("Ekologia I", "Ekologia", new int[0]),
+            ("Ekologia II", "Ekologia", new[] { 11 }), ("Ekologia III", "Ekologia", new[] { 12 }),
+            ("Selekcja naturalna I", "Selekcja Naturalna", new int[0]), ("Selekcja naturalna II", "Selekcja Naturalna", new[] { 14 }),
+            ("Selekcja naturalna III", "Selekcja Naturalna", new[] { 15 }), ("Asymilacja I", "Asymilacja", new int[0]),
+            ("Asymilacja II", "Asymilacja", new[] { 17 }), ("Bioinżynieria", "Bioinżynieria", new[] { 8 }),
+            ("Nowe pokolenia I", "Nowe Pokolenia", new int[0]), ("Nowe pokolenia II", "Nowe Pokolenia", new[] { 20 }),
+            ("Ekologia głęboka", "Ekologia", new[] { 13 }), ("Selekcja pełna", "Selekcja Naturalna", new[] { 16 }),
+        };
+
         public static void Buduj(Drzewka d, TurnAndGame tag, int gracze)
         {
             d.PanelLudzie = Obiekt("Drzewka.PanelLudzie", d);
@@ -52,6 +85,8 @@ namespace Gra
                 m.manadzerTury = tag;
                 m.numerGracza = g;
                 m.panel = ScenaMenu.panelArmii;
+                Umiejetnosci(m.umiejetnosci, mroczni);
+                m.punkty = 1;
                 WypelnijPod(m, d.PanelMroczni);
                 var s = d.lasDrzewo[g] = Drzewo<DrzewkoLas>("DrzewkoLas" + g, d, d.PanelLas, 24, g);
                 s.manadzerTury = tag;
@@ -59,6 +94,10 @@ namespace Gra
                 s.panel = m.panel;
                 s.odjeteKoszty = new int[4];
                 s.bonusAdaptacyjny = new int[3];
+                Umiejetnosci(s.umiejetnosci, las);
+                s.umiejetnosci[3].wykluczaSie = new[] { 4 };
+                s.umiejetnosci[4].wykluczaSie = new[] { 3 };
+                s.punkty = 1;
                 WypelnijPod(s, d.PanelLas);
             }
         }

@@ -23,7 +23,13 @@ namespace Gra
         /// <summary>Where a scout (PlayerControll) starts, if the map has one: it flies to every clicked point.</summary>
         public Vector3? zwiadowca;
         /// <summary>The players' starting gold, wood, iron, crystals and brightsteel.</summary>
-        public int[] zasoby = { 2000, 10, 10, 0, 0 };
+        public int[] zasobyStartowe = { 2000, 10, 10, 0, 0 };
+        /// <summary>The resource piles (Zasoby): what, how much, where.</summary>
+        public (string nazwa, int ilosc, Vector3 miejsce)[] stosy = new (string, int, Vector3)[0];
+        /// <summary>The mines and armouries (BudynkiNaMapie): what, the income, where.</summary>
+        public (string nazwa, int przychod, Vector3 miejsce)[] kopalnie = new (string, int, Vector3)[0];
+        /// <summary>The armouries with an upgrade shop (Zbrojownie), the shrines (Kapliczka) and the adventure buildings (BudynkiPrzygody).</summary>
+        public Vector3[] zbrojownie = new Vector3[0], kapliczki = new Vector3[0], przygody = new Vector3[0];
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
         public bool budynkiStartowe;
     }
@@ -31,7 +37,7 @@ namespace Gra
     public static class ScenaMapy
     {
         /// <summary>The tile, fog and marker prefabs (assets: outside every scene, cloned by Instantiate).</summary>
-        static GameObject kratka, cegielka, znacznik;
+        static GameObject kratka, cegielka, znacznik, sadzonka;
 
         static void Prefabrykaty()
         {
@@ -46,9 +52,14 @@ namespace Gra
             var k = kratka.AddComponent<KratkaTerenu>();
             kratka.AddComponent<SpriteRenderer>();
             kratka.AddComponent<BoxCollider2D>();
+            kratka.tag = "Teren";
             k.Znacznik = znacznik;
             k.kolorek = new Color(0.6f, 1f, 0.6f);
             k.kolerekDwa = Color.white;
+
+            sadzonka = new GameObject("Sadzonka") { prefab = true };
+            sadzonka.AddComponent<Sadzonka>();
+            sadzonka.AddComponent<SpriteRenderer>();
 
             cegielka = new GameObject("Mgla") { prefab = true };
             var c = cegielka.AddComponent<Ciegiełka>();
@@ -78,12 +89,45 @@ namespace Gra
             Wybory(mapa);
             var wioski = new Ratusz[mapa.wioski.Length];
             for (int i = 0; i < wioski.Length; i++) wioski[i] = Wioska("Wioska" + i, mapa.wioski[i]);
+            var budynki = new BudynkiNaMapie[mapa.kopalnie.Length];
+            for (int i = 0; i < budynki.Length; i++) budynki[i] = Kopalnia(i, mapa.kopalnie[i]);
+            for (int i = 0; i < mapa.stosy.Length; i++)
+            {
+                var z = Nowy<Zasoby>("Zasoby." + mapa.stosy[i].nazwa + i);
+                z.transform.position = mapa.stosy[i].miejsce;
+                z.tag = "Znajdzka";
+                z.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+                z.gameObject.AddComponent<BoxCollider2D>();
+                z.nazwa = mapa.stosy[i].nazwa;
+                z.ilosc = mapa.stosy[i].ilosc;
+                z.kratka = kratka;
+                z.brakStrażnika = true;
+                Wypelnij(z);
+            }
+            for (int i = 0; i < mapa.zbrojownie.Length; i++) Zbrojownia(i, mapa.zbrojownie[i]);
+            for (int i = 0; i < mapa.kapliczki.Length; i++)
+            {
+                var k = Budynek<Kapliczka>("Kapliczka" + i, mapa.kapliczki[i]);
+                k.wizjaDookola = Widzenie(k, 4f, 0, aktywny: false);
+            }
+            for (int i = 0; i < mapa.przygody.Length; i++)
+            {
+                var b = Budynek<BudynkiPrzygody>("BudynekPrzygody" + i, mapa.przygody[i]);
+                b.płótno = b.gameObject.AddComponent<Canvas>();
+                b.coto = Obiekt("BudynekPrzygody" + i + ".coto", b, aktywny: false);
+                b.coto.AddComponent<SpriteRenderer>();
+                b.kosztZłoto = 500;
+                b.kosztDrewno = 5;
+                Pole<Button>(b, "przycisk", b, aktywny: false);
+            }
             for (int g = 0; g < mapa.gracze; g++)
             {
                 var miejsce = Nowy<MiejsceStolicy>("MiejsceStolicy" + g);
                 miejsce.numerGracza = g;
                 miejsce.transform.position = mapa.stolice[g];
-                Gracz(g, mapa, tag).ekspansje = wioski;
+                var mg = Gracz(g, mapa, tag);
+                mg.ekspansje = wioski;
+                mg.Budynki = budynki;
             }
             if (mapa.strefaZwyciestwa.HasValue)
             {
@@ -156,6 +200,48 @@ namespace Gra
             t.value = 1;
         }
 
+        /// <summary>A map building on its own cell: the tiles under it are removed ("Teren"), an army next to it reaches it.</summary>
+        static T Budynek<T>(string nazwa, Vector3 miejsce) where T : Component
+        {
+            var b = Nowy<T>(nazwa);
+            b.transform.position = miejsce;
+            b.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+            b.gameObject.AddComponent<BoxCollider2D>();
+            return b;
+        }
+
+        static BudynkiNaMapie Kopalnia(int i, (string nazwa, int przychod, Vector3 miejsce) dane)
+        {
+            var b = Budynek<BudynkiNaMapie>("Kopalnia." + dane.nazwa + i, dane.miejsce);
+            b.nazwa = dane.nazwa;
+            b.przychod = dane.przychod;
+            b.aktywnyDlaGracza = new bool[2];
+            b.ramka = Obiekt("Ramka", b);
+            b.ramka.AddComponent<SpriteRenderer>();
+            b.wizja = Widzenie(b, 3f, 0);
+            b.dzewo = sadzonka;
+            b.mojStraznik = Nowy<NeutralArmii>("Straznik", b, aktywny: false);
+            return Wypelnij(b);
+        }
+
+        static void Zbrojownia(int i, Vector3 miejsce)
+        {
+            var z = Budynek<Zbrojownie>("Zbrojownia" + i, miejsce);
+            z.ramka = Nowy<SpriteRenderer>("Ramka", z);
+            z.brakStraznika = true;
+            var panel = Pole<GameObject>(z, "panel", ScenaMenu.hud, aktywny: false);
+            Pole<Button>(z, "krzyzyk", panel);
+            z.ulepszenia = new Button[7];
+            for (int u = 0; u < 7; u++) Pole<Button>(z, "ulepszenia", panel, u);
+            // what each upgrade costs and gives: a resource, its amount, a stat, its amount, the unit tier
+            z.rodajZasobu = new[] { "Drewno", "Zelazo", "Krysztaly", "Jasnostal", "Drewno", "Zelazo", "Krysztaly" };
+            z.koszt = new[] { 10, 10, 3, 3, 5, 5, 2 };
+            z.rodzajUpg = new[] { "Atak", "Obrona", "Inicjatywa", "Predkosc", "Obrazenia", "Zycie", "Szczescie" };
+            z.iloscUpg = new[] { 1, 1, 1, 1, 1, 5, 5 };
+            z.poziom = new[] { 0, 0, 1, 1, 2, 2, 0 };
+            Wypelnij(z);
+        }
+
         static Ratusz Wioska(string nazwa, Vector3 miejsce)
         {
             var r = Nowy<Ratusz>(nazwa);
@@ -185,11 +271,11 @@ namespace Gra
             mg.numerGracza = g;
             mg.startowe = 20;
             mg.zaopatrzenieStolicy = 30;
-            mg.złoto = mapa.zasoby[0];
-            mg.drewno = mapa.zasoby[1];
-            mg.zelazo = mapa.zasoby[2];
-            mg.krysztaly = mapa.zasoby[3];
-            mg.jasnostal = mapa.zasoby[4];
+            mg.złoto = mapa.zasobyStartowe[0];
+            mg.drewno = mapa.zasobyStartowe[1];
+            mg.zelazo = mapa.zasobyStartowe[2];
+            mg.krysztaly = mapa.zasobyStartowe[3];
+            mg.jasnostal = mapa.zasobyStartowe[4];
             mg.typy = typy;
             mg.stolicaGracza = tag.wszystkieStolice[g];
             var bohater = Nowy<Bohater>("Bohater" + g, mg);

@@ -17,7 +17,18 @@ namespace Gra
                                       najezdzca = i == 2 ? new Vector3(5.5f, 3.5f, 0) : (Vector3?)null,
                                       wioski = i == 2 ? new[] { new Vector3(7.5f, 7.5f, 0), new Vector3(11.5f, 4.5f, 0) } : new Vector3[0],
                                       zwiadowca = i == 2 ? new Vector3(2.5f, 2.5f, 0) : (Vector3?)null };
-                if (i == 1) { mapa.budynkiStartowe = true; mapa.zasoby = new[] { 10000, 50, 50, 10, 10 }; }
+                if (i == 0)
+                    mapa.stosy = new[] { ("Zloto", 500, new Vector3(4.5f, 5.5f, 0)), ("Drewno", 5, new Vector3(5.5f, 5.5f, 0)), ("Zelazo", 5, new Vector3(6.5f, 5.5f, 0)),
+                                         ("Krysztaly", 2, new Vector3(7.5f, 5.5f, 0)), ("Jasnostal", 2, new Vector3(8.5f, 5.5f, 0)), ("But", 3, new Vector3(4.5f, 1.5f, 0)),
+                                         ("Ksiazka", 100, new Vector3(5.5f, 1.5f, 0)), ("Zaopatrzenie", 5, new Vector3(6.5f, 1.5f, 0)) };
+                if (i == 1)
+                {
+                    mapa.kopalnie = new[] { ("Drewno", 2, new Vector3(5.5f, 5.5f, 0)), ("Krysztaly", 1, new Vector3(6.5f, 1.5f, 0)),
+                                            ("ZbrojowniaAtak", 0, new Vector3(1.5f, 5.5f, 0)), ("ZbrojowniaObrona", 0, new Vector3(1.5f, 1.5f, 0)) };
+                    mapa.zbrojownie = new[] { new Vector3(7.5f, 3.5f, 0) };
+                }
+                if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) }; }
+                if (i == 1) { mapa.budynkiStartowe = true; mapa.zasobyStartowe = new[] { 10000, 50, 50, 10, 10 }; }
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }
@@ -32,7 +43,7 @@ namespace Gra
         {
             var kamera = Camera.main;
             foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
-                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is PoruszająceAI || m is PlayerControll)
+                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is Zbrojownie || m is BudynkiPrzygody || m is PoruszająceAI || m is PlayerControll)
                     && (kamera == null || m.transform.position.z > kamera.transform.position.z))
                     yield return m.gameObject;
         }

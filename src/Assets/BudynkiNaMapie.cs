@@ -149,11 +149,11 @@ public class BudynkiNaMapie : MonoBehaviour
                     return;
                 }else if(nazwa == "Krysztaly")
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo += przychod;
+                    manadzerTury.gracze[manadzerTury.aktualnyGracz].krysztaly += przychod;
                     return;
                 }else if(nazwa == "Jasnostal")
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo += przychod;
+                    manadzerTury.gracze[manadzerTury.aktualnyGracz].jasnostal += przychod;
                     return;
                 }else
                 {

@@ -415,7 +415,7 @@ public class Ratusz : MonoBehaviour
     //---
     public void zasobyJeden()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (jedenTag != "Zasoby" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -451,7 +451,7 @@ public class Ratusz : MonoBehaviour
     //-
     public void zaopatrzenieJeden()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (jedenTag != "Zaopatrzenie" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -529,7 +529,7 @@ public class Ratusz : MonoBehaviour
     //---
     public void zasobyDwa()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (dwaTag != "Zasoby" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -565,7 +565,7 @@ public class Ratusz : MonoBehaviour
     //-
     public void zaopatrzenieDwa()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (dwaTag != "Zaopatrzenie" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -639,7 +639,7 @@ public class Ratusz : MonoBehaviour
     //---
     public void zasobyTrzy()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (trzyTag != "Zasoby" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -675,7 +675,7 @@ public class Ratusz : MonoBehaviour
     //-
     public void zaopatrzenieTrzy()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (trzyTag != "Zaopatrzenie" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -749,7 +749,7 @@ public class Ratusz : MonoBehaviour
     //---
     public void zasobyCztery()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (czteryTag != "Zasoby" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {
@@ -785,7 +785,7 @@ public class Ratusz : MonoBehaviour
     //-
     public void zaopatrzenieCztery()
     {
-        if (!ulepszono)
+        if (!ulepszono && obsługiwany == base.gameObject.GetComponent<Ratusz>())
         {
             if (czteryTag != "Zaopatrzenie" && manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto >= manadzerTury.gracze[manadzerTury.aktualnyGracz].kosztyUlepszenia && obsługiwany == base.gameObject.GetComponent<Ratusz>())
             {

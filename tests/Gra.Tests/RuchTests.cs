@@ -104,14 +104,14 @@ namespace Gra.Tests
         {
             Trening(0);
             PierwszaTura();
-            Wykonaj("mysz 5.5 5.5", "klatki 80", "klik MovementManager.homeKey", "klik Stolica0.przyciskBudynki", "klik Stolica0.budynekJednostkaJeden",
+            Wykonaj("mysz 5.5 6.5", "klatki 80", "klik MovementManager.homeKey", "klik Stolica0.przyciskBudynki", "klik Stolica0.budynekJednostkaJeden",
                     "klik Stolica0.kupno", "klik Stolica0.przyciskWrocBudowa", "klik Stolica0.przyciskWrocMain", "klik TurnAndGame.Koniec", "klatki 2",
                     "klik TurnAndGame.poczatekTuryOk", "klik MovementManager.homeKey", "klik Stolica0.przyciskJednostki", "klik Stolica0.przyciskPlus[0]",
                     "klik Stolica0.przyciskPlus[0]", "klik Stolica0.przyciskZatwierdz[0]", "klik Stolica0.wyjscieZJednostek", "klik Stolica0.przyciskWrocMain", "klatki 2");
             var armie = Tura.gracze[0].armieGracza;
             Assert.True(armie[1].aktywnosc);
             int wielkosc = armie[0].wielkosc();
-            Wykonaj("klawisz Alpha2", "mysz 4.5 5.5", "klatki 60", "mysz 5.5 5.5", "klatki 2");
+            Wykonaj("klawisz Alpha2", "mysz 4.5 6.5", "klatki 60", "mysz 5.5 6.5", "klatki 2");
             Assert.False(armie[1].aktywnosc);
             Assert.Equal(wielkosc + 2, armie[0].wielkosc());
             Assert.Same(armie[0], Tura.movMan.aktualnaArmia);
