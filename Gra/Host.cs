@@ -68,6 +68,9 @@ namespace Gra
             return "";
         }
 
+        static void Pozycja(StringBuilder sb, Vector3 p) =>
+            sb.Append(" @ ").Append(p.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(' ').Append(p.y.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
+
         /// <summary>What the screen shows: the active texts, the buttons that can be clicked, the named map objects.</summary>
         public static string Ekran()
         {
@@ -86,12 +89,13 @@ namespace Gra
             if (kamera != null && Sceny.ObiektyMapy().Any())
                 sb.Append("kamera @ ").Append(kamera.transform.position.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(' ')
                   .Append(kamera.transform.position.y.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
-            foreach (var o in Sceny.ObiektyMapy())
-            {
-                var p = o.transform.position;
-                sb.Append(o.name).Append(" @ ").Append(p.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(' ')
-                  .Append(p.y.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
-            }
+            foreach (var o in Sceny.ObiektyMapy()) Pozycja(sb.Append(o.name), o.transform.position);
+            // in a battle: every living unit of both sides, its type, count and life, the acting one marked
+            var w = UnityEngine.Object.FindObjectOfType<ManadzerWalki>();
+            if (w != null && w.walka)
+                foreach (var o in w.armiaAtakujaca.Concat(w.armiaBroniaca).Where(o => o.poziomJednostki > 0))
+                    Pozycja(sb.Append(o.transform.parent.name).Append('.').Append(o.name).Append(' ').Append(o.typ.nazwa[o.frakcja]).Append(" x").Append(o.liczebność)
+                              .Append(" (").Append(o.zycko).Append(" hp)").Append(o == w.obecnaJednostka ? " *" : ""), o.transform.position);
             return sb.ToString();
         }
     }

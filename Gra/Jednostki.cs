@@ -10,17 +10,19 @@ namespace Gra
         static readonly string[][] nazwy =
         {
             new[] { "Piechur", "Goblin", "Driada" },
-            new[] { "Kusznik", "Ogar", "Entlet" },
-            new[] { "Rycerz", "Szkielet", "Ent" },
+            new[] { "Adept", "Ogar", "Entlet" },
+            new[] { "Kusznik", "Szkielet", "Ent" },
             new[] { "Dowódca", "Nekromanta", "Strażnik Gaju" },
         };
-        // atak, obrona, predkosc, inicjatywa, obrazeniaMin, obrazeniaMaks, kryt, zycie, koszt, zaopatrzenie, zasieg
+        // which tiers shoot, per faction: the Ludzie crossbowmen are tier 3, their tier 2 is the healing Adept
+        static readonly bool[][] strzelcy = { new[] { false, false, false }, new[] { false, true, true }, new[] { true, false, false }, new[] { false, false, false } };
+        // atak, obrona, predkosc, inicjatywa, obrazeniaMin, obrazeniaMaks, kryt, zycie, koszt, zaopatrzenie (the range is 3 for those who shoot, else 1)
         static readonly int[][] staty =
         {
-            new[] { 2, 2, 3, 4, 1, 3, 5, 10, 100, 1, 1 },
-            new[] { 4, 3, 3, 5, 2, 5, 8, 18, 250, 2, 3 },
-            new[] { 7, 6, 4, 6, 5, 9, 10, 35, 600, 4, 1 },
-            new[] { 9, 9, 4, 7, 7, 12, 12, 60, 1200, 6, 1 },
+            new[] { 2, 2, 3, 4, 1, 3, 5, 10, 100, 1 },
+            new[] { 4, 3, 3, 5, 2, 5, 8, 18, 250, 2 },
+            new[] { 7, 6, 4, 6, 5, 9, 10, 35, 600, 4 },
+            new[] { 9, 9, 4, 7, 7, 12, 12, 60, 1200, 6 },
         };
 
         public static Typy Typy(string nazwa, Object rodzic, bool neutralne)
@@ -28,9 +30,9 @@ namespace Gra
             var t = Nowy<Typy>(nazwa, rodzic);
             t.gracza = !neutralne;
             t.typyJednostek = new Jednostka[4];
-            for (int p = 0; p < 4; p++) t.typyJednostek[p] = Typ(nazwa + ".poziom" + (p + 1), t, nazwy[p], staty[p], neutralne ? -1 : 0, p == 1);
-            t.bohater = Typ(nazwa + ".bohater", t, new[] { "Bohater", "Bohater", "Bohater" }, new[] { 5, 5, 4, 8, 4, 8, 10, 50, 0, 0, 1 }, 0, false);
-            t.typZero = Typ(nazwa + ".zero", t, new[] { "", "", "" }, new int[11], 0, false);
+            for (int p = 0; p < 4; p++) t.typyJednostek[p] = Typ(nazwa + ".poziom" + (p + 1), t, nazwy[p], staty[p], neutralne ? -1 : 0, strzelcy[p]);
+            t.bohater = Typ(nazwa + ".bohater", t, new[] { "Bohater", "Bohater", "Bohater" }, new[] { 5, 5, 4, 8, 4, 8, 10, 50, 0, 0 }, 0, strzelcy[0]);
+            t.typZero = Typ(nazwa + ".zero", t, new[] { "", "", "" }, new int[10], 0, strzelcy[0]);
             t.jednostkaZero = Nowy<OddziałJednostek>(nazwa + ".oddzialZero", t);
             t.jednostkaZero.typ = t.jednostkaZero.typZero = t.typZero;
             t.jednostkaZero.typy = t;
@@ -38,7 +40,7 @@ namespace Gra
             return t;
         }
 
-        static Jednostka Typ(string nazwa, Typy t, string[] imiona, int[] s, int zmiana, bool strzelec)
+        static Jednostka Typ(string nazwa, Typy t, string[] imiona, int[] s, int zmiana, bool[] strzelec)
         {
             var j = Nowy<Jednostka>(nazwa, t);
             int[] Kolumny(int v) => new[] { v, v, v };
@@ -53,12 +55,12 @@ namespace Gra
             j.zycie = Kolumny(s[7]);
             j.koszt = Kolumny(s[8]);
             j.zaopatrzenie = Kolumny(s[9]);
-            j.zasieg = Kolumny(s[10]);
+            j.zasieg = new[] { strzelec[0] ? 3 : 1, strzelec[1] ? 3 : 1, strzelec[2] ? 3 : 1 };
             j.opis = new[] { imiona[0] + " ludzi.", imiona[1] + " mrocznych.", imiona[2] + " lasu." };
-            j.lekka = new[] { !strzelec && s[7] < 20, !strzelec && s[7] < 20, !strzelec && s[7] < 20 };
+            j.lekka = new[] { !strzelec[0] && s[7] < 20, !strzelec[1] && s[7] < 20, !strzelec[2] && s[7] < 20 };
             j.ciezka = new[] { s[7] >= 20, s[7] >= 20, s[7] >= 20 };
-            j.strzelec = new[] { strzelec, strzelec, strzelec };
-            j.bonusPrzeciwkoLekkim = Kolumny(strzelec ? 2 : 0);
+            j.strzelec = strzelec;
+            j.bonusPrzeciwkoLekkim = new[] { strzelec[0] ? 2 : 0, strzelec[1] ? 2 : 0, strzelec[2] ? 2 : 0 };
             j.bonusPrzeciwkoCiezkim = Kolumny(s[7] < 20 ? 0 : 2);
             j.bonusPrzeciwkoStrzelcom = Kolumny(s[7] < 20 ? 2 : 0);
             j.portret = new Sprite[3] { new Sprite(), new Sprite(), new Sprite() };

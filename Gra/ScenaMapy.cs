@@ -30,6 +30,8 @@ namespace Gra
         public (string nazwa, int przychod, Vector3 miejsce)[] kopalnie = new (string, int, Vector3)[0];
         /// <summary>The armouries with an upgrade shop (Zbrojownie), the shrines (Kapliczka) and the adventure buildings (BudynkiPrzygody).</summary>
         public Vector3[] zbrojownie = new Vector3[0], kapliczki = new Vector3[0], przygody = new Vector3[0];
+        /// <summary>The neutral armies (NeutralArmii): where, their supply. One next to a pile, a building or a village guards it.</summary>
+        public (Vector3 miejsce, int zaopatrzenie)[] neutralne = new (Vector3, int)[0];
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
         public bool budynkiStartowe;
     }
@@ -76,6 +78,7 @@ namespace Gra
             var tag = Object.FindObjectOfType<TurnAndGame>();
             var mm = tag.movMan;
             mm.kratka = kratka;
+            tag.manadzerWalki.kratka = kratka;
             mm.znacznik = znacznik;
 
             Nowy<KrańceMapy>("KraniecMin").transform.position = Vector3.zero;
@@ -87,6 +90,9 @@ namespace Gra
             mm.faktycznaKamera.eventMask = ~(1 << 8);
 
             Wybory(mapa);
+            Walki.Pole(0, new Vector3(100, 0, 0));
+            straznicy = new NeutralArmii[mapa.neutralne.Length];
+            for (int i = 0; i < straznicy.Length; i++) straznicy[i] = Walki.Neutralna("Neutralna" + i, mapa.neutralne[i].miejsce, mapa.neutralne[i].zaopatrzenie);
             var wioski = new Ratusz[mapa.wioski.Length];
             for (int i = 0; i < wioski.Length; i++) wioski[i] = Wioska("Wioska" + i, mapa.wioski[i]);
             var budynki = new BudynkiNaMapie[mapa.kopalnie.Length];
@@ -101,7 +107,8 @@ namespace Gra
                 z.nazwa = mapa.stosy[i].nazwa;
                 z.ilosc = mapa.stosy[i].ilosc;
                 z.kratka = kratka;
-                z.brakStrażnika = true;
+                z.mojStraznik = Straznik(z.transform.position);
+                z.brakStrażnika = !z.mojStraznik;
                 Wypelnij(z);
             }
             for (int i = 0; i < mapa.zbrojownie.Length; i++) Zbrojownia(i, mapa.zbrojownie[i]);
@@ -200,6 +207,11 @@ namespace Gra
             t.value = 1;
         }
 
+        static NeutralArmii[] straznicy;
+
+        /// <summary>The neutral army next to a place (its guard), if there is one.</summary>
+        static NeutralArmii Straznik(Vector3 miejsce) => System.Array.Find(straznicy, n => Vector3.Distance(n.transform.position, miejsce) < 1.5f);
+
         /// <summary>A map building on its own cell: the tiles under it are removed ("Teren"), an army next to it reaches it.</summary>
         static T Budynek<T>(string nazwa, Vector3 miejsce) where T : Component
         {
@@ -220,7 +232,7 @@ namespace Gra
             b.ramka.AddComponent<SpriteRenderer>();
             b.wizja = Widzenie(b, 3f, 0);
             b.dzewo = sadzonka;
-            b.mojStraznik = Nowy<NeutralArmii>("Straznik", b, aktywny: false);
+            b.mojStraznik = Straznik(dane.miejsce) ?? Nowy<NeutralArmii>("Straznik", b, aktywny: false);
             return Wypelnij(b);
         }
 
@@ -228,7 +240,8 @@ namespace Gra
         {
             var z = Budynek<Zbrojownie>("Zbrojownia" + i, miejsce);
             z.ramka = Nowy<SpriteRenderer>("Ramka", z);
-            z.brakStraznika = true;
+            z.mojStraznik = Straznik(miejsce);
+            z.brakStraznika = !z.mojStraznik;
             var panel = Pole<GameObject>(z, "panel", ScenaMenu.hud, aktywny: false);
             Pole<Button>(z, "krzyzyk", panel);
             z.ulepszenia = new Button[7];
@@ -251,8 +264,7 @@ namespace Gra
             r.ramka = Obiekt("Ramka", r);
             r.ramka.AddComponent<SpriteRenderer>();
             r.wizja = Widzenie(r, 3f, 0);
-            r.mojStraznik = Nowy<NeutralArmii>("Straznik", r, aktywny: false);
-            r.mojStraznik.zyje = false;
+            r.mojStraznik = Straznik(miejsce) ?? Nowy<NeutralArmii>("Straznik", r, aktywny: false);
             // the panel and its buttons are the shared SzkieletEkspansja's, as Ratusz.Start takes them
             var szkielet = ScenaMenu.ekspansja;
             foreach (var f in typeof(SzkieletEkspansja).GetFields())
@@ -328,6 +340,7 @@ namespace Gra
                     o.zasieg = Nowy<ZasięgAtaku>("Zasieg", o);
                     o.zasieg.mojaJednostka = o;
                     o.mojeUczestnictwo = armia;
+                    Walki.Oddzial(o);
                     Wypelnij(o.zasieg);
                     Wypelnij(o);
                 }

@@ -74,8 +74,15 @@ namespace Gra
                 f.SetValue(mm, System.Array.CreateInstance(f.FieldType.GetElementType(), 5));
                 for (int i = 0; i < 5; i++) Pole<Component>(mm, pole, rodzic, i);
             }
+            // each count stands under its portrait; the fight button carries PrzyciskDoBoju, as NeutralArmii expects
+            for (int i = 0; i < 5; i++)
+            {
+                mm.liczebnikAtak[i].transform.SetParent(mm.armiaAtakujaca[i].transform, false);
+                mm.liczebnikObrona[i].transform.SetParent(mm.armiaBroniaca[i].transform, false);
+            }
             mm.UIwalki = Obiekt("UIWalki", start.gameObject.transform.parent, aktywny: false);
-            mm.goButton = Nowy<PrzyciskDoBoju>("PrzyciskDoBoju", start.gameObject.transform.parent);
+            mm.goButton = mm.doBoju.gameObject.AddComponent<PrzyciskDoBoju>();
+            mm.goButton.ja = mm.doBoju;
             WypelnijPod(mm.goButton, mm.UIwalki, ("stronaAtakujaca", 5), ("stronaBroniaca", 5));
             mm.interfejs = new[] { panelArmii.Interfays, spotkanie, ekspansja.panelBudowy };
             // the step buttons stand in the village button, which shows only while the player owns a village
@@ -126,6 +133,7 @@ namespace Gra
             armiaZero.wizja = Nowy<Wizja>("Wizja", armiaZero);
 
             mm.faktycznaKamera = obraz;
+            mm.Kamera = kamera.gameObject;
             mm.manadzerTury = tag;
             mm.muzyka = muzyka;
             mm.speed = 4;
@@ -183,7 +191,11 @@ namespace Gra
             Wypelnij(start, ("punktStolicy", 2));
             start.poczatekTury = tag.poczatekTury;
             Drzewa.Buduj(drzewka, tag, 2);
-            WypelnijPod(walka, mm.UIwalki);
+            Walki.Buduj(walka, tag, mm, gra.gameObject, muzyka);
+            var dialogi = Nowy<DialogManadz>("DialogManadz", gra);
+            Pole<GameObject>(dialogi, "notice", gra, aktywny: false).AddComponent<Text>();
+            dialogi.interwał = 0.5f;
+            Wypelnij(dialogi);
 
             var menu = Nowy<Menu>("Menu", opcje);
             menu.muzyka = muzyka;

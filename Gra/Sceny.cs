@@ -21,19 +21,23 @@ namespace Gra
                     mapa.stosy = new[] { ("Zloto", 500, new Vector3(4.5f, 5.5f, 0)), ("Drewno", 5, new Vector3(5.5f, 5.5f, 0)), ("Zelazo", 5, new Vector3(6.5f, 5.5f, 0)),
                                          ("Krysztaly", 2, new Vector3(7.5f, 5.5f, 0)), ("Jasnostal", 2, new Vector3(8.5f, 5.5f, 0)), ("But", 3, new Vector3(4.5f, 1.5f, 0)),
                                          ("Ksiazka", 100, new Vector3(5.5f, 1.5f, 0)), ("Zaopatrzenie", 5, new Vector3(6.5f, 1.5f, 0)) };
+                    mapa.neutralne = new[] { (new Vector3(9.5f, 5.5f, 0), 4) };
                 if (i == 1)
                 {
                     mapa.kopalnie = new[] { ("Drewno", 2, new Vector3(5.5f, 5.5f, 0)), ("Krysztaly", 1, new Vector3(6.5f, 1.5f, 0)),
                                             ("ZbrojowniaAtak", 0, new Vector3(1.5f, 5.5f, 0)), ("ZbrojowniaObrona", 0, new Vector3(1.5f, 1.5f, 0)) };
                     mapa.zbrojownie = new[] { new Vector3(7.5f, 3.5f, 0) };
+                    mapa.neutralne = new[] { (new Vector3(2.5f, 0.5f, 0), 3), (new Vector3(11.5f, 8.5f, 0), 30) };
                 }
-                if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) }; }
+                if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) };
+                              mapa.neutralne = new[] { (new Vector3(11.5f, 5.5f, 0), 10) }; }
                 if (i == 1) { mapa.budynkiStartowe = true; mapa.zasobyStartowe = new[] { 10000, 50, 50, 10, 10 }; }
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }
             var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true, maks = new Vector2(14, 10),
-                                       stolice = new[] { new Vector3(3.5f, 3.5f, 0), new Vector3(10.5f, 6.5f, 0) } };
+                                       stolice = new[] { new Vector3(3.5f, 3.5f, 0), new Vector3(10.5f, 6.5f, 0) },
+                                       neutralne = new[] { (new Vector3(7.5f, 2.5f, 0), 10) } };
             Silnik.nazwyScen[pojedynek.nazwa] = ScenaMenu.Pojedynek.scena;
             Silnik.budowniczowie[ScenaMenu.Pojedynek.scena] = () => ScenaMapy.Buduj(pojedynek);
         }

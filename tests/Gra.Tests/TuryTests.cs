@@ -36,7 +36,7 @@ namespace Gra.Tests
             Pojedynek();
             Wykonaj("wpisz Wybory.nazwa[1] Olek", "wybierz Wybory.wyborFrakcji[0] 1");
             var ekran = Wykonaj("klik Rozpoczecie.go", "klatki 2", "ekran");
-            Assert.Equal(14 * 10, Object.FindObjectsOfType<KratkaTerenu>().Length);
+            Assert.Equal(14 * 10 - 1, Object.FindObjectsOfType<KratkaTerenu>().Length); // the neutral army stands on a cell of its own
             Assert.Equal(14 * 10, Object.FindObjectsOfType<Ciegiełka>().Length);
             Assert.Contains("Stolica0 @ 3.5 3.5", ekran);
             Assert.Contains("Stolica1 @ 10.5 6.5", ekran);
@@ -167,7 +167,7 @@ namespace Gra.Tests
             Trening(2);
             PierwszaTura();
             Wykonaj("mysz 3.5 7.5", "klatki 80");
-            for (int tura = 0; tura < 12 && !Tura.victoryScreen.activeSelf; tura++) KoniecTury();
+            for (int tura = 0; tura < 40 && !Tura.victoryScreen.activeSelf; tura++) KoniecTury();
             Assert.Contains("TurnAndGame.victorytext: Przegrana :(", Ekran());
             Assert.Equal(Tura.przegrana, Tura.victoryScreen.GetComponent<UnityEngine.UI.Image>().color);
         }
