@@ -32,6 +32,13 @@ namespace Gra
         public Vector3[] zbrojownie = new Vector3[0], kapliczki = new Vector3[0], przygody = new Vector3[0];
         /// <summary>The neutral armies (NeutralArmii): where, their supply. One next to a pile, a building or a village guards it.</summary>
         public (Vector3 miejsce, int zaopatrzenie)[] neutralne = new (Vector3, int)[0];
+        /// <summary>The danger zones (StrefaZagrożenia): the cell that springs the ambush, where its army stands, its supply.</summary>
+        public (Vector3 strefa, Vector3 armia, int zaopatrzenie)[] zasadzki = new (Vector3, Vector3, int)[0];
+        /// <summary>The battle test map (scene 6): the camera jumps to the battlefield (Przenies), the computer plays the
+        /// player's army (AIbase), and a dialogue starts when the first neutral unit dies (DialogOnDeath).</summary>
+        public bool testBitwy;
+        /// <summary>Where the first army stands at the start, if not beside the capital with the others.</summary>
+        public Vector3? pierwszaArmia;
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
         public bool budynkiStartowe;
     }
@@ -90,7 +97,7 @@ namespace Gra
             mm.faktycznaKamera.eventMask = ~(1 << 8);
 
             Wybory(mapa);
-            Walki.Pole(0, new Vector3(100, 0, 0));
+            var pole = Walki.Pole(0, new Vector3(100, 0, 0));
             straznicy = new NeutralArmii[mapa.neutralne.Length];
             for (int i = 0; i < straznicy.Length; i++) straznicy[i] = Walki.Neutralna("Neutralna" + i, mapa.neutralne[i].miejsce, mapa.neutralne[i].zaopatrzenie);
             var wioski = new Ratusz[mapa.wioski.Length];
@@ -166,6 +173,23 @@ namespace Gra
                 zwiad.transform.position = mapa.zwiadowca.Value;
                 zwiad.gameObject.AddComponent<SpriteRenderer>();
                 zwiad.speed = 3;
+            }
+            for (int i = 0; i < mapa.zasadzki.Length; i++)
+            {
+                var z = Nowy<StrefaZagrożenia>("StrefaZagrozenia" + i);
+                z.transform.position = mapa.zasadzki[i].strefa;
+                z.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+                z.gameObject.layer = 2;
+                z.armia = Walki.Neutralna("Zasadzka" + i, mapa.zasadzki[i].armia, mapa.zasadzki[i].zaopatrzenie);
+                Wypelnij(z);
+            }
+            if (mapa.testBitwy)
+            {
+                Nowy<Przenies>("Przenies").polaBitwy = new[] { pole.środekPlanszy };
+                Nowy<AIbase>("AIbase");
+                var smierc = Nowy<DialogOnDeath>("DialogOnDeath");
+                smierc.kto = straznicy[0].jednostkiNeutralne[0];
+                smierc.co = Dialogi.Dialog("DialogOnDeath.co", ("Strażnik", "Padł pierwszy z nas!", false, true), ("Dowódca", "Naprzód, nie zatrzymujcie się.", true, true));
             }
             if (mapa.budynkiStartowe)
             {
@@ -310,7 +334,7 @@ namespace Gra
             for (int a = 0; a < 6; a++)
             {
                 var armia = Nowy<Armia>("Armia" + g + "." + a, mg);
-                armia.transform.position = mg.transform.position;
+                armia.transform.position = a == 0 && mapa.pierwszaArmia.HasValue ? mapa.pierwszaArmia.Value : mg.transform.position;
                 armia.tag = "Armia";
                 armia.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 5;
                 armia.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);

@@ -194,7 +194,14 @@ namespace Gra
             Walki.Buduj(walka, tag, mm, gra.gameObject, muzyka);
             var dialogi = Nowy<DialogManadz>("DialogManadz", gra);
             Pole<GameObject>(dialogi, "notice", gra, aktywny: false).AddComponent<Text>();
+            foreach (var strona in new[] { "Lmaly", "Lduzy", "Pmaly", "Pduzy" })
+            {
+                var dymek = Pole<GameObject>(dialogi, strona + "Dymek", gra, aktywny: false);
+                Pole<Text>(dialogi, strona + "Text", dymek);
+                Pole<Text>(dialogi, strona + "Imie", dymek);
+            }
             dialogi.interwał = 0.5f;
+            dialogi.movman = mm;
             Wypelnij(dialogi);
 
             var menu = Nowy<Menu>("Menu", opcje);

@@ -28,6 +28,7 @@ namespace Gra
                                             ("ZbrojowniaAtak", 0, new Vector3(1.5f, 5.5f, 0)), ("ZbrojowniaObrona", 0, new Vector3(1.5f, 1.5f, 0)) };
                     mapa.zbrojownie = new[] { new Vector3(7.5f, 3.5f, 0) };
                     mapa.neutralne = new[] { (new Vector3(2.5f, 0.5f, 0), 3), (new Vector3(11.5f, 8.5f, 0), 30) };
+                    mapa.zasadzki = new[] { (new Vector3(2.5f, 2.5f, 0), new Vector3(0.5f, 3.5f, 0), 3) };
                 }
                 if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) };
                               mapa.neutralne = new[] { (new Vector3(11.5f, 5.5f, 0), 10) }; }
@@ -35,6 +36,9 @@ namespace Gra
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }
+            // nothing moves here: the army stands next to the neutral army
+            var bitwa = new Mapa { nazwa = "Pole bitwy", testBitwy = true, pierwszaArmia = new Vector3(5.5f, 4.5f, 0), neutralne = new[] { (new Vector3(6.5f, 4.5f, 0), 6) } };
+            Silnik.budowniczowie[6] = () => ScenaMapy.Buduj(bitwa);
             var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true, maks = new Vector2(14, 10),
                                        stolice = new[] { new Vector3(3.5f, 3.5f, 0), new Vector3(10.5f, 6.5f, 0) },
                                        neutralne = new[] { (new Vector3(7.5f, 2.5f, 0), 10) } };

@@ -108,8 +108,7 @@ namespace Gra.Tests
             Assert.True(e.start.go.gameObject.activeSelf);
             Assert.False(e.drzewka.ludzie.gameObject.activeSelf);
             Wykonaj("klik EkranStartowy.wrocOpowiesc", "klik EkranStartowy.tutorial");
-            Wykonaj("klawisz A M");
-            Assert.Equal(new[] { "10", "8", "6" }, bezBudowniczego);
+            Assert.Equal(new[] { "10", "8" }, bezBudowniczego);
             Wykonaj("klik EkranStartowy.wrocGraj");
             Assert.Contains("EkranStartowy.graj", Przyciski());
         }
