@@ -91,6 +91,7 @@ public class StrefaZagrożenia : MonoBehaviour
     public void zacznij()
     {
         turnManadzer.movMan.Kamera.gameObject.transform.position = new Vector3(armia.transform.position.x, armia.transform.position.y, -10);
+        turnManadzer.movMan.aktualnaArmia.isMoving = false;
         armia.walki.ładowanie.gameObject.SetActive(true);
         if (turnManadzer.gracze[turnManadzer.aktualnyGracz].stolicaGracza.strefa.armiaJest)
         {

@@ -33,6 +33,28 @@ namespace Gra.Tests
         public static void PierwszaTura() =>
             Wykonaj("klik Rozpoczecie.go", "klatki 3", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 60");
 
+        /// <summary>The click on a world point.</summary>
+        public static string Mysz(Vector3 p) =>
+            "mysz " + p.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>Plays the player's units as a player would, until the battle ends or KONIEC holds: each attacks an enemy
+        /// in its range, else moves to the free highlighted cell nearest to its nearest enemy; the neutral side plays itself.</summary>
+        public static void Walcz(System.Func<bool> koniec = null, int klatek = 6000)
+        {
+            var w = Object.FindObjectOfType<ManadzerWalki>();
+            for (int k = 0; k < klatek && w.walka && !(koniec?.Invoke() ?? false); k++)
+            {
+                var o = w.obecnaJednostka;
+                var wrogowie = o == null ? new OddziałJednostek[0] : (o.numerWWalce < 5 ? w.armiaBroniaca : w.armiaAtakujaca).Where(e => e.poziomJednostki > 0).ToArray();
+                if (o.AIkontrolled || o.poziomJednostki == 0 || w.poruszanie || wrogowie.Length == 0) { Wykonaj("klatki 1"); continue; }
+                var cel = wrogowie.OrderBy(e => o.zasieg.numeryCeli.Contains(e.numerWWalce) ? 0 : 1).ThenBy(e => Vector3.Distance(e.transform.position, o.transform.position)).First();
+                if (w.fazaAtaku) { Wykonaj(Mysz(cel.transform.position), "klatki 5"); continue; }
+                var kratka = Object.FindObjectsOfType<KratkaWalki>().Where(c => c.wZasiegu && c.statusKratki == "Pusta")
+                    .OrderBy(c => Vector3.Distance(c.transform.position, cel.transform.position)).FirstOrDefault();
+                Wykonaj(kratka ? Mysz(kratka.transform.position) : "klik ManadzerWalki.def", "klatki 40");
+            }
+        }
+
         public static TurnAndGame Tura => Object.FindObjectOfType<TurnAndGame>();
         public static string Ekran() => Host.Ekran();
     }
