@@ -118,7 +118,7 @@ namespace Gra
         {
             o.tag = "Jednostka";
             o.gameObject.layer = 2;
-            o.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
+            o.gameObject.AddComponent<CircleCollider2D>().radius = 0.01f; // a point: a unit stands on one cell and crosses no corner of another
             o.modeleJednostek = new ModelJednostki[9];
             for (int m = 0; m < 9; m++)
             {

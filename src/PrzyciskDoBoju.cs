@@ -59,7 +59,7 @@ public class PrzyciskDoBoju : MonoBehaviour
         }
 
         walki.muzyka.dzwiek(1);
-        walki.rozpoczecieWalki(armia.numerPola);
+        walki.rozpoczecieWalki(armia ? armia.numerPola : 0);
         walki.miejsceWalki = walki.bruni.gameObject.transform;
 
         walki.movMan.panelSpotkania.SetActive(false);

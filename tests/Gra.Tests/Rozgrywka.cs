@@ -48,10 +48,12 @@ namespace Gra.Tests
                 var wrogowie = o == null ? new OddziałJednostek[0] : (o.numerWWalce < 5 ? w.armiaBroniaca : w.armiaAtakujaca).Where(e => e.poziomJednostki > 0).ToArray();
                 if (o.AIkontrolled || o.poziomJednostki == 0 || w.poruszanie || wrogowie.Length == 0) { Wykonaj("klatki 1"); continue; }
                 var cel = wrogowie.OrderBy(e => o.zasieg.numeryCeli.Contains(e.numerWWalce) ? 0 : 1).ThenBy(e => Vector3.Distance(e.transform.position, o.transform.position)).First();
-                if (w.fazaAtaku) { Wykonaj(Mysz(cel.transform.position), "klatki 5"); continue; }
                 var kratka = Object.FindObjectsOfType<KratkaWalki>().Where(c => c.wZasiegu && c.statusKratki == "Pusta")
                     .OrderBy(c => Vector3.Distance(c.transform.position, cel.transform.position)).FirstOrDefault();
-                Wykonaj(kratka ? Mysz(kratka.transform.position) : "klik ManadzerWalki.def", "klatki 40");
+                bool atak = w.fazaAtaku;
+                Wykonaj(atak ? Mysz(cel.transform.position) : kratka ? Mysz(kratka.transform.position) : "klik ManadzerWalki.def", "klatki 40");
+                if (w.walka && w.obecnaJednostka == o && !w.poruszanie && (atak ? w.fazaAtaku : o.transform.position == w.pozycjaStart))
+                    Wykonaj("klik ManadzerWalki.def", "klatki 2"); // the click took nothing: defend instead
             }
         }
 

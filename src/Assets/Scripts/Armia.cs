@@ -308,7 +308,7 @@ public class Armia : MonoBehaviour
 
     public void klikniecie()
     {
-        if (gameObject.GetComponent<Armia>().numerArmii != movMan.aktualnaArmia.numerArmii && dystans <= 1.5f)
+        if (gameObject.GetComponent<Armia>().numerArmii != movMan.aktualnaArmia.numerArmii && dystans <= 1.5f && numerGracza == movMan.aktualnaArmia.numerGracza)
         {
             for (int i = 0; i < jednostki.Length; i++)
             {
