@@ -37,6 +37,8 @@ namespace Gra
         /// <summary>The battle test map (scene 6): the camera jumps to the battlefield (Przenies), the computer plays the
         /// player's army (AIbase), and a dialogue starts when the first neutral unit dies (DialogOnDeath).</summary>
         public bool testBitwy;
+        /// <summary>Where a dialogue zone (DialogBox) stands after which the woodcutters build their hut for wood (BudowaniePrzygody).</summary>
+        public Vector3? budowaniePrzygody;
         /// <summary>Where the first army stands at the start, if not beside the capital with the others.</summary>
         public Vector3? pierwszaArmia;
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
@@ -182,6 +184,18 @@ namespace Gra
                 z.gameObject.layer = 2;
                 z.armia = Walki.Neutralna("Zasadzka" + i, mapa.zasadzki[i].armia, mapa.zasadzki[i].zaopatrzenie);
                 Wypelnij(z);
+            }
+            if (mapa.budowaniePrzygody.HasValue)
+            {
+                var rozmowa = Dialogi.Dialog("Dialog.Drwale", ("Drwal", "Postawimy chatę, jeśli przyniesiesz pięć sztuk drewna.", false, true), ("Dowódca", "Weźcie, ile trzeba.", true, true));
+                Dialogi.Strefa("DialogBox.Drwale", rozmowa, mapa.budowaniePrzygody.Value);
+                var budowa = Nowy<BudowaniePrzygody>("BudowaniePrzygody");
+                budowa.co = Obiekt("Chata", budowa, aktywny: false);
+                budowa.co.AddComponent<SpriteRenderer>();
+                budowa.co.transform.position = mapa.budowaniePrzygody.Value + new Vector3(-1, 1, 0);
+                budowa.zaIle = 5;
+                budowa.poDialogu = true;
+                budowa.dialog = rozmowa;
             }
             if (mapa.testBitwy)
             {

@@ -31,7 +31,8 @@ namespace Gra
                     mapa.zasadzki = new[] { (new Vector3(2.5f, 2.5f, 0), new Vector3(0.5f, 3.5f, 0), 3) };
                 }
                 if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) };
-                              mapa.neutralne = new[] { (new Vector3(11.5f, 5.5f, 0), 10) }; }
+                              mapa.neutralne = new[] { (new Vector3(11.5f, 5.5f, 0), 10) };
+                              mapa.budowaniePrzygody = new Vector3(1.5f, 4.5f, 0); }
                 if (i == 1) { mapa.budynkiStartowe = true; mapa.zasobyStartowe = new[] { 10000, 50, 50, 10, 10 }; }
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);

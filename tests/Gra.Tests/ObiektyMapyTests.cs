@@ -132,6 +132,20 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void BudowaniePrzygodyStawiaChatePoDialoguZaDrewno()
+        {
+            Trening(2);
+            PierwszaTura();
+            var chata = Object.FindObjectOfType<BudowaniePrzygody>().co;
+            Wykonaj("mysz 1.5 4.5", "klatki 80");
+            Assert.Contains("DialogManadz.PduzyImie: Drwal", Ekran());
+            Assert.False(chata.activeSelf);
+            Wykonaj("klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5");
+            Assert.True(chata.activeSelf);
+            Assert.Equal(5, Gracz.drewno);
+        }
+
+        [Fact]
         public void WioskaPrzejetaBudujeJednoMiejsceNaTureIDajePrzychod()
         {
             Trening(2);
