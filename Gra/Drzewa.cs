@@ -21,7 +21,7 @@ namespace Gra
             ("Szkolenia praktyczne I", "SzkoleniaPraktyczne", new[] { 4 }), ("Szkolenia praktyczne II", "SzkoleniaPraktyczne", new[] { 16 }),
             ("Przesiedlenia", "Przesiedlenia", new[] { 8 }), ("Inspiracja", "Inspiracja", new[] { 8 }),
             ("Wolny rynek cywilny", "WolnyRynekCywilny", new int[0]), ("Wolny rynek wojskowy", "WolnyRynekWojskowy", new[] { 20 }),
-            ("Służby królewskie", "SluzbyKrolewskie", new[] { 0 }),
+            ("Służby królewskie", "SluzbyKrolewskie", new int[0]),
         };
 
         // the Mroczni skills (DrzewkoMroczni.potwierdz)
@@ -37,7 +37,7 @@ namespace Gra
             ("Bezwładność duszy II", "Bezwladnosc duszy", new[] { 13 }), ("Zbiorowa cierpliwość I", "Zbiorowa cierpliwosc", new int[0]),
             ("Zbiorowa cierpliwość II", "Zbiorowa cierpliwosc", new[] { 15 }), ("Wiedza to potęga", "Wiedza to potega", new[] { 0 }),
             ("Żywi oraz martwi I", "Zywi oraz martwi", new int[0]), ("Żywi oraz martwi II", "Zywi oraz martwi", new[] { 18 }),
-            ("Żywi oraz martwi III", "Zywi oraz martwi", new[] { 19 }), ("Prace przymusowe I", "Prace przymusowe", new[] { 0 }),
+            ("Żywi oraz martwi III", "Zywi oraz martwi", new[] { 19 }), ("Prace przymusowe I", "Prace przymusowe", new int[0]),
             ("Prace przymusowe II", "Prace przymusowe", new[] { 21 }),
         };
         // the Las skills (DrzewkoLas.potwierdz); the two Adaptacja skills exclude each other
@@ -63,6 +63,13 @@ namespace Gra
             d.PanelMroczni = Obiekt("Drzewka.PanelMroczni", d);
             d.PanelLas = Obiekt("Drzewka.PanelLas", d);
             Wypelnij(d);
+            // what the royal order "reveal the land" leaves behind: a vision circle and a puff of smoke (assets)
+            var odsloniecie = new GameObject("Odsloniecie") { prefab = true, tag = "Wizja", layer = 2 };
+            odsloniecie.AddComponent<Wizja>();
+            odsloniecie.AddComponent<CircleCollider2D>().radius = 3;
+            var puff = new GameObject("Puff") { prefab = true };
+            puff.AddComponent<SpriteRenderer>();
+            puff.AddComponent<DestroyOverTime>().czasZycia = 1;
             d.ludzieDrzewo = new DrzewkoLudzi[gracze];
             d.mroczniDrzewo = new DrzewkoMroczni[gracze];
             d.lasDrzewo = new DrzewkoLas[gracze];
@@ -78,8 +85,12 @@ namespace Gra
                 l.podatkowanie = Nowy<OnePerTurn>("Podatkowanie", l);
                 l.callToArms = Nowy<OnePerTurn>("PospoliteRuszenie", l);
                 l.donation = Nowy<OnePerTurn>("Darowizna", l);
+                l.odsłonięcie = odsloniecie;
+                l.puff = puff;
                 Umiejetnosci(l.umiejetnosci, ludzie);
                 l.punkty = 1;
+                Pole<Slider>(l, "moraleWartosc", d.PanelLudzie).maxValue = 10;
+                Pole<Slider>(l, "srodki", d.PanelLudzie).maxValue = 500;
                 WypelnijPod(l, d.PanelLudzie, ("mozliwosci", 5));
                 var m = d.mroczniDrzewo[g] = Drzewo<DrzewkoMroczni>("DrzewkoMroczni" + g, d, d.PanelMroczni, 23, g);
                 m.manadzerTury = tag;
@@ -87,6 +98,16 @@ namespace Gra
                 m.panel = ScenaMenu.panelArmii;
                 Umiejetnosci(m.umiejetnosci, mroczni);
                 m.punkty = 1;
+                // the sacrifice acts on the slot chosen in the army panel; the village event and raising the dead come up on the map
+                var hud = ScenaMenu.hud;
+                Pole<Button>(m, "poswiecenie", m.panel.Interfays);
+                Pole<Text>(m, "bonusArmii", m.panel.Interfays);
+                Pole<Button>(m, "przymusowo", hud);
+                foreach (var p in new[] { "tak", "nie", "xpGain", "alternatywa" }) Pole<Component>(m, p, Pole<GameObject>(m, "losWioski", hud, aktywny: false));
+                Pole<GameObject>(m, "wskrzeszanie", hud, aktywny: false);
+                foreach (var p in new[] { "zamknijWskrzeszanie", "plusPrzebici", "minusPrzebici", "liczbaPrzebici", "cenaPrzebici", "ZaplacPrzebici",
+                                          "plusDusze", "minusDusze", "liczbaDusze", "cenaDusze", "ZaplacDusze" })
+                    Pole<Component>(m, p, m.wskrzeszanie);
                 WypelnijPod(m, d.PanelMroczni);
                 var s = d.lasDrzewo[g] = Drzewo<DrzewkoLas>("DrzewkoLas" + g, d, d.PanelLas, 24, g);
                 s.manadzerTury = tag;
@@ -98,6 +119,9 @@ namespace Gra
                 s.umiejetnosci[3].wykluczaSie = new[] { 4 };
                 s.umiejetnosci[4].wykluczaSie = new[] { 3 };
                 s.punkty = 1;
+                var inzynier = Pole<GameObject>(s, "inżyniera", ScenaMenu.hud, aktywny: false);
+                foreach (var p in new[] { "atakInż", "obronaInż", "obrażeniaInż", "kosztInż", "predkoscInż", "inicjatywaInż", "uzyciaK", "uzyciaP", "uzyciaI", "portretInż" })
+                    Pole<Component>(s, p, inzynier);
                 WypelnijPod(s, d.PanelLas);
             }
         }

@@ -39,6 +39,8 @@ namespace Gra
         public bool testBitwy;
         /// <summary>Where a dialogue zone (DialogBox) stands after which the woodcutters build their hut for wood (BudowaniePrzygody).</summary>
         public Vector3? budowaniePrzygody;
+        /// <summary>A unit type of the map's own (UnikalnaJednostka), made from the hero's attributes, in place of the Ludzie crossbowmen.</summary>
+        public bool unikalnaJednostka;
         /// <summary>Where the first army stands at the start, if not beside the capital with the others.</summary>
         public Vector3? pierwszaArmia;
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
@@ -196,6 +198,14 @@ namespace Gra
                 budowa.zaIle = 5;
                 budowa.poDialogu = true;
                 budowa.dialog = rozmowa;
+            }
+            Nowy<Bohaterska>("Bohaterska"); // the hero's unit grows with the hero's attributes
+            if (mapa.unikalnaJednostka)
+            {
+                var u = Nowy<UnikalnaJednostka>("UnikalnaJednostka");
+                (u.poziom, u.frakcja, u.bohaterska, u.nazwa, u.opis) = (2, 0, true, "Strzelec królewski", "Strzelec królewski, uczeń bohatera.");
+                (u.atak, u.obrona, u.predkosc, u.inicjatywa, u.obrazeniaMin, u.obrazeniaMaks, u.kryt, u.zycie) = (8, 6, 4, 7, 5, 10, 12, 40);
+                (u.koszt, u.zaopatrzenie, u.zasieg, u.strzelec, u.bonusPrzeciwkoLekkim) = (700, 4, 3, true, 2);
             }
             if (mapa.testBitwy)
             {

@@ -33,7 +33,7 @@ namespace Gra
                 if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) };
                               mapa.neutralne = new[] { (new Vector3(11.5f, 5.5f, 0), 10) };
                               mapa.budowaniePrzygody = new Vector3(1.5f, 4.5f, 0); }
-                if (i == 1) { mapa.budynkiStartowe = true; mapa.zasobyStartowe = new[] { 10000, 50, 50, 10, 10 }; }
+                if (i == 1) { mapa.budynkiStartowe = mapa.unikalnaJednostka = true; mapa.zasobyStartowe = new[] { 10000, 50, 50, 10, 10 }; }
                 Silnik.nazwyScen[mapa.nazwa] = i + 1;
                 Silnik.budowniczowie[i + 1] = () => ScenaMapy.Buduj(mapa);
             }

@@ -253,6 +253,7 @@ public class TurnAndGame : MonoBehaviour
                     if (gracze[aktualnyGracz].zaopatrzenie == gracze[aktualnyGracz].maksymalneZaopatrzenie)
                     {
                         gracze[aktualnyGracz].drzewka.lasDrzewo[aktualnyGracz].maxOut = true;
+                        gracze[aktualnyGracz].drzewka.lasDrzewo[aktualnyGracz].maxOutTimer = 3;
                         gracze[aktualnyGracz].drzewka.lasDrzewo[aktualnyGracz].ekosystem++;
                     }
                 }

@@ -609,6 +609,7 @@ public class MenadzerGracza : MonoBehaviour
     {
         if (frakcja == "Mroczni")
         {
+            oddajZasoby = true;
             //pod I stopniem
             if (drzewka.mroczniDrzewo[numerGracza].siłaJednejWoli == 1)
             {

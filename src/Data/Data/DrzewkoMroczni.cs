@@ -98,11 +98,13 @@ public class DrzewkoMroczni : MonoBehaviour
         bazowo.ukonczone[numerGracza] = true;
     }
 
+    bool podpieto;
     // Update is called once per frame
     void Update()
     {
-        if(umiejetnosci[0] && umiejetnosci[0].ja.onClick.GetPersistentEventCount() == 0)
+        if(umiejetnosci[0] && umiejetnosci[0].ja.onClick.GetPersistentEventCount() == 0 && !podpieto)
         {
+            podpieto = true;
             umiejetnosci[0].ja.onClick.AddListener(() => {przyciskUmiejetnosc(0);} );
             umiejetnosci[1].ja.onClick.AddListener(() => {przyciskUmiejetnosc(1);} );
             umiejetnosci[2].ja.onClick.AddListener(() => {przyciskUmiejetnosc(2);} );
@@ -176,10 +178,10 @@ public class DrzewkoMroczni : MonoBehaviour
                 manadzerTury.wszystkieStolice[numerGracza].mojeTypy.typyJednostek[1].atak[1] += 1;
                 licznikPrzebitych -= 20;
             }
-            if(licznikPrzebitych > 20)
+            if(licznikDusz > 20)
             {
                 manadzerTury.wszystkieStolice[numerGracza].mojeTypy.typyJednostek[2].atak[1] += 1;
-                licznikPrzebitych -= 20;
+                licznikDusz -= 20;
             }
         }
     }
@@ -215,6 +217,8 @@ public class DrzewkoMroczni : MonoBehaviour
                 else if(umiejetnosci[zaznaczona].efekt == "Bez wytchnienia")
                 {
                     bezWytchnienia += 1;
+                    for(int i = 0; i < manadzerTury.gracze[numerGracza].armieGracza.Length; i++)
+                        manadzerTury.gracze[numerGracza].armieGracza[i].bezWytchnienia = true;
                     if(bezWytchnienia == 3)
                     {
                         for(int i = 0; i < manadzerTury.gracze[numerGracza].armieGracza.Length; i++)
@@ -602,7 +606,7 @@ public class DrzewkoMroczni : MonoBehaviour
                         }
                     }
                 }
-                manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto -= lPrzebici * manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].koszt[1];
+                manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto -= lPrzebici * manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[1].koszt[1];
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo -= lPrzebici * 3;
                 licznikPrzebitych += lPrzebici;
                 lPrzebici = 0;
@@ -644,7 +648,7 @@ public class DrzewkoMroczni : MonoBehaviour
                         }
                     }
                 }
-                manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto -= lDusze * manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[3].koszt[1];
+                manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto -= lDusze * manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].koszt[1];
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo -= lDusze * 5;
                 licznikDusz += lDusze;
                 lDusze = 0;

@@ -1,0 +1,219 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Gra.Tests.Rozgrywka;
+
+namespace Gra.Tests
+{
+    /// <summary>The skill trees of the three factions and the hero (issue 12).</summary>
+    public class DrzewaTests
+    {
+        static MenadzerGracza Gracz => Tura.gracze[0];
+        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 5" };
+
+        /// <summary>Opens the faction's tree, learns the skills given by number and closes the tree.</summary>
+        static void Naucz(string frakcja, string drzewo, params int[] umiejetnosci)
+        {
+            Wykonaj("klik Drzewka." + frakcja);
+            foreach (var u in umiejetnosci) Wykonaj("klik " + drzewo + ".umiejetnosci[" + u + "]", "klatki 1", "klik " + drzewo + ".potwierdzenie");
+            Wykonaj("klik Drzewka." + frakcja);
+        }
+
+        [Fact]
+        public void PoziomBohateraDajePunktWDrzewachIAtrybutZmieniaJednostki()
+        {
+            Trening(0);
+            PierwszaTura();
+            Assert.Contains("DrzewkoLudzi0.umiejetnosci[0]", Wykonaj("klik Drzewka.ludzie", "ekran"));
+            Assert.Equal(new Color(255, 0, 0), Object.FindObjectOfType<Drzewka>().niewydane.color); // a point to spend
+            Wykonaj("klik Drzewka.ludzie", "mysz 5.5 2.5", "klatki 60", "mysz 5.5 1.5", "klatki 2");
+            Assert.Equal(100, Gracz.mojBohater.doswiadczenie);
+            Wykonaj("mysz 8.5 4.5", "klatki 60", "mysz 9.5 5.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 2");
+            Assert.Equal(2, Gracz.mojBohater.poziom);
+            Assert.Equal(2, Gracz.drzewka.ludzieDrzewo[0].punkty);
+            Assert.Equal(2, Gracz.drzewka.lasDrzewo[0].punkty);
+            int atak = Tura.tpy.typyJednostek[0].atak[0];
+            Wykonaj("klik SzkieletBohater.plusAtak", "klatki 2");
+            Assert.Equal(1, Gracz.mojBohater.atak);
+            Assert.Contains("SzkieletBohater.atak: 1", Ekran());
+            Assert.Equal(atak + 1, Tura.tpy.typyJednostek[0].atak[0]);
+            Assert.DoesNotContain("SzkieletBohater.plusAtak", Ekran());
+        }
+
+        [Fact]
+        public void UmiejetnoscUczySieTylkoZPunktemIWymaganiami()
+        {
+            Trening(0);
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.ludzieDrzewo[0];
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[1]", "klatki 1");
+            var ekran = Ekran();
+            Assert.Contains("DrzewkoLudzi0.nazwa: Podatki II", ekran);
+            Assert.DoesNotContain("DrzewkoLudzi0.potwierdzenie", ekran); // Podatki I comes first
+            Wykonaj("klik DrzewkoLudzi0.umiejetnosci[0]", "klatki 1", "klik DrzewkoLudzi0.potwierdzenie", "klatki 1");
+            Assert.Equal((1, 0), (drzewo.podatki, drzewo.punkty));
+            Assert.True(drzewo.umiejetnosci[0].ukonczone[0]);
+            Wykonaj("klik DrzewkoLudzi0.umiejetnosci[1]", "klatki 1");
+            Assert.DoesNotContain("DrzewkoLudzi0.potwierdzenie", Ekran()); // no point left
+        }
+
+        [Fact]
+        public void LudziePodatkiPospoliteIDarowiznaRazNaTureAMoraleIdzieZaTendencja()
+        {
+            Trening(0);
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.ludzieDrzewo[0];
+            drzewo.punkty = 3;
+            Naucz("ludzie", "DrzewkoLudzi0", 0, 4, 12);
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.vat", "klik DrzewkoLudzi0.vat");
+            Assert.Equal(3000, Gracz.złoto);
+            Wykonaj("klik DrzewkoLudzi0.mandat", "klik DrzewkoLudzi0.zus", "klik Drzewka.ludzie");
+            Assert.Equal(9, Gracz.stolicaGracza.freeJeden);
+            Assert.Equal(1000, Gracz.złoto);
+            Assert.Equal(-2, drzewo.tendencja);
+            Wykonaj(NowaTura);
+            Assert.Equal(3, drzewo.morale);
+            Assert.Equal(21, drzewo.ludnosc);
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.vat");
+            Assert.Equal(1000 + 500 + 21 * 50, Gracz.złoto);
+        }
+
+        [Fact]
+        public void RozkazyKrolewskieOdkladajaZlotoNaPoczatkuTuryIKonczaZadanie()
+        {
+            Trening(0);
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.ludzieDrzewo[0];
+            Naucz("ludzie", "DrzewkoLudzi0", 22);
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.rozkazy", "klik DrzewkoLudzi0.mozliwosci[2]", "suwak DrzewkoLudzi0.srodki 300", "klik Drzewka.ludzie");
+            Wykonaj(NowaTura);
+            Assert.Equal(2000 + 500 - 300, Gracz.złoto);
+            Assert.Equal(1, drzewo.tendencja);
+            Assert.Equal(5, drzewo.obecneZadanie);
+        }
+
+        [Fact]
+        public void WymianaPrzyWolnymRynkuPrzesuwaSzanseWGranicach()
+        {
+            Trening(1);
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.ludzieDrzewo[0];
+            Naucz("ludzie", "DrzewkoLudzi0", 20);
+            Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskSurowce", "klik Stolica0.DrewnoPrzed", "klik Stolica0.zlotoPo", "klik Stolica0.plusDuzy",
+                    "klik Stolica0.potwierdzenieWymiany");
+            Assert.Equal(3, drzewo.szanseCywilne[0]);
+            Assert.Equal(100, drzewo.szanseCywilne.Sum(s => s + 25));
+            for (int i = 0; i < 10; i++) Wykonaj("klik Stolica0.plusDuzy", "klik Stolica0.potwierdzenieWymiany");
+            Assert.All(drzewo.szanseCywilne, s => Assert.InRange(s, -20, 20));
+            Assert.Equal(100, drzewo.szanseCywilne.Sum(s => s + 25));
+        }
+
+        [Fact]
+        public void MroczniDuszaDajeBonusPoswiecenieZwracaZlotoAPracePrzymusoweKosztujaDusze()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 1");
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.mroczniDrzewo[0];
+            int jednostek = Gracz.liczenieJednostek();
+            Assert.Equal(40 / (jednostek + 1), drzewo.bonus);
+            drzewo.punkty = 2;
+            Naucz("mroczni", "DrzewkoMroczni0", 0, 21);
+            var stos = Gracz.armieGracza[0].jednostki[2];
+            int koszt = stos.typ.koszt[stos.frakcja];
+            Wykonaj("mysz 3.5 3.5", "klatki 2", "klik PanelArmii.oddzial[2]", "klatki 2", "klik DrzewkoMroczni0.poswiecenie", "klatki 2", "klik PanelArmii.iks");
+            Assert.Equal(0, Gracz.armieGracza[0].jednostki[2].liczebność);
+            Assert.True(Gracz.oddajZasoby);
+            Wykonaj("mysz 4.5 4.5", "klatki 60", "mysz 5.5 5.5", "klatki 2", "klik DrzewkoMroczni0.przymusowo");
+            Assert.Equal(40 - 5, drzewo.wartoscDuszy);
+            int zloto = Gracz.złoto, drewno = Gracz.drewno;
+            Wykonaj(NowaTura);
+            Assert.Equal(zloto + 500 + 500 + koszt / 2, Gracz.złoto); // the income, the treasury's bonus and half the sacrificed unit's cost
+            Assert.Equal(drewno + 2 * 2, Gracz.drewno); // the mine works twice as hard
+        }
+
+        [Fact]
+        public void MroczniBezWytchnieniaDajaArmiomNiewykorzystanyRuch()
+        {
+            Trening(0);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 1");
+            PierwszaTura();
+            Naucz("mroczni", "DrzewkoMroczni0", 8);
+            Wykonaj("mysz 5.5 3.5", "klatki 60");
+            Wykonaj(NowaTura);
+            var armia = Gracz.armieGracza[0];
+            Assert.True(armia.movementPoints > armia.maxPoints);
+        }
+
+        [Fact]
+        public void MroczniWskrzeszajaPoleglychPoBitwieZaIchCene()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 1");
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.mroczniDrzewo[0];
+            Naucz("mroczni", "DrzewkoMroczni0", 18);
+            var armia = Gracz.armieGracza[0];
+            (armia.jednostki[0].poziomJednostki, armia.jednostki[0].liczebność, armia.jednostki[0].frakcja) = (3, 10, 1);
+            (armia.jednostki[1].poziomJednostki, armia.jednostki[1].liczebność, armia.jednostki[1].frakcja) = (2, 3, 1);
+            foreach (var o in Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == "Neutralna0").jednostkiNeutralne) if (o.poziomJednostki > 0) o.liczebność = 6;
+            Wykonaj("mysz 3.5 1.5", "klatki 60", "mysz 2.5 0.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Assert.Contains("Zwyciestwo", Ekran());
+            Assert.True(drzewo.wskrzeszanie.activeSelf);
+            Assert.Equal(1, drzewo.maxDusze); // one fallen skeleton can be raised
+            int dusze = armia.jednostki.Where(o => o.poziomJednostki == 3).Sum(o => o.liczebność), zloto = Gracz.złoto;
+            Wykonaj("klik DrzewkoMroczni0.plusDusze", "klik DrzewkoMroczni0.plusDusze", "klik DrzewkoMroczni0.ZaplacDusze");
+            Assert.Equal(dusze + 1, armia.jednostki.Where(o => o.poziomJednostki == 3).Sum(o => o.liczebność));
+            Assert.Equal(zloto - Gracz.typy.typyJednostek[2].koszt[1], Gracz.złoto);
+        }
+
+        [Fact]
+        public void LasPelneZaopatrzenieRosnieEkosystemIDajeRuchPrzezTrzyTury()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.lasDrzewo[0];
+            Naucz("las", "DrzewkoLas0", 14);
+            Wykonaj(NowaTura);
+            int ekosystem = drzewo.ekosystem;
+            Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskJednostki", "klawisz LeftShift", "klik Stolica0.przyciskPlus[0]", "klik Stolica0.przyciskZatwierdz[0]",
+                    "klik Stolica0.wyjscieZJednostek", "klik Stolica0.przyciskWrocMain", "klatki 2");
+            Assert.Equal(Gracz.maksymalneZaopatrzenie, Gracz.zaopatrzenie);
+            Assert.Equal(ekosystem + 1, drzewo.ekosystem);
+            Assert.True(drzewo.maxOutTimer > 0);
+            Wykonaj(NowaTura);
+            var armia = Gracz.armieGracza[0];
+            Assert.Equal(armia.maxPoints + drzewo.ekosystem * 2, armia.movementPoints, 2);
+        }
+
+        [Fact]
+        public void LasAdaptacjaDajeBonusPoBadaniu()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.lasDrzewo[0];
+            Naucz("las", "DrzewkoLas0", 3);
+            Assert.Equal(1, drzewo.adaptacja);
+            Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskBudynki", "klik Stolica0.budynekUlepszen", "klik Stolica0.kupno", "klik Stolica0.przyciskWrocBudowa",
+                    "klik Stolica0.przyciskWUlepszenia", "klik Stolica0.atakButton", "klik Stolica0.przyciskWrocMain");
+            for (int t = 0; t < 3; t++) Wykonaj(NowaTura);
+            Assert.True(drzewo.bonusAdaptacyjny[0] > 0 && drzewo.czasTrwaniaBonusu > 0);
+        }
+
+        [Fact]
+        public void UnikalnaJednostkaBierzeStatystykiZBohatera()
+        {
+            Trening(1);
+            PierwszaTura();
+            var typ = Tura.tpy.typyJednostek[2];
+            Assert.Equal("Strzelec królewski", typ.nazwa[0]);
+            Assert.Equal(8, typ.atak[0]); // the hero has no attack yet: nothing added
+            Assert.Equal(40, typ.zycie[0]);
+        }
+    }
+}
