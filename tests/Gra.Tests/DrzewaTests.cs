@@ -206,6 +206,32 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void LasBioroznorodnoscObnizaKosztyAInzynierUlepszaTypKtoryWrocil()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.lasDrzewo[0];
+            var j = Gracz.armieGracza[0].jednostki;
+            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, 5 - i, 2) : (0, 0, 2);
+            int koszt = Tura.tpy.typyJednostek[0].koszt[2];
+            drzewo.punkty = 2;
+            Naucz("las", "DrzewkoLas0", 8, 19);
+            Wykonaj("klatki 20");
+            Assert.Equal((int)(koszt * 0.9), Tura.tpy.typyJednostek[0].koszt[2]); // five, four and three: balanced
+            j[2].liczebność = 0;
+            Wykonaj("klatki 20");
+            j[2].poziomJednostki = 3;
+            j[2].liczebność = 3;
+            Wykonaj("klatki 20");
+            Assert.Equal(2, drzewo.poziomInz);
+            int atak = Tura.tpy.typyJednostek[2].atak[2];
+            Wykonaj("klik DrzewkoLas0.atakInż", "klatki 2");
+            Assert.Equal(atak + 2, Tura.tpy.typyJednostek[2].atak[2]);
+            Assert.False(drzewo.inżyniera.activeSelf);
+        }
+
+        [Fact]
         public void UnikalnaJednostkaBierzeStatystykiZBohatera()
         {
             Trening(1);
