@@ -41,6 +41,8 @@ namespace Gra
         public Vector3? budowaniePrzygody;
         /// <summary>A unit type of the map's own (UnikalnaJednostka), made from the hero's attributes, in place of the Ludzie crossbowmen.</summary>
         public bool unikalnaJednostka;
+        /// <summary>The second player can be the computer (Sara): the guarded piles, mines and villages are her targets.</summary>
+        public bool bot;
         /// <summary>Where the first army stands at the start, if not beside the capital with the others.</summary>
         public Vector3? pierwszaArmia;
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
@@ -138,15 +140,26 @@ namespace Gra
                 b.kosztDrewno = 5;
                 Pole<Button>(b, "przycisk", b, aktywny: false);
             }
+            if (mapa.bot)
+            {
+                var siatka = Bot.Siatka();
+                foreach (var cel in Object.FindObjectsOfType<MonoBehaviour>())
+                {
+                    var straznik = cel is Zasoby z ? z.mojStraznik : cel is BudynkiNaMapie b ? b.mojStraznik : cel is Ratusz r ? r.mojStraznik : null;
+                    if (straznik && straznik.gameObject.activeSelf) Bot.Cel(cel, straznik, siatka);
+                }
+            }
+            MenadzerGracza ostatni = null;
             for (int g = 0; g < mapa.gracze; g++)
             {
                 var miejsce = Nowy<MiejsceStolicy>("MiejsceStolicy" + g);
                 miejsce.numerGracza = g;
                 miejsce.transform.position = mapa.stolice[g];
-                var mg = Gracz(g, mapa, tag);
+                var mg = ostatni = Gracz(g, mapa, tag);
                 mg.ekspansje = wioski;
                 mg.Budynki = budynki;
             }
+            if (mapa.bot) Bot.Sara(ostatni, tag);
             if (mapa.strefaZwyciestwa.HasValue)
             {
                 var strefa = Nowy<VictoryZone>("StrefaZwyciestwa");

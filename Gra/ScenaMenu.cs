@@ -192,6 +192,7 @@ namespace Gra
             start.poczatekTury = tag.poczatekTury;
             Drzewa.Buduj(drzewka, tag, 2);
             Walki.Buduj(walka, tag, mm, gra.gameObject, muzyka);
+            mm.goButton.walki = walka;
             var dialogi = Nowy<DialogManadz>("DialogManadz", gra);
             Pole<GameObject>(dialogi, "notice", gra, aktywny: false).AddComponent<Text>();
             foreach (var strona in new[] { "Lmaly", "Lduzy", "Pmaly", "Pduzy" })
@@ -205,6 +206,7 @@ namespace Gra
             Wypelnij(dialogi);
 
             var menu = Nowy<Menu>("Menu", opcje);
+            mm.menu = menu;
             menu.muzyka = muzyka;
             menu.poruszanie = mm;
             menu.walka = walka;

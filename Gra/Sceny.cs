@@ -42,7 +42,8 @@ namespace Gra
             Silnik.budowniczowie[6] = () => ScenaMapy.Buduj(bitwa);
             var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true, maks = new Vector2(14, 10),
                                        stolice = new[] { new Vector3(3.5f, 3.5f, 0), new Vector3(10.5f, 6.5f, 0) },
-                                       neutralne = new[] { (new Vector3(7.5f, 2.5f, 0), 10) } };
+                                       neutralne = new[] { (new Vector3(7.5f, 2.5f, 0), 10), (new Vector3(12.5f, 4.5f, 0), 3), (new Vector3(8.5f, 7.5f, 0), 3) },
+                                       stosy = new[] { ("Zloto", 500, new Vector3(12.5f, 3.5f, 0)), ("Drewno", 5, new Vector3(9.5f, 8.5f, 0)) }, kopalnie = new[] { ("Drewno", 2, new Vector3(8.5f, 8.5f, 0)) }, bot = true };
             Silnik.nazwyScen[pojedynek.nazwa] = ScenaMenu.Pojedynek.scena;
             Silnik.budowniczowie[ScenaMenu.Pojedynek.scena] = () => ScenaMapy.Buduj(pojedynek);
         }

@@ -36,7 +36,7 @@ namespace Gra.Tests
             Pojedynek();
             Wykonaj("wpisz Wybory.nazwa[1] Olek", "wybierz Wybory.wyborFrakcji[0] 1");
             var ekran = Wykonaj("klik Rozpoczecie.go", "klatki 2", "ekran");
-            Assert.Equal(14 * 10 - 1, Object.FindObjectsOfType<KratkaTerenu>().Length); // the neutral army stands on a cell of its own
+            Assert.Equal(14 * 10 - 6, Object.FindObjectsOfType<KratkaTerenu>().Length); // three neutral armies, two piles and a mine stand on cells of their own
             Assert.Equal(14 * 10, Object.FindObjectsOfType<Ciegiełka>().Length);
             Assert.Contains("Stolica0 @ 3.5 3.5", ekran);
             Assert.Contains("Stolica1 @ 10.5 6.5", ekran);

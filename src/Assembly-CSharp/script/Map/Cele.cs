@@ -15,6 +15,8 @@ public class Cele : MonoBehaviour
     void Start()
     {
         clusster = 0;
+        rodzaj = coTo();
+        ustawSieWKolejce();
     }
 
     // Update is called once per frame

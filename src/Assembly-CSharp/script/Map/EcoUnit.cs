@@ -73,7 +73,7 @@ public class EcoUnit : MonoBehaviour
 
     public void zbuduj()
     {
-        if (buildOrder[obecnyElement].budynek)
+        if (obecnyElement < buildOrder.Length && buildOrder[obecnyElement].budynek)
         {
             czytanieOrderu();
             if (main.manadzerTury.gracze[main.numerGracza].złoto >= złoto[0] && main.manadzerTury.gracze[main.numerGracza].drewno >= drewno[0] && main.manadzerTury.gracze[main.numerGracza].zelazo >= zelazo[0] && main.manadzerTury.gracze[main.numerGracza].krysztaly >= krysztaly[0] && main.manadzerTury.gracze[main.numerGracza].jasnostal >= jasnostal[0])
