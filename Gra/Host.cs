@@ -85,6 +85,9 @@ namespace Gra
             foreach (var p in UnityEngine.Object.FindObjectsOfType<InputField>()) sb.Append(p.name).Append(" = \"").Append(p.text).Append("\"\n");
             var przyciski = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.Dostepny).Select(b => b.name).ToArray();
             if (przyciski.Length > 0) sb.Append("przyciski: ").Append(string.Join(", ", przyciski)).Append('\n');
+            var muzyka = UnityEngine.Object.FindObjectOfType<MusicManadzer>();
+            if (muzyka != null && muzyka.muzyka[muzyka.utwor].isPlaying)
+                sb.Append("muzyka: playlista ").Append(muzyka.utwor).Append(", głośność ").Append(muzyka.mnoznikGlosnosci.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
             var kamera = Camera.main;
             if (kamera != null && Sceny.ObiektyMapy().Any())
                 sb.Append("kamera @ ").Append(kamera.transform.position.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(' ')

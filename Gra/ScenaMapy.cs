@@ -43,6 +43,9 @@ namespace Gra
         public bool unikalnaJednostka;
         /// <summary>The second player can be the computer (Sara): the guarded piles, mines and villages are her targets.</summary>
         public bool bot;
+        /// <summary>The tutorial map (scene 8): the player is Ludzie with no faction choice or description (Samouczkowe),
+        /// the hints are on and a reminder (Przypominajka) rises over the start.</summary>
+        public bool samouczek;
         /// <summary>Where the first army stands at the start, if not beside the capital with the others.</summary>
         public Vector3? pierwszaArmia;
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
@@ -219,6 +222,16 @@ namespace Gra
                 (u.poziom, u.frakcja, u.bohaterska, u.nazwa, u.opis) = (2, 0, true, "Strzelec królewski", "Strzelec królewski, uczeń bohatera.");
                 (u.atak, u.obrona, u.predkosc, u.inicjatywa, u.obrazeniaMin, u.obrazeniaMaks, u.kryt, u.zycie) = (8, 6, 4, 7, 5, 10, 12, 40);
                 (u.koszt, u.zaopatrzenie, u.zasieg, u.strzelec, u.bonusPrzeciwkoLekkim) = (700, 4, 3, true, 2);
+            }
+            if (mapa.samouczek)
+            {
+                Nowy<Samouczkowe>("Samouczkowe");
+                Object.FindObjectOfType<Wybory>().brakWyboruRasy = true;
+                Object.FindObjectOfType<Menu>().tutorial.isOn = true;
+                var p = Nowy<Przypominajka>("Przypominajka", ScenaMenu.hud);
+                p.wyswietlenie = Nowy<TMPro.TextMeshProUGUI>("Przypominajka.tekst", p);
+                p.wyswietlenie.text = "Najedź na stolicę, wioskę lub wroga, aby poznać wskazówkę.";
+                (p.gdzie, p.speed, p.czasZycia) = (new Vector3(400, 300, 0), 20, 3);
             }
             if (mapa.testBitwy)
             {

@@ -40,6 +40,10 @@ namespace Gra
             // nothing moves here: the army stands next to the neutral army
             var bitwa = new Mapa { nazwa = "Pole bitwy", testBitwy = true, pierwszaArmia = new Vector3(5.5f, 4.5f, 0), neutralne = new[] { (new Vector3(6.5f, 4.5f, 0), 6) } };
             Silnik.budowniczowie[6] = () => ScenaMapy.Buduj(bitwa);
+            var samouczek = new Mapa { nazwa = "Samouczek", samouczek = true, wioski = new[] { new Vector3(8.5f, 5.5f, 0) },
+                                       stosy = new[] { ("Zloto", 300, new Vector3(5.5f, 5.5f, 0)) }, kopalnie = new[] { ("Zelazo", 2, new Vector3(6.5f, 1.5f, 0)) },
+                                       neutralne = new[] { (new Vector3(9.5f, 2.5f, 0), 4) } };
+            Silnik.budowniczowie[8] = () => ScenaMapy.Buduj(samouczek);
             var pojedynek = new Mapa { nazwa = ScenaMenu.Pojedynek.nazwa, gracze = 2, pvp = true, maks = new Vector2(14, 10),
                                        stolice = new[] { new Vector3(3.5f, 3.5f, 0), new Vector3(10.5f, 6.5f, 0) },
                                        neutralne = new[] { (new Vector3(7.5f, 2.5f, 0), 10), (new Vector3(12.5f, 4.5f, 0), 3), (new Vector3(8.5f, 7.5f, 0), 3) },
