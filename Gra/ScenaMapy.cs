@@ -1,6 +1,7 @@
-// The map scenes: the trainings and the duel. One builder serves them all; the maps differ in their parts.
+// The map scenes: the trainings, the duel, the story chapters, the tutorial and the battle test map. One builder serves them all; the maps differ in their parts.
 // The players' objects (MenadzerGracza with its hero and six armies), the map's corners, the capitals' places,
 // the choices panel (Wybory), the fog and the tile prefabs live here; the managers come from scene 0.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Gra.Budowa;
@@ -46,6 +47,10 @@ namespace Gra
         /// <summary>The tutorial map (scene 8): the player is Ludzie with no faction choice or description (Samouczkowe),
         /// the hints are on and a reminder (Przypominajka) rises over the start.</summary>
         public bool samouczek;
+        /// <summary>A story chapter: the scene its victory opens next, whether its starting army is drawn, its own scripts (given player 0).</summary>
+        public int kolejnyRozdzial;
+        public bool bezLosowania;
+        public System.Action<MenadzerGracza> rozdzial;
         /// <summary>Where the first army stands at the start, if not beside the capital with the others.</summary>
         public Vector3? pierwszaArmia;
         /// <summary>The preset buildings of player 0's capital (BudynkiStartowe), if the map has them.</summary>
@@ -163,6 +168,10 @@ namespace Gra
                 mg.Budynki = budynki;
             }
             if (mapa.bot) Bot.Sara(ostatni, tag);
+            tag.kolejnyRozdzial = mapa.kolejnyRozdzial;
+            var pierwszy = Object.FindObjectsOfType<MenadzerGracza>().First(m => m.numerGracza == 0);
+            pierwszy.bezLosowania = mapa.bezLosowania;
+            mapa.rozdzial?.Invoke(pierwszy);
             if (mapa.strefaZwyciestwa.HasValue)
             {
                 var strefa = Nowy<VictoryZone>("StrefaZwyciestwa");
@@ -282,6 +291,9 @@ namespace Gra
         }
 
         static NeutralArmii[] straznicy;
+        /// <summary>The map's neutral armies, in the Mapa's order, and the map tile prefab: for the chapters' scripts.</summary>
+        public static NeutralArmii[] Straznicy => straznicy;
+        public static GameObject Kratka => kratka;
 
         /// <summary>The neutral army next to a place (its guard), if there is one.</summary>
         static NeutralArmii Straznik(Vector3 miejsce) => System.Array.Find(straznicy, n => Vector3.Distance(n.transform.position, miejsce) < 1.5f);

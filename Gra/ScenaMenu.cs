@@ -222,6 +222,7 @@ namespace Gra
             menu.wielkoscInterfacu.value = 1f;
             menu.panelDoPisania.SetActive(false);
 
+            Zapisy.Buduj(tag, menu, ekran);
             ekran.doWłączenia = new[] { gra, opcje, muzykaRoot };
             tag.doWylaczenia = new[] { gra.gameObject, opcje.gameObject, muzykaRoot.gameObject };
             ekran.kamera = kamera;

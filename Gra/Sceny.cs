@@ -40,6 +40,11 @@ namespace Gra
             // nothing moves here: the army stands next to the neutral army
             var bitwa = new Mapa { nazwa = "Pole bitwy", testBitwy = true, pierwszaArmia = new Vector3(5.5f, 4.5f, 0), neutralne = new[] { (new Vector3(6.5f, 4.5f, 0), 6) } };
             Silnik.budowniczowie[6] = () => ScenaMapy.Buduj(bitwa);
+            for (int n = 0; n < 5; n++)
+            {
+                var rozdzial = Rozdzialy.Mapa(n);
+                Silnik.budowniczowie[ScenaMenu.Rozdzialy[n].scena] = () => ScenaMapy.Buduj(rozdzial);
+            }
             var samouczek = new Mapa { nazwa = "Samouczek", samouczek = true, wioski = new[] { new Vector3(8.5f, 5.5f, 0) },
                                        stosy = new[] { ("Zloto", 300, new Vector3(5.5f, 5.5f, 0)) }, kopalnie = new[] { ("Zelazo", 2, new Vector3(6.5f, 1.5f, 0)) },
                                        neutralne = new[] { (new Vector3(9.5f, 2.5f, 0), 4) } };
@@ -57,7 +62,7 @@ namespace Gra
         {
             var kamera = Camera.main;
             foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
-                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is Zbrojownie || m is BudynkiPrzygody || m is PoruszająceAI || m is PlayerControll)
+                if ((m is Armia a && !a.neutral || m is Stolica || m is NeutralArmii || m is BudynkiNaMapie || m is Ratusz || m is Zasoby || m is Kapliczka || m is Zbrojownie || m is BudynkiPrzygody || m is Duszek || m is PodarzajZa || m is CelZnajdzka || m is OnClick || m is PoruszająceAI || m is PlayerControll)
                     && (kamera == null || m.transform.position.z > kamera.transform.position.z))
                     yield return m.gameObject;
         }

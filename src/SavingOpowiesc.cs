@@ -118,6 +118,7 @@ public class SavingOpowiesc : MonoBehaviour
 		else
 		{
 			aktywnyZapis.numerMisji = numerMapy;
+			aktywnyZapis.wTrakcie = false;
 		}
 			aktywnyZapis.poziom = manadzerTury.gracze[0].mojBohater.poziom;
 			aktywnyZapis.atak = manadzerTury.gracze[0].mojBohater.atak;

@@ -103,14 +103,11 @@ namespace Gra.Tests
             var e = Object.FindObjectOfType<EkranStartowy>();
             Assert.False(e.doWłączenia[0].gameObject.activeSelf);
             Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[1]", "klik EkranStartowy.goOpowiesc");
-            Assert.Equal(new[] { "10" }, bezBudowniczego);
             Assert.All(e.doWłączenia, d => Assert.True(d.gameObject.activeSelf));
             Assert.True(e.start.go.gameObject.activeSelf);
             Assert.False(e.drzewka.ludzie.gameObject.activeSelf);
-            Wykonaj("klik EkranStartowy.wrocOpowiesc", "klik EkranStartowy.tutorial");
-            Assert.Equal(new[] { "10", "8" }, bezBudowniczego);
-            Wykonaj("klik EkranStartowy.wrocGraj");
-            Assert.Contains("EkranStartowy.graj", Przyciski());
+            Assert.Empty(bezBudowniczego);
+            Assert.Equal(10, Application.loadedLevel);
         }
 
         [Fact]

@@ -1,0 +1,133 @@
+// The five story chapters (scenes 9-13): each is a map from the map builder with the chapter's own scripts.
+// I (9): guides, dialogues and objectives, the forest temple's follower; II (10): beat every listed enemy (Wygrana);
+// III (11): relief of the enemy zones (Odsiecz); IV (12): the siege (OblężenieWg); V (13): the victory zone after a dialogue.
+using System.Linq;
+using UnityEngine;
+using static Gra.Budowa;
+
+namespace Gra
+{
+    public static class Rozdzialy
+    {
+        public static Mapa Mapa(int n)
+        {
+            var mapa = new Mapa { nazwa = ScenaMenu.Rozdzialy[n].nazwa, kolejnyRozdzial = n < 4 ? ScenaMenu.Rozdzialy[n + 1].scena : 0 };
+            switch (n)
+            {
+                case 0:
+                    mapa.bezLosowania = true;
+                    mapa.zasobyStartowe = new[] { 1000, 10, 10, 0, 0 };
+                    mapa.rozdzial = Swiatynia;
+                    break;
+                case 1:
+                    mapa.neutralne = new[] { (new Vector3(7.5f, 4.5f, 0), 4), (new Vector3(10.5f, 7.5f, 0), 4) };
+                    mapa.rozdzial = gracz => Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy;
+                    break;
+                case 2:
+                    mapa.neutralne = new[] { (new Vector3(6.5f, 3.5f, 0), 3), (new Vector3(6.5f, 4.5f, 0), 3), (new Vector3(6.5f, 5.5f, 0), 3), (new Vector3(6.5f, 2.5f, 0), 3),
+                                             (new Vector3(9.5f, 7.5f, 0), 3), (new Vector3(10.5f, 7.5f, 0), 3), (new Vector3(11.5f, 7.5f, 0), 3), (new Vector3(8.5f, 7.5f, 0), 3),
+                                             (new Vector3(12.5f, 3.5f, 0), 3), (new Vector3(13.5f, 3.5f, 0), 3), (new Vector3(14.5f, 3.5f, 0), 3), (new Vector3(12.5f, 2.5f, 0), 3) };
+                    mapa.rozdzial = Odsiecz;
+                    break;
+                case 3:
+                    mapa.neutralne = new[] { (new Vector3(7.5f, 3.5f, 0), 4), (new Vector3(7.5f, 7.5f, 0), 4), (new Vector3(12.5f, 8.5f, 0), 8) };
+                    mapa.rozdzial = Oblezenie;
+                    break;
+                case 4:
+                    mapa.rozdzial = Zwyciestwo;
+                    break;
+            }
+            return mapa;
+        }
+
+        static LicznikDlaCelów Licznik(int koniec)
+        {
+            var l = Nowy<LicznikDlaCelów>("LicznikDlaCelow");
+            l.koniec = koniec;
+            return l;
+        }
+
+        /// <summary>Chapter I: Sabrina alone follows the ghosts; a talk, a relic and a second talk are the three objectives.</summary>
+        static void Swiatynia(MenadzerGracza gracz)
+        {
+            var licznik = Licznik(3);
+            var odkryj = Nowy<Odkyj>("Odkyj");
+            odkryj.Sabrina = gracz.armieGracza[0];
+            odkryj.cele = licznik;
+            odkryj.duszki = new Duszek[3];
+            var drogi = new[] { new[] { new Vector3(5.5f, 5.5f, 0), new Vector3(6.5f, 5.5f, 0) }, new[] { new Vector3(8.5f, 6.5f, 0), new Vector3(9.5f, 6.5f, 0) },
+                                new[] { new Vector3(11.5f, 7.5f, 0), new Vector3(12.5f, 8.5f, 0) } };
+            for (int i = 0; i < 3; i++)
+            {
+                var d = odkryj.duszki[i] = Nowy<Duszek>("Duszek" + i, aktywny: i == 0);
+                d.gameObject.AddComponent<SpriteRenderer>();
+                d.transform.position = drogi[i][0] + new Vector3(-1, 0, 0);
+                d.speed = 2;
+                d.punkty = System.Array.ConvertAll(drogi[i], p => { var g = Obiekt("Duszek" + i + ".punkt"); g.transform.position = p; return g; });
+            }
+            var rozmowa = Dialogi.Strefa("DialogBox.Duch", Dialogi.Dialog("Dialog.Duch", ("Duch", "Świątynia czeka w sercu lasu.", false, true), ("Sabrina", "Poprowadź mnie.", true, true)),
+                                         new Vector3(6.5f, 5.5f, 0));
+            rozmowa.cel = true;
+            var relikwia = Nowy<CelZnajdzka>("CelZnajdzka.Relikwia");
+            relikwia.transform.position = new Vector3(10.5f, 6.5f, 0);
+            relikwia.tag = "Znajdzka";
+            relikwia.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+            relikwia.gameObject.AddComponent<BoxCollider2D>();
+            (relikwia.kratka, relikwia.brakStrażnika, relikwia.limit) = (ScenaMapy.Kratka, true, 3);
+            var oltarz = Nowy<OnClick>("OnClick.Oltarz");
+            oltarz.transform.position = new Vector3(11.5f, 9.5f, 0);
+            oltarz.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+            oltarz.gameObject.AddComponent<BoxCollider2D>();
+            oltarz.brakStraznika = true;
+            oltarz.co = Obiekt("Swiatynia", oltarz, aktywny: false);
+            oltarz.co.AddComponent<SpriteRenderer>();
+            var koniec = Dialogi.Strefa("DialogBox.Swiatynia", Dialogi.Dialog("Dialog.Swiatynia", ("Sabrina", "To tutaj. Świątynia lasu.", true, true)), new Vector3(12.5f, 8.5f, 0));
+            koniec.cel = true;
+            var wilk = Nowy<PodarzajZa>("Wilk");
+            wilk.transform.position = new Vector3(2.5f, 4.5f, 0);
+            wilk.gameObject.AddComponent<SpriteRenderer>();
+            wilk.zaKim = gracz.armieGracza[0].gameObject;
+            wilk.speed = 3;
+        }
+
+        /// <summary>Chapter III: three zones of two armies each, two more in reserve; the last zone is the main one.</summary>
+        static void Odsiecz(MenadzerGracza gracz)
+        {
+            var o = Nowy<Odsiecz>("Odsiecz");
+            var strefy = new StrefyPrzeciwnikow[3];
+            for (int s = 0; s < 3; s++)
+            {
+                var z = strefy[s] = Nowy<StrefyPrzeciwnikow>("StrefaPrzeciwnikow" + s);
+                z.armieWStrefie = ScenaMapy.Straznicy.Skip(4 * s).Take(4).ToArray();
+                for (int a = 2; a < 4; a++) z.armieWStrefie[a].gameObject.SetActive(false);
+            }
+            o.objectives = strefy.Take(2).ToArray();
+            o.mainObjective = strefy[2];
+            o.completed = new bool[2];
+            o.pozostaleTury = 6;
+        }
+
+        /// <summary>Chapter IV: the besiegers gather at 12.5, 8.5; beat them, or at the deadline they march on the capital.</summary>
+        static void Oblezenie(MenadzerGracza gracz)
+        {
+            var o = Nowy<OblężenieWg>("OblezenieWg");
+            o.armieNaMapie = ScenaMapy.Straznicy.Take(2).ToArray();
+            o.głównaArmia = ScenaMapy.Straznicy[2];
+            o.maksCzas = 5;
+            o.liczby = new int[3];
+        }
+
+        /// <summary>Chapter V: the army that reaches 12.5, 6.5 wins once the herald has spoken.</summary>
+        static void Zwyciestwo(MenadzerGracza gracz)
+        {
+            var miejsce = new Vector3(12.5f, 6.5f, 0);
+            var herold = Dialogi.Dialog("Dialog.Herold", ("Herold", "Wojna o chwałę dobiegła końca.", false, true), ("Sabrina", "Wracamy do domu.", true, true));
+            Dialogi.Strefa("DialogBox.Herold", herold, miejsce);
+            var strefa = Nowy<VictoryZone>("VictoryZone");
+            strefa.transform.position = miejsce;
+            strefa.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            strefa.gameObject.layer = 2;
+            (strefa.poDialogu, strefa.kiedy) = (true, herold);
+        }
+    }
+}

@@ -1,0 +1,175 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Gra.Tests.Rozgrywka;
+
+namespace Gra.Tests
+{
+    /// <summary>The story chapters: dialogues, objectives and how a chapter is won or lost (issue 14); saving the story (issue 16).</summary>
+    public class OpowiescTests
+    {
+        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 10" };
+        static readonly string[] DoKonca = { "klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5" };
+        static string Plik => Path.Combine(Application.persistentDataPath, "Powaznie.save");
+
+        /// <summary>A chapter chosen in the story menu, started, its first turn confirmed.</summary>
+        static void Rozdzial(int n)
+        {
+            Uruchom();
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[" + n + "]", "klik EkranStartowy.goOpowiesc", "klatki 2",
+                    "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
+        }
+
+        /// <summary>Chapter V: the army walks to the herald at 12.5, 6.5 in three turns.</summary>
+        static void DoHerolda()
+        {
+            Wykonaj("mysz 6.5 5.5", "klatki 80");
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 9.5 6.5", "klatki 80");
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 12.5 6.5", "klatki 80");
+        }
+
+        [Fact]
+        public void DialogPiszeSieWDymkuSpacjaGoPrzewijaAPoKoncuWracaInterfejs()
+        {
+            Rozdzial(0);
+            Wykonaj("mysz 6.5 5.5", "klatki 80");
+            var ekran = Ekran();
+            Assert.Contains("DialogManadz.PduzyImie: Duch", ekran);
+            Assert.Contains("DialogManadz.PduzyText: Świątynia", ekran);
+            Assert.False(Tura.movMan.UI[0].activeSelf);
+            Wykonaj("klawisz Space", "klatki 2");
+            Assert.Contains("DialogManadz.PduzyText: Świątynia czeka w sercu lasu.", Ekran());
+            Wykonaj("klawisz Space", "klatki 80");
+            Assert.Contains("DialogManadz.LduzyText: Poprowadź mnie.", Ekran());
+            var dialog = Object.FindObjectOfType<DialogManadz>().aktualnyDialog;
+            Wykonaj("klawisz Space", "klatki 2", "klawisz Space", "klatki 5");
+            Assert.True(dialog == null); // the finished dialogue's object is gone
+            Assert.True(Tura.movMan.UI[0].activeSelf);
+            Assert.DoesNotContain("DialogManadz.LduzyText", Ekran());
+        }
+
+        [Fact]
+        public void CeleRozdzialuLiczaRozmowyZnajdzkiIDajaWygranaDuszekProwadzi()
+        {
+            Rozdzial(0);
+            var licznik = Object.FindObjectOfType<LicznikDlaCelów>();
+            Assert.Contains("Cele.objectiveText: Odnajdz się w puszczy", Ekran());
+            var duszek = Object.FindObjectsOfType<Duszek>().Single();
+            var wilk = Object.FindObjectOfType<PodarzajZa>();
+            Wykonaj("mysz 4.5 4.5", "klatki 60");
+            Assert.Contains("Cele.objectiveText: Idź za duszkiem", Ekran());
+            Assert.True(duszek.obecnyCel > 0, duszek.obecnyCel + " " + duszek.transform.position + " " + Tura.gracze[0].armieGracza[0].transform.position); // the ghost goes along its points once the army is close
+            Assert.True(Vector3.Distance(wilk.transform.position, Tura.gracze[0].armieGracza[0].transform.position) < 0.1f);
+            Wykonaj("mysz 6.5 5.5", "klatki 80");
+            Wykonaj(DoKonca);
+            Assert.Equal(1, licznik.licznik);
+            Assert.Equal("Duszek1", Object.FindObjectsOfType<Duszek>().Single().name); // the next guide
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 10.5 6.5", "klatki 2");
+            Assert.Equal(1, licznik.licznik); // out of range: nothing
+            Wykonaj("mysz 9.5 6.5", "klatki 80", "mysz 10.5 6.5", "klatki 2", "mysz 11.5 9.5", "klatki 2");
+            Assert.Equal(2, licznik.licznik);
+            Assert.True(Object.FindObjectOfType<OnClick>().co.activeSelf);
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 12.5 8.5", "klatki 80");
+            Assert.Contains("TurnAndGame.victorytext: Wygrana!!!", Ekran());
+        }
+
+        [Fact]
+        public void StrefaZwyciestwaWygrywaPoDialoguAWygranaLiczyPrzeciwnikow()
+        {
+            Rozdzial(4);
+            DoHerolda();
+            Assert.DoesNotContain("Wygrana!!!", Ekran()); // the herald speaks first
+            Wykonaj(DoKonca);
+            Assert.Contains("TurnAndGame.victorytext: Wygrana!!!", Ekran());
+
+            Rozdzial(1);
+            Assert.Contains("Cele.objectiveText: Pozostali przeciwnicy: 2", Ekran());
+            Wykonaj("mysz 6.5 4.5", "klatki 60", "mysz 7.5 4.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 2");
+            Assert.Contains("Cele.objectiveText: Pozostali przeciwnicy: 1", Ekran());
+            Assert.False(Tura.victoryScreen.activeSelf);
+        }
+
+        [Fact]
+        public void OdsieczOczyszczonaStrefaDodajeTuryIWzmacniaPozostale()
+        {
+            Rozdzial(2);
+            Assert.Contains("Cele.objectiveText: Pozostale tury: 6", Ekran());
+            Wykonaj("mysz 5.5 4.5", "klatki 60", "mysz 6.5 4.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 2", "mysz 5.5 3.5", "klatki 60", "mysz 6.5 3.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 5");
+            Assert.Contains("Cele.objectiveText: Pozostale tury: 11", Ekran());
+            var strefy = Object.FindObjectOfType<Odsiecz>().objectives;
+            Assert.True(strefy[1].armieWStrefie[2].gameObject.activeSelf); // the next zone's reserve marches in
+            Assert.False(strefy[1].clear);
+        }
+
+        [Fact]
+        public void OblezenieZebranaArmiaAtakujeStolicePoTerminie()
+        {
+            Rozdzial(3);
+            Assert.Contains("Cele.objectiveText: Pozostało: 4 tur", Ekran());
+            for (int t = 0; t < 5 && !Tura.walka; t++) Wykonaj(NowaTura);
+            Assert.True(Tura.walka);
+            var w = Object.FindObjectOfType<ManadzerWalki>();
+            Assert.Equal("Neutralna2", w.bruni.name);
+            Assert.Contains(w.armiaBroniaca, o => o.poziomJednostki == 1 && o.liczebność > 0); // the besiegers gathered into the main army
+        }
+
+        [Fact]
+        public void ZapisWczytanieIUsuniecieWRozdziale()
+        {
+            Rozdzial(1);
+            if (File.Exists(Plik)) File.Delete(Plik);
+            var gracz = Tura.gracze[0];
+            Wykonaj("mysz 5.5 3.5", "klatki 60", "klawisz Escape", "klatki 2", "klik EkranSave.przyciskZapisz", "klatki 2");
+            Assert.Contains("PopUP.tekst: Zapisano pomyślnie!", Ekran());
+            Assert.Contains("<wTrakcie>true</wTrakcie>", File.ReadAllText(Plik));
+            int zloto = gracz.złoto, liczebnosc = gracz.armieGracza[0].jednostki[0].liczebność;
+            gracz.złoto = 0;
+            gracz.armieGracza[0].jednostki[0].liczebność = 1;
+            gracz.armieGracza[0].transform.position = new Vector3(3.5f, 3.5f, 0);
+            Wykonaj("klik EkranSave.przyciskWczytaj", "klatki 2");
+            Assert.Contains("PopUP.tekst: Wczytano pomyślnie!", Ekran());
+            Assert.Equal(liczebnosc, gracz.armieGracza[0].jednostki[0].liczebność);
+            Assert.True(Vector3.Distance(new Vector3(5.5f, 3.5f, 0), gracz.armieGracza[0].transform.position) < 0.01f);
+            Wykonaj("klatki 2");
+            Assert.Equal(zloto, gracz.złoto); // SaveHelp hands the resources back
+            Wykonaj("klik EkranSave.przyciskUsun", "klatki 1");
+            Assert.False(File.Exists(Plik));
+            Uruchom();
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik SavingOpowiesc.wczytaj", "klatki 3");
+            Assert.Equal(0, Application.loadedLevel); // no save: nothing changes
+        }
+
+        [Fact]
+        public void WygranyRozdzialZapisujeKolejnyKtoryOtwieraSieZMenuZBohaterem()
+        {
+            Rozdzial(0);
+            Wykonaj("klawisz Escape", "klatki 2", "klik EkranSave.przyciskZapisz", "klawisz Escape", "klatki 2"); // a save in the middle of the chapter
+            Wykonaj("mysz 4.5 4.5", "klatki 60", "mysz 6.5 5.5", "klatki 80");
+            Wykonaj(DoKonca);
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 9.5 6.5", "klatki 80", "mysz 10.5 6.5", "klatki 2", "mysz 11.5 9.5");
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 12.5 8.5", "klatki 80");
+            int doswiadczenie = Tura.gracze[0].mojBohater.doswiadczenie;
+            var zapis = File.ReadAllText(Plik);
+            Assert.Contains("<numerMisji>10</numerMisji>", zapis);
+            Assert.Contains("<wTrakcie>false</wTrakcie>", zapis); // the next chapter opens, not the old armies
+            Uruchom();
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik SavingOpowiesc.wczytaj", "klatki 3");
+            Assert.Equal(10, Application.loadedLevel);
+            Wykonaj("klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 5");
+            Assert.Equal(doswiadczenie, Tura.gracze[0].mojBohater.doswiadczenie); // SaveHelp carries the hero on
+        }
+    }
+}
