@@ -21,7 +21,7 @@ namespace Gra
                     break;
                 case 1:
                     mapa.neutralne = new[] { (new Vector3(7.5f, 4.5f, 0), 4), (new Vector3(10.5f, 7.5f, 0), 4) };
-                    mapa.rozdzial = gracz => Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy;
+                    mapa.rozdzial = gracz => { Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy; Spotkanie(); Przemarsz(); };
                     break;
                 case 2:
                     mapa.neutralne = new[] { (new Vector3(6.5f, 3.5f, 0), 3), (new Vector3(6.5f, 4.5f, 0), 3), (new Vector3(6.5f, 5.5f, 0), 3), (new Vector3(6.5f, 2.5f, 0), 3),
@@ -31,10 +31,10 @@ namespace Gra
                     break;
                 case 3:
                     mapa.neutralne = new[] { (new Vector3(7.5f, 3.5f, 0), 4), (new Vector3(7.5f, 7.5f, 0), 4), (new Vector3(12.5f, 8.5f, 0), 8) };
-                    mapa.rozdzial = Oblezenie;
+                    mapa.rozdzial = gracz => { Oblezenie(gracz); Straznica(); };
                     break;
                 case 4:
-                    mapa.rozdzial = Zwyciestwo;
+                    mapa.rozdzial = gracz => { Zwyciestwo(gracz); Zasadzka(); };
                     break;
             }
             return mapa;
@@ -115,6 +115,50 @@ namespace Gra
             o.głównaArmia = ScenaMapy.Straznicy[2];
             o.maksCzas = 5;
             o.liczby = new int[3];
+        }
+
+        /// <summary>Chapter II's encounter at 5.5, 5.5 (EventJednostki): units, gold, or wood and experience, then its guardians at 5.5, 7.5.</summary>
+        static void Spotkanie()
+        {
+            var e = Nowy<EventJednostki>("EventJednostki");
+            e.transform.position = new Vector3(5.5f, 5.5f, 0);
+            e.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            e.gameObject.layer = 2;
+            e.ramka = Nowy<SpriteRenderer>("EventJednostki.ramka", e);
+            e.przeciwnik = Walki.Neutralna("Straznicy", new Vector3(5.5f, 7.5f, 0), 3);
+            (e.poziomJednostka, e.frakcja, e.ilosc, e.zasob, e.iloscZasobu, e.iloscXpa, e.iloscPiniedzy) = (2, 0, 4, "Drewno", 5, 50, 500);
+            Pole<GameObject>(e, "panelEventu", ScenaMenu.hud, aktywny: false);
+            e.opcje = new UnityEngine.UI.Button[3];
+            for (int i = 0; i < 3; i++) Pole<UnityEngine.UI.Button>(e, "opcje", e.panelEventu, i);
+        }
+
+        /// <summary>Chapter II's scouts (PrzejscieArmii): every second turn they march a step up the east edge, seen as they go.</summary>
+        static void Przemarsz()
+        {
+            var n = Walki.Neutralna("Zwiadowcy", new Vector3(13.5f, 2.5f, 0), 3);
+            var p = n.gameObject.AddComponent<PrzejscieArmii>();
+            p.punkty = new[] { 4.5f, 6.5f, 8.5f }.Select(y => { var g = Obiekt("Zwiadowcy.punkt"); g.transform.position = new Vector3(13.5f, y, 0); return g; }).ToArray();
+            p.intervał = 2;
+            p.kratka = ScenaMapy.Kratka;
+            p.wizja = Widzenie(n, 1.5f, 0).gameObject;
+        }
+
+        /// <summary>Chapter IV's watchtower at 10.5, 5.5 (StałaWizja): its sight is renewed every turn.</summary>
+        static void Straznica()
+        {
+            var s = Nowy<StałaWizja>("Straznica");
+            s.transform.position = new Vector3(10.5f, 5.5f, 0);
+            s.wizja = Widzenie(s, 3f, 0);
+        }
+
+        /// <summary>Chapter V's ambush (ZmianaScenerii): after the talk at 6.5, 2.5 the band at 7.5, 1.5 attacks the first army.</summary>
+        static void Zasadzka()
+        {
+            var rozmowa = Dialogi.Dialog("Dialog.Zasadzka", ("Bandyta", "Stój! Ta droga jest nasza.", false, true));
+            Dialogi.Strefa("DialogBox.Zasadzka", rozmowa, new Vector3(6.5f, 2.5f, 0));
+            var n = Walki.Neutralna("Bandyci", new Vector3(7.5f, 1.5f, 0), 3);
+            var z = n.gameObject.AddComponent<ZmianaScenerii>();
+            (z.kiedy, z.siedlisko, z.przeciwnicy) = (rozmowa, n, n.jednostkiNeutralne);
         }
 
         /// <summary>Chapter V: the army that reaches 12.5, 6.5 wins once the herald has spoken.</summary>

@@ -25,6 +25,7 @@ namespace Gra
             Pole<Button>(s, "wczytaj", ekran.wybórRozdziału);
             s.pomocnik = Nowy<SaveHelp>("SaveHelp", opcje);
             s.pomocnik.oddano = true; // nothing to hand over until a save is loaded
+            s.pomocnik.manadzerTury = tag;
             var info = s.info = Nowy<PopUP>("PopUP", opcje, aktywny: false);
             info.obraz = info.gameObject.AddComponent<Image>();
             info.tekst = Nowy<Text>("PopUP.tekst", info);

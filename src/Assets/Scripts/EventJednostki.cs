@@ -55,7 +55,7 @@ public class EventJednostki : MonoBehaviour
         manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.doZbudowania[1+poziomJednostka].zbudowane = true;
         manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.doZbudowania[1+poziomJednostka].licznikRazy = 1;
         manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.statsy.jednostka[poziomJednostka-1] = true;}
-        if (!spotkany.aktywnosc)
+        if (spotkany && !spotkany.aktywnosc)
         {tylkoRaz1 = false;
             spotkany = null;}
         if (wZasiegu && !manadzerTury.movMan.aktualnaArmia.isMoving && !tylkoRaz1)
@@ -67,6 +67,7 @@ public class EventJednostki : MonoBehaviour
             }
             else
             {
+                tylkoRaz1 = true;
                 zaatakuj();
             }
         }

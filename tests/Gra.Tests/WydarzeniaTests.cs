@@ -1,0 +1,76 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Gra.Tests.Rozgrywka;
+
+namespace Gra.Tests
+{
+    /// <summary>The chapters' own events (issue 15).</summary>
+    public class WydarzeniaTests
+    {
+        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 10" };
+
+        static void Rozdzial(int n)
+        {
+            Uruchom();
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[" + n + "]", "klik EkranStartowy.goOpowiesc", "klatki 2",
+                    "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
+        }
+
+        [Fact]
+        public void SpotkanieDajeWyborPotemBitweAPokonaniStraznicyOdblokowujaBudynek()
+        {
+            Rozdzial(1);
+            var gracz = Tura.gracze[0];
+            Wykonaj("mysz 5.5 5.5", "klatki 80");
+            Assert.Contains("EventJednostki.opcje[1]", Ekran());
+            Wykonaj("klik EventJednostki.opcje[1]", "klatki 40");
+            Assert.Equal(2500, gracz.złoto);
+            Assert.True(Tura.walka);
+            Assert.Contains("Straznicy.Oddzial2 Adept x3", Ekran());
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
+            Assert.False(Tura.walka); // the army still in the zone starts no battle again
+            Assert.True(gracz.stolicaGracza.statsy.jednostka[1]);
+            Assert.Equal(gracz.kolorGracza, Object.FindObjectOfType<EventJednostki>().ramka.color);
+        }
+
+        [Fact]
+        public void ZwiadowcyMaszerujaCoDrugaTureIZostawiajaKratke()
+        {
+            Rozdzial(1);
+            var zwiadowcy = Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == "Zwiadowcy");
+            Assert.Equal(new Vector3(13.5f, 4.5f, 0), zwiadowcy.transform.position); // the first step comes with the map (turn 0)
+            Wykonaj(NowaTura);
+            Assert.Equal(new Vector3(13.5f, 6.5f, 0), zwiadowcy.transform.position);
+            Wykonaj("klatki 20");
+            Assert.Contains(Object.FindObjectsOfType<KratkaTerenu>(), k => k.transform.position == new Vector3(13.5f, 4.5f, 0)); // the cell they left
+            Wykonaj(NowaTura);
+            Assert.Equal(new Vector3(13.5f, 6.5f, 0), zwiadowcy.transform.position);
+            Wykonaj(NowaTura);
+            Assert.Equal(new Vector3(13.5f, 8.5f, 0), zwiadowcy.transform.position);
+        }
+
+        [Fact]
+        public void StraznicaOdnawiaWidokCoTure()
+        {
+            Rozdzial(3);
+            var mgla = Object.FindObjectsOfType<Ciegiełka>().First(c => Vector2.Distance(c.transform.position, new Vector2(12.5f, 5.5f)) < 0.1f);
+            Assert.Equal(0f, mgla.GetComponent<SpriteRenderer>().color.a);
+            for (int t = 0; t < 3; t++) Wykonaj(NowaTura);
+            Assert.Equal(0f, mgla.GetComponent<SpriteRenderer>().color.a); // still seen: the sight was renewed
+        }
+
+        [Fact]
+        public void ZasadzkaPoRozmowieWymuszaBitwe()
+        {
+            Rozdzial(4);
+            Wykonaj("mysz 6.5 2.5", "klatki 80");
+            Assert.Contains("DialogManadz.PduzyImie: Bandyta", Ekran());
+            Assert.False(Tura.walka);
+            Wykonaj("klawisz Space", "klatki 2", "klawisz Space", "klatki 5", "klatki 40");
+            Assert.True(Tura.walka);
+            Assert.Contains("Bandyci.Oddzial", Ekran());
+        }
+    }
+}
