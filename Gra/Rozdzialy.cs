@@ -21,7 +21,7 @@ namespace Gra
                     break;
                 case 1:
                     mapa.neutralne = new[] { (new Vector3(7.5f, 4.5f, 0), 4), (new Vector3(10.5f, 7.5f, 0), 4) };
-                    mapa.rozdzial = gracz => { Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy; Spotkanie(); Przemarsz(); };
+                    mapa.rozdzial = gracz => { Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy; Spotkanie(); Przemarsz(); Przejscie(); };
                     break;
                 case 2:
                     mapa.neutralne = new[] { (new Vector3(6.5f, 3.5f, 0), 3), (new Vector3(6.5f, 4.5f, 0), 3), (new Vector3(6.5f, 5.5f, 0), 3), (new Vector3(6.5f, 2.5f, 0), 3),
@@ -141,6 +141,19 @@ namespace Gra
             p.intervał = 2;
             p.kratka = ScenaMapy.Kratka;
             p.wizja = Widzenie(n, 1.5f, 0).gameObject;
+        }
+
+        /// <summary>Chapter II's gate (PrzejsciePolowe): a unit of the attackers that steps on the battlefield's cell 100.5, 2.5
+        /// carries the battle on to the second battlefield, at 100, 10, where the gate's defenders from 0.5, 11.5 wait.</summary>
+        static void Przejscie()
+        {
+            Walki.Pole(1, new Vector3(100, 10, 0));
+            var p = Nowy<PrzejsciePolowe>("PrzejsciePolowe");
+            p.transform.position = new Vector3(100.5f, 2.5f, 0);
+            p.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            p.gameObject.layer = 2;
+            p.numerPola = 1;
+            p.nowiPrzeciwnicy = Walki.Neutralna("ObroncyBramy", new Vector3(0.5f, 11.5f, 0), 4, 1);
         }
 
         /// <summary>Chapter IV's watchtower at 10.5, 5.5 (StałaWizja): its sight is renewed every turn.</summary>
