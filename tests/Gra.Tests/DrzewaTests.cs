@@ -9,7 +9,6 @@ namespace Gra.Tests
     public class DrzewaTests
     {
         static MenadzerGracza Gracz => Tura.gracze[0];
-        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 5" };
 
         /// <summary>Opens the faction's tree, learns the skills given by number and closes the tree.</summary>
         static void Naucz(string frakcja, string drzewo, params int[] umiejetnosci)

@@ -9,7 +9,6 @@ namespace Gra.Tests
     public class ObiektyMapyTests
     {
         static MenadzerGracza Gracz => Tura.gracze[0];
-        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 2" };
         static bool Jest(string nazwa) => Object.FindObjectsOfType<MonoBehaviour>().Any(m => m.name == nazwa);
 
         [Fact]

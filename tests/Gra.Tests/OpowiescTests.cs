@@ -9,17 +9,8 @@ namespace Gra.Tests
     /// <summary>The story chapters: dialogues, objectives and how a chapter is won or lost (issue 14); saving the story (issue 16).</summary>
     public class OpowiescTests
     {
-        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 10" };
         static readonly string[] DoKonca = { "klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5" };
         static string Plik => Path.Combine(Application.persistentDataPath, "Powaznie.save");
-
-        /// <summary>A chapter chosen in the story menu, started, its first turn confirmed.</summary>
-        static void Rozdzial(int n)
-        {
-            Uruchom();
-            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[" + n + "]", "klik EkranStartowy.goOpowiesc", "klatki 2",
-                    "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
-        }
 
         /// <summary>Chapter V: the army walks to the herald at 12.5, 6.5 in three turns.</summary>
         static void DoHerolda()

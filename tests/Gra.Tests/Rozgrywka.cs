@@ -29,6 +29,17 @@ namespace Gra.Tests
             Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.pojedynkek", "klik EkranStartowy.pojedynek[0]", "klik EkranStartowy.goPojedynek", "klatki 2");
         }
 
+        /// <summary>A story chapter chosen in the story menu, started, its first turn confirmed.</summary>
+        public static void Rozdzial(int n)
+        {
+            Uruchom();
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[" + n + "]", "klik EkranStartowy.goOpowiesc", "klatki 2",
+                    "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
+        }
+
+        /// <summary>The turn ended and the next one confirmed.</summary>
+        public static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 5" };
+
         /// <summary>Go, the intro closed and the first turn confirmed; the starting army has walked into the capital.</summary>
         public static void PierwszaTura() =>
             Wykonaj("klik Rozpoczecie.go", "klatki 3", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 60");

@@ -10,7 +10,6 @@ namespace Gra.Tests
     {
         static string[] Buduj(string budynek) =>
             new[] { "klik MovementManager.homeKey", "klik Stolica0.przyciskBudynki", "klik Stolica0." + budynek, "klik Stolica0.kupno", "klik Stolica0.przyciskWrocBudowa", "klik Stolica0.przyciskWrocMain" };
-        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 2" };
         static MenadzerGracza Gracz => Tura.gracze[0];
 
         [Fact]

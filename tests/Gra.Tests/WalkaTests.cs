@@ -10,7 +10,6 @@ namespace Gra.Tests
     {
         static ManadzerWalki Walka => Object.FindObjectOfType<ManadzerWalki>();
         static NeutralArmii Neutralna(string nazwa) => Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == nazwa);
-        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 2" };
 
         /// <summary>Oblezenie: the army walks next to the small guard at 2.5, 0.5 and opens the encounter.</summary>
         static void Spotkanie(int ziarno = 1)

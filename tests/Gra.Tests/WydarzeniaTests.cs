@@ -8,15 +8,6 @@ namespace Gra.Tests
     /// <summary>The chapters' own events (issue 15).</summary>
     public class WydarzeniaTests
     {
-        static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 10" };
-
-        static void Rozdzial(int n)
-        {
-            Uruchom();
-            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[" + n + "]", "klik EkranStartowy.goOpowiesc", "klatki 2",
-                    "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
-        }
-
         [Fact]
         public void SpotkanieDajeWyborPotemBitweAPokonaniStraznicyOdblokowujaBudynek()
         {
