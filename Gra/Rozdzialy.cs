@@ -34,7 +34,7 @@ namespace Gra
                     mapa.rozdzial = gracz => { Oblezenie(gracz); Straznica(); };
                     break;
                 case 4:
-                    mapa.rozdzial = gracz => { Zwyciestwo(gracz); Zasadzka(); };
+                    mapa.rozdzial = gracz => { Zwyciestwo(gracz); Zasadzka(); Sabotaz(gracz); };
                     break;
             }
             return mapa;
@@ -118,18 +118,21 @@ namespace Gra
         }
 
         /// <summary>Chapter II's encounter at 5.5, 5.5 (EventJednostki): units, gold, or wood and experience, then its guardians at 5.5, 7.5.</summary>
-        static void Spotkanie()
+        static EventJednostki Spotkanie() => Spotkanie("EventJednostki", new Vector3(5.5f, 5.5f, 0), "Straznicy", new Vector3(5.5f, 7.5f, 0));
+
+        static EventJednostki Spotkanie(string nazwa, Vector3 miejsce, string straznicy, Vector3 ichMiejsce)
         {
-            var e = Nowy<EventJednostki>("EventJednostki");
-            e.transform.position = new Vector3(5.5f, 5.5f, 0);
+            var e = Nowy<EventJednostki>(nazwa);
+            e.transform.position = miejsce;
             e.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
             e.gameObject.layer = 2;
-            e.ramka = Nowy<SpriteRenderer>("EventJednostki.ramka", e);
-            e.przeciwnik = Walki.Neutralna("Straznicy", new Vector3(5.5f, 7.5f, 0), 3);
+            e.ramka = Nowy<SpriteRenderer>(nazwa + ".ramka", e);
+            e.przeciwnik = Walki.Neutralna(straznicy, ichMiejsce, 3);
             (e.poziomJednostka, e.frakcja, e.ilosc, e.zasob, e.iloscZasobu, e.iloscXpa, e.iloscPiniedzy) = (2, 0, 4, "Drewno", 5, 50, 500);
             Pole<GameObject>(e, "panelEventu", ScenaMenu.hud, aktywny: false);
             e.opcje = new UnityEngine.UI.Button[3];
             for (int i = 0; i < 3; i++) Pole<UnityEngine.UI.Button>(e, "opcje", e.panelEventu, i);
+            return e;
         }
 
         /// <summary>Chapter II's scouts (PrzejscieArmii): every second turn they march a step up the east edge, seen as they go.</summary>
@@ -172,6 +175,31 @@ namespace Gra
             var n = Walki.Neutralna("Bandyci", new Vector3(7.5f, 1.5f, 0), 3);
             var z = n.gameObject.AddComponent<ZmianaScenerii>();
             (z.kiedy, z.siedlisko, z.przeciwnicy) = (rozmowa, n, n.jednostkiNeutralne);
+        }
+
+        /// <summary>Chapter V's sabotage (Sabotaż): an opening talk on turn 1, a talk when each of the three encounters' guardians
+        /// (at 4.5, 8.5; 8.5, 9.5; 10.5, 2.5) falls, the last talk when a battle runs on the second battlefield, where the
+        /// guards of the humans' armoury at 14.5, 9.5 fight; the armoury, once its guards are beaten, is destroyed with a click: won.</summary>
+        static void Sabotaz(MenadzerGracza gracz)
+        {
+            Walki.Pole(1, new Vector3(100, 10, 0));
+            var s = Nowy<Sabotaż>("Sabotaz");
+            s.gracz = gracz;
+            Dialog Rozmowa(string nazwa, string tekst) => Dialogi.Dialog("Dialog." + nazwa, ("Sabrina", tekst, true, true));
+            s.wprowadzenie = Rozmowa("Sabotaz", "Ludzie zbroją się przeciw lasowi. Zniszczmy ich zbrojownię.");
+            s.driady = Rozmowa("Driady", "Driady są wolne. Pójdą z nami.");
+            s.drzewce1 = Rozmowa("Drzewce1", "Pierwszy gaj ocalony.");
+            s.drzewce2 = Rozmowa("Drzewce2", "Drugi gaj ocalony. Zbrojownia jest blisko.");
+            s.ending = Rozmowa("Koniec", "Straż zbrojowni! Teraz albo nigdy.");
+            s.eventDriady = Spotkanie("EventDriady", new Vector3(4.5f, 7.5f, 0), "StraznicyDriad", new Vector3(4.5f, 8.5f, 0));
+            s.eventDrzewce1 = Spotkanie("EventDrzewce1", new Vector3(8.5f, 8.5f, 0), "StraznicyGaju1", new Vector3(8.5f, 9.5f, 0));
+            s.eventDrzewce2 = Spotkanie("EventDrzewce2", new Vector3(10.5f, 1.5f, 0), "StraznicyGaju2", new Vector3(10.5f, 2.5f, 0));
+            var zbrojownia = Nowy<OnClick>("OnClick.Zbrojownia");
+            zbrojownia.transform.position = new Vector3(14.5f, 9.5f, 0);
+            zbrojownia.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+            zbrojownia.gameObject.AddComponent<BoxCollider2D>();
+            zbrojownia.mojStraznik = Walki.Neutralna("StrazZbrojowni", new Vector3(13.5f, 9.5f, 0), 3, 1);
+            s.zbrojownia = zbrojownia.co = Obiekt("ZniszczonaZbrojownia", zbrojownia, aktywny: false);
         }
 
         /// <summary>Chapter V: the army that reaches 12.5, 6.5 wins once the herald has spoken.</summary>

@@ -73,6 +73,7 @@ namespace Gra.Tests
         public void StrefaZwyciestwaWygrywaPoDialoguAWygranaLiczyPrzeciwnikow()
         {
             Rozdzial(4);
+            Wykonaj(DoKonca); // the sabotage's opening talk
             DoHerolda();
             Assert.DoesNotContain("Wygrana!!!", Ekran()); // the herald speaks first
             Wykonaj(DoKonca);

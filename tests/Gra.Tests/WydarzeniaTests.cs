@@ -65,10 +65,29 @@ namespace Gra.Tests
             Assert.Equal(0f, mgla.GetComponent<SpriteRenderer>().color.a); // still seen: the sight was renewed
         }
 
+        static readonly string[] Spacje = { "klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5" };
+
+        [Fact]
+        public void SabotazZaczynaSieRozmowaIMowiOKazdymOcalonymGaju()
+        {
+            Rozdzial(4);
+            Assert.Contains("DialogManadz.LduzyText: Ludzie", Ekran());
+            Wykonaj(Spacje);
+            Assert.Contains("Cele.objectiveText: Zniszcz zbrojownie ludzi", Ekran());
+            Wykonaj("mysz 7.5 3.5", "klatki 80");
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 9.5 3.5", "klatki 60", "mysz 10.5 2.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Assert.DoesNotContain("Drugi gaj", Ekran()); // the summary first
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 80");
+            Assert.Contains("DialogManadz.LduzyText: Drugi gaj", Ekran());
+        }
+
         [Fact]
         public void ZasadzkaPoRozmowieWymuszaBitwe()
         {
             Rozdzial(4);
+            Wykonaj(Spacje);
             Wykonaj("mysz 6.5 2.5", "klatki 80");
             Assert.Contains("DialogManadz.PduzyImie: Bandyta", Ekran());
             Assert.False(Tura.walka);
