@@ -34,6 +34,16 @@ namespace Gra
             return w;
         }
 
+        /// <summary>A new object holding one component, standing on a cell with a half-cell trigger that the mouse passes through.</summary>
+        public static T StrefaNa<T>(string nazwa, Vector3 miejsce) where T : Component
+        {
+            var t = Nowy<T>(nazwa);
+            t.transform.position = miejsce;
+            t.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            t.gameObject.layer = 2;
+            return t;
+        }
+
         /// <summary>A new object holding one component.</summary>
         public static T Nowy<T>(string nazwa, UnityEngine.Object rodzic = null, bool aktywny = true) where T : Component
             => Obiekt(nazwa, rodzic, aktywny).AddComponent<T>();

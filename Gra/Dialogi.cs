@@ -20,10 +20,7 @@ namespace Gra
         /// <summary>A zone (DialogBox) on a cell: an army that enters starts the dialogue, the camera goes to the zone.</summary>
         public static DialogBox Strefa(string nazwa, Dialog dialog, Vector3 miejsce)
         {
-            var b = Nowy<DialogBox>(nazwa);
-            b.transform.position = miejsce;
-            b.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-            b.gameObject.layer = 2;
+            var b = StrefaNa<DialogBox>(nazwa, miejsce);
             b.dialog = dialog;
             b.punktNaKamere = b.gameObject;
             return b;

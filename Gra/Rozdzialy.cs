@@ -122,10 +122,7 @@ namespace Gra
 
         static EventJednostki Spotkanie(string nazwa, Vector3 miejsce, string straznicy, Vector3 ichMiejsce)
         {
-            var e = Nowy<EventJednostki>(nazwa);
-            e.transform.position = miejsce;
-            e.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-            e.gameObject.layer = 2;
+            var e = StrefaNa<EventJednostki>(nazwa, miejsce);
             e.ramka = Nowy<SpriteRenderer>(nazwa + ".ramka", e);
             e.przeciwnik = Walki.Neutralna(straznicy, ichMiejsce, 3);
             (e.poziomJednostka, e.frakcja, e.ilosc, e.zasob, e.iloscZasobu, e.iloscXpa, e.iloscPiniedzy) = (2, 0, 4, "Drewno", 5, 50, 500);
@@ -151,10 +148,7 @@ namespace Gra
         static void Przejscie()
         {
             Walki.Pole(1, new Vector3(100, 10, 0));
-            var p = Nowy<PrzejsciePolowe>("PrzejsciePolowe");
-            p.transform.position = new Vector3(100.5f, 2.5f, 0);
-            p.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-            p.gameObject.layer = 2;
+            var p = StrefaNa<PrzejsciePolowe>("PrzejsciePolowe", new Vector3(100.5f, 2.5f, 0));
             p.numerPola = 1;
             p.nowiPrzeciwnicy = Walki.Neutralna("ObroncyBramy", new Vector3(0.5f, 11.5f, 0), 4, 1);
         }
@@ -208,10 +202,7 @@ namespace Gra
             var miejsce = new Vector3(12.5f, 6.5f, 0);
             var herold = Dialogi.Dialog("Dialog.Herold", ("Herold", "Wojna o chwałę dobiegła końca.", false, true), ("Sabrina", "Wracamy do domu.", true, true));
             Dialogi.Strefa("DialogBox.Herold", herold, miejsce);
-            var strefa = Nowy<VictoryZone>("VictoryZone");
-            strefa.transform.position = miejsce;
-            strefa.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-            strefa.gameObject.layer = 2;
+            var strefa = StrefaNa<VictoryZone>("VictoryZone", miejsce);
             (strefa.poDialogu, strefa.kiedy) = (true, herold);
         }
     }

@@ -188,10 +188,7 @@ namespace Gra
                 ai.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
                 ai.predkosc = 1;
                 ai.manadzerTury = tag;
-                ai.target = Nowy<TargetNeutral>("Najezdzca.cel");
-                ai.target.transform.position = mapa.najezdzca.Value;
-                ai.target.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-                ai.target.gameObject.layer = 2;
+                ai.target = StrefaNa<TargetNeutral>("Najezdzca.cel", mapa.najezdzca.Value);
                 ai.target.myAi = ai;
                 ai.target.kratka = kratka;
                 tag.cele.objectiveText.text = "Nie zostawiaj stolicy bez armii, gdy krąży najeźdźca";
@@ -205,10 +202,7 @@ namespace Gra
             }
             for (int i = 0; i < mapa.zasadzki.Length; i++)
             {
-                var z = Nowy<StrefaZagrożenia>("StrefaZagrozenia" + i);
-                z.transform.position = mapa.zasadzki[i].strefa;
-                z.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-                z.gameObject.layer = 2;
+                var z = StrefaNa<StrefaZagrożenia>("StrefaZagrozenia" + i, mapa.zasadzki[i].strefa);
                 z.armia = Walki.Neutralna("Zasadzka" + i, mapa.zasadzki[i].armia, mapa.zasadzki[i].zaopatrzenie);
                 Wypelnij(z);
             }
