@@ -34,6 +34,16 @@ namespace Gra
             return w;
         }
 
+        /// <summary>A map building or object on its own cell: the tiles under it are removed ("Teren"), an army next to it reaches it.</summary>
+        public static T Budynek<T>(string nazwa, Vector3 miejsce) where T : Component
+        {
+            var b = Nowy<T>(nazwa);
+            b.transform.position = miejsce;
+            b.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
+            b.gameObject.AddComponent<BoxCollider2D>();
+            return b;
+        }
+
         /// <summary>A new object holding one component, standing on a cell with a half-cell trigger that the mouse passes through.</summary>
         public static T StrefaNa<T>(string nazwa, Vector3 miejsce) where T : Component
         {

@@ -68,16 +68,10 @@ namespace Gra
             var rozmowa = Dialogi.Strefa("DialogBox.Duch", Dialogi.Dialog("Dialog.Duch", ("Duch", "Świątynia czeka w sercu lasu.", false, true), ("Sabrina", "Poprowadź mnie.", true, true)),
                                          new Vector3(6.5f, 5.5f, 0));
             rozmowa.cel = true;
-            var relikwia = Nowy<CelZnajdzka>("CelZnajdzka.Relikwia");
-            relikwia.transform.position = new Vector3(10.5f, 6.5f, 0);
+            var relikwia = Budynek<CelZnajdzka>("CelZnajdzka.Relikwia", new Vector3(10.5f, 6.5f, 0));
             relikwia.tag = "Znajdzka";
-            relikwia.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
-            relikwia.gameObject.AddComponent<BoxCollider2D>();
             (relikwia.kratka, relikwia.brakStrażnika, relikwia.limit) = (ScenaMapy.Kratka, true, 3);
-            var oltarz = Nowy<OnClick>("OnClick.Oltarz");
-            oltarz.transform.position = new Vector3(11.5f, 9.5f, 0);
-            oltarz.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
-            oltarz.gameObject.AddComponent<BoxCollider2D>();
+            var oltarz = Budynek<OnClick>("OnClick.Oltarz", new Vector3(11.5f, 9.5f, 0));
             oltarz.brakStraznika = true;
             oltarz.co = Obiekt("Swiatynia", oltarz, aktywny: false);
             oltarz.co.AddComponent<SpriteRenderer>();
@@ -188,10 +182,7 @@ namespace Gra
             s.eventDriady = Spotkanie("EventDriady", new Vector3(4.5f, 7.5f, 0), "StraznicyDriad", new Vector3(4.5f, 8.5f, 0));
             s.eventDrzewce1 = Spotkanie("EventDrzewce1", new Vector3(8.5f, 8.5f, 0), "StraznicyGaju1", new Vector3(8.5f, 9.5f, 0));
             s.eventDrzewce2 = Spotkanie("EventDrzewce2", new Vector3(10.5f, 1.5f, 0), "StraznicyGaju2", new Vector3(10.5f, 2.5f, 0));
-            var zbrojownia = Nowy<OnClick>("OnClick.Zbrojownia");
-            zbrojownia.transform.position = new Vector3(14.5f, 9.5f, 0);
-            zbrojownia.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
-            zbrojownia.gameObject.AddComponent<BoxCollider2D>();
+            var zbrojownia = Budynek<OnClick>("OnClick.Zbrojownia", new Vector3(14.5f, 9.5f, 0));
             zbrojownia.mojStraznik = Walki.Neutralna("StrazZbrojowni", new Vector3(13.5f, 9.5f, 0), 3, 1);
             s.zbrojownia = zbrojownia.co = Obiekt("ZniszczonaZbrojownia", zbrojownia, aktywny: false);
         }

@@ -120,11 +120,8 @@ namespace Gra
             for (int i = 0; i < budynki.Length; i++) budynki[i] = Kopalnia(i, mapa.kopalnie[i]);
             for (int i = 0; i < mapa.stosy.Length; i++)
             {
-                var z = Nowy<Zasoby>("Zasoby." + mapa.stosy[i].nazwa + i);
-                z.transform.position = mapa.stosy[i].miejsce;
+                var z = Budynek<Zasoby>("Zasoby." + mapa.stosy[i].nazwa + i, mapa.stosy[i].miejsce);
                 z.tag = "Znajdzka";
-                z.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
-                z.gameObject.AddComponent<BoxCollider2D>();
                 z.nazwa = mapa.stosy[i].nazwa;
                 z.ilosc = mapa.stosy[i].ilosc;
                 z.kratka = kratka;
@@ -292,16 +289,6 @@ namespace Gra
         /// <summary>The neutral army next to a place (its guard), if there is one.</summary>
         static NeutralArmii Straznik(Vector3 miejsce) => System.Array.Find(straznicy, n => Vector3.Distance(n.transform.position, miejsce) < 1.5f);
 
-        /// <summary>A map building on its own cell: the tiles under it are removed ("Teren"), an army next to it reaches it.</summary>
-        static T Budynek<T>(string nazwa, Vector3 miejsce) where T : Component
-        {
-            var b = Nowy<T>(nazwa);
-            b.transform.position = miejsce;
-            b.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
-            b.gameObject.AddComponent<BoxCollider2D>();
-            return b;
-        }
-
         static BudynkiNaMapie Kopalnia(int i, (string nazwa, int przychod, Vector3 miejsce) dane)
         {
             var b = Budynek<BudynkiNaMapie>("Kopalnia." + dane.nazwa + i, dane.miejsce);
@@ -337,10 +324,7 @@ namespace Gra
 
         static Ratusz Wioska(string nazwa, Vector3 miejsce)
         {
-            var r = Nowy<Ratusz>(nazwa);
-            r.transform.position = miejsce;
-            r.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 3;
-            r.gameObject.AddComponent<BoxCollider2D>();
+            var r = Budynek<Ratusz>(nazwa, miejsce);
             r.ramka = Obiekt("Ramka", r);
             r.ramka.AddComponent<SpriteRenderer>();
             r.wizja = Widzenie(r, 3f, 0);
