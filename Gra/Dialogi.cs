@@ -17,11 +17,14 @@ namespace Gra
             return d;
         }
 
-        /// <summary>A zone (DialogBox) on a cell: an army that enters starts the dialogue, the camera goes to the zone.</summary>
+        /// <summary>A zone (DialogBox) on a cell, under its dialogue, whose end (DialogManadz.wysadz) removes both:
+        /// an army that enters starts the dialogue, the camera goes to the zone.</summary>
         public static DialogBox Strefa(string nazwa, Dialog dialog, Vector3 miejsce)
         {
             var b = StrefaNa<DialogBox>(nazwa, miejsce);
+            b.transform.SetParent(dialog.transform);
             b.dialog = dialog;
+            b.movMan = Object.FindObjectOfType<MovementManager>(); // triggers come before its first Update
             b.punktNaKamere = b.gameObject;
             return b;
         }

@@ -17,6 +17,7 @@ namespace Gra
             s.start = ekran;
             s.aktywnyZapis = new zapis
             {
+                nazwa = "Powaznie", // the one save's name, which Save and Load set
                 aktywnosci = new bool[6], pozycjeArmii = new Vector3[6],
                 liczebnosci0 = new int[5], poziomy0 = new int[5], frakcje0 = new int[5], liczebnosci1 = new int[5], poziomy1 = new int[5], frakcje1 = new int[5],
                 liczebnosci2 = new int[5], poziomy2 = new int[5], frakcje2 = new int[5], liczebnosci3 = new int[5], poziomy3 = new int[5], frakcje3 = new int[5],

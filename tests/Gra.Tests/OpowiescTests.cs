@@ -40,6 +40,10 @@ namespace Gra.Tests
             Assert.True(dialog == null); // the finished dialogue's object is gone
             Assert.True(Tura.movMan.UI[0].activeSelf);
             Assert.DoesNotContain("DialogManadz.LduzyText", Ekran());
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 5.5 5.5", "klatki 60", "mysz 6.5 5.5", "klatki 80");
+            Assert.DoesNotContain("DialogManadz.PduzyImie", Ekran()); // the talk's zone went with it
+            Assert.Equal(1, Object.FindObjectOfType<LicznikDlaCelów>().licznik);
         }
 
         [Fact]
@@ -114,6 +118,13 @@ namespace Gra.Tests
             var w = Object.FindObjectOfType<ManadzerWalki>();
             Assert.Equal("Neutralna2", w.bruni.name);
             Assert.Contains(w.armiaBroniaca, o => o.poziomJednostki == 1 && o.liczebność > 0); // the besiegers gathered into the main army
+
+            Rozdzial(3);
+            Wykonaj("mysz 6.5 3.5", "klatki 80"); // the capital left empty
+            for (int t = 0; t < 5; t++) Wykonaj(NowaTura);
+            Assert.Contains("TurnAndGame.victorytext: Przegrana :(", Ekran());
+            Assert.False(Tura.walka);
+            Assert.DoesNotContain(Silnik.wyjatki, e => e.StackTrace.Contains("Obl"));
         }
 
         [Fact]
@@ -135,7 +146,8 @@ namespace Gra.Tests
             Assert.True(Vector3.Distance(new Vector3(5.5f, 3.5f, 0), gracz.armieGracza[0].transform.position) < 0.01f);
             Wykonaj("klatki 2");
             Assert.Equal(zloto, gracz.złoto); // SaveHelp hands the resources back
-            Wykonaj("klik EkranSave.przyciskUsun", "klatki 1");
+            Rozdzial(1); // a new session
+            Wykonaj("klawisz Escape", "klatki 2", "klik EkranSave.przyciskUsun", "klatki 1");
             Assert.False(File.Exists(Plik));
             Uruchom();
             Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik SavingOpowiesc.wczytaj", "klatki 3");

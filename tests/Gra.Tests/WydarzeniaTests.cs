@@ -27,6 +27,15 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void SpotkaniePrzylaczenieJednostekTezZaczynaBitwe()
+        {
+            Rozdzial(1);
+            Wykonaj("mysz 5.5 5.5", "klatki 80", "klik EventJednostki.opcje[0]", "klatki 40");
+            Assert.True(Tura.walka);
+            Assert.Contains("Straznicy.Oddzial", Ekran());
+        }
+
+        [Fact]
         public void BitwaPrzechodziNaDrugiePoleGdyJednostkaStanieWBramie()
         {
             Rozdzial(1);

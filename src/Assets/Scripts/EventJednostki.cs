@@ -93,6 +93,8 @@ public class EventJednostki : MonoBehaviour
         juzDano = true;
         panelEventu.gameObject.SetActive(false);
         spotkany.dodajJednostke(poziomJednostka, ilosc, frakcja);
+        przeciwnik.armiaWZasiegu = spotkany;
+        przeciwnik.wZasiegu = true;
         przeciwnik.klikniecie();
         przeciwnik.doBoju();
         przeciwnik.walka.GetComponent<PrzyciskDoBoju>().przycisk();

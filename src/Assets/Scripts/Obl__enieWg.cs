@@ -70,7 +70,7 @@ public class OblężenieWg : MonoBehaviour
         {
         cele.objectiveText.text = "Pozostało: " + (maksCzas - turnManadzer.aktualnaTura) + " tur";
         }
-        if (turnManadzer.aktualnaTura > maksCzas && !wydarzenie)
+        if (turnManadzer.aktualnaTura > maksCzas && !wydarzenie && turnManadzer.gracze[turnManadzer.aktualnyGracz].stolicaGracza.strefa.armiaJest)
         {
             for (int i = 0; i < głównaArmia.jednostkiNeutralne.Length; i++)
             {
