@@ -47,14 +47,15 @@ namespace Gra
                 b.budynek = true;
                 b.numer = kolejnosc[i];
             }
-            var mov = sara.mov = sara.gameObject.AddComponent<MovUnit>();
+            // the drone before MovUnit: the newest updates first, so MovUnit sees the army between Znacznik and the drone
+            var dron = Nowy<Probówka>("Sara.dron", sara);
+            dron.gameObject.AddComponent<CircleCollider2D>().radius = 0.1f;
+            dron.gameObject.layer = 2;
+            dron.speed = 5;
+            var mov = sara.mov = dron.mov = sara.gameObject.AddComponent<MovUnit>();
             mov.main = sara;
             mov.obecnyCel = new Cele[0];
-            var dron = mov.drone = Nowy<Probówka>("Sara.dron", sara);
-            dron.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
-            dron.gameObject.layer = 2;
-            dron.speed = 8;
-            dron.mov = mov;
+            mov.drone = dron;
             gracz.systemyBota = sara;
             var hi = Nowy<HiSara>("HiSara", tag.wprowadzenie);
             hi.kto = gracz;

@@ -1,5 +1,6 @@
 // The skill trees (Drzewka): one tree of each faction for every player, each with its interface, in its
 // faction's panel under the Drzewka object; the tree buttons open the panels.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Gra.Budowa;
@@ -91,7 +92,13 @@ namespace Gra
                 l.punkty = 1;
                 Pole<Slider>(l, "moraleWartosc", d.PanelLudzie).maxValue = 10;
                 Pole<Slider>(l, "srodki", d.PanelLudzie).maxValue = 500;
-                WypelnijPod(l, d.PanelLudzie, ("mozliwosci", 5));
+                // shown by the code: the orders once Służby królewskie is learnt, the one-per-turn buttons once their skills are
+                foreach (var p in new[] { "rozkazy", "vat", "mandat", "zus" }) Pole<Button>(l, p, d.PanelLudzie, aktywny: false);
+                var wybor = Pole<GameObject>(l, "wyborRozkazow", d.PanelLudzie, aktywny: false);
+                l.mozliwosci = new Button[5];
+                for (int i = 0; i < 5; i++) Pole<Button>(l, "mozliwosci", wybor, i);
+                Opis(l, d.PanelLudzie);
+                WypelnijPod(l, d.PanelLudzie);
                 var m = d.mroczniDrzewo[g] = Drzewo<DrzewkoMroczni>("DrzewkoMroczni" + g, d, d.PanelMroczni, 23, g);
                 m.manadzerTury = tag;
                 m.numerGracza = g;
@@ -102,12 +109,14 @@ namespace Gra
                 var hud = ScenaMenu.hud;
                 Pole<Button>(m, "poswiecenie", m.panel.Interfays);
                 Pole<Text>(m, "bonusArmii", m.panel.Interfays);
-                Pole<Button>(m, "przymusowo", hud);
-                foreach (var p in new[] { "tak", "nie", "xpGain", "alternatywa" }) Pole<Component>(m, p, Pole<GameObject>(m, "losWioski", hud, aktywny: false));
+                Pole<Button>(m, "przymusowo", hud, aktywny: false);
+                var los = Pole<GameObject>(m, "losWioski", hud, aktywny: false);
+                foreach (var p in new[] { "tak", "nie", "xpGain", "alternatywa" }) Pole<Component>(m, p, los);
                 Pole<GameObject>(m, "wskrzeszanie", hud, aktywny: false);
                 foreach (var p in new[] { "zamknijWskrzeszanie", "plusPrzebici", "minusPrzebici", "liczbaPrzebici", "cenaPrzebici", "ZaplacPrzebici",
                                           "plusDusze", "minusDusze", "liczbaDusze", "cenaDusze", "ZaplacDusze" })
                     Pole<Component>(m, p, m.wskrzeszanie);
+                Opis(m, d.PanelMroczni);
                 WypelnijPod(m, d.PanelMroczni);
                 var s = d.lasDrzewo[g] = Drzewo<DrzewkoLas>("DrzewkoLas" + g, d, d.PanelLas, 24, g);
                 s.manadzerTury = tag;
@@ -122,8 +131,19 @@ namespace Gra
                 var inzynier = Pole<GameObject>(s, "inżyniera", ScenaMenu.hud, aktywny: false);
                 foreach (var p in new[] { "atakInż", "obronaInż", "obrażeniaInż", "kosztInż", "predkoscInż", "inicjatywaInż", "uzyciaK", "uzyciaP", "uzyciaI", "portretInż" })
                     Pole<Component>(s, p, inzynier);
+                Opis(s, d.PanelLas);
                 WypelnijPod(s, d.PanelLas);
             }
+            // the map is locked while a tree or a map window is open
+            tag.movMan.interfejs = tag.movMan.interfejs.Concat(new[] { d.PanelLudzie, d.PanelMroczni, d.PanelLas })
+                .Concat(d.mroczniDrzewo.SelectMany(m => new[] { m.losWioski, m.wskrzeszanie })).Concat(d.lasDrzewo.Select(s => s.inżyniera)).ToArray();
+        }
+
+        /// <summary>A tree's skill description window (info), hidden until a skill is clicked, with its parts.</summary>
+        static void Opis(Component drzewo, GameObject panel)
+        {
+            var info = Pole<GameObject>(drzewo, "info", panel, aktywny: false);
+            foreach (var p in new[] { "nazwa", "opis", "obrazek", "wyjscieZOpisu", "potwierdzenie" }) Pole<Component>(drzewo, p, info);
         }
 
         static void Umiejetnosci(Umiejetnosc[] u, (string nazwa, string efekt, int[] wymagania)[] dane)

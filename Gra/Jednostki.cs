@@ -44,7 +44,7 @@ namespace Gra
         {
             var j = Nowy<Jednostka>(nazwa, t);
             int[] Kolumny(int v) => new[] { v, v, v };
-            j.nazwa = imiona;
+            j.nazwa = (string[])imiona.Clone(); // a map renames its unique unit in the players' types only
             j.atak = Kolumny(System.Math.Max(0, s[0] + zmiana));
             j.obrona = Kolumny(System.Math.Max(0, s[1] + zmiana));
             j.predkosc = Kolumny(s[2]);

@@ -346,7 +346,7 @@ namespace Gra
             mg.transform.position = mapa.stolice[g] + new Vector3(0, 1, 0);
             mg.numerGracza = g;
             mg.startowe = 20;
-            mg.zaopatrzenieStolicy = 30;
+            mg.maksymalneZaopatrzenie = mg.zaopatrzenieStolicy = 30; // the turn end copies it; turn 1 has it too
             mg.złoto = mapa.zasobyStartowe[0];
             mg.drewno = mapa.zasobyStartowe[1];
             mg.zelazo = mapa.zasobyStartowe[2];

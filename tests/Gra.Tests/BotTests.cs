@@ -37,19 +37,25 @@ namespace Gra.Tests
         }
 
         [Fact]
-        public void SaraWybieraSkupienieCeluIIdzieDoNiego()
+        public void SaraBijeStraznikaBierzeCelIKonczyTurySamaNieRuszajacCudzejArmii()
         {
             Obudz();
             var siatka = Object.FindObjectOfType<SiatkaCeli>();
             Assert.Equal(2, siatka.lastOne); // the two guarded clusters
             Assert.All(siatka.wszystkie, c => Assert.NotEqual(0, c.clusster));
-            var armia = Tura.gracze[1].armieGracza[0];
-            var start = armia.transform.position;
+            var ala = Tura.gracze[0].armieGracza[0];
+            var miejsce = ala.transform.position;
             Wykonaj("klik TurnAndGame.Koniec", "klatki 900");
-            var mov = Tura.gracze[1].systemyBota.mov;
-            Assert.NotEmpty(mov.obecnyCel);
-            var cel = mov.obecnyCel[0].transform.position;
-            Assert.True(Vector3.Distance(armia.transform.position, cel) < Vector3.Distance(start, cel));
+            Assert.DoesNotContain(Object.FindObjectsOfType<NeutralArmii>(), n => n.name == "Neutralna2" && n.zyje); // the wood's guard beaten
+            Assert.DoesNotContain(Object.FindObjectsOfType<Zasoby>(), z => z.name == "Zasoby.Drewno1"); // and its pile taken
+            for (int t = 2; t <= 6; t++)
+            {
+                Wykonaj("klik TurnAndGame.poczatekTuryOk", "klatki 5", "klik TurnAndGame.Koniec", "klatki 900");
+                Assert.Equal(0, Tura.aktualnyGracz); // her turn ended by itself
+                Assert.True(Tura.poczatekTury.activeSelf);
+            }
+            Assert.Equal(miejsce, ala.transform.position); // never moved in her turns
+            Assert.False(Tura.walka);
         }
     }
 }

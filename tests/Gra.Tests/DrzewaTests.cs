@@ -56,6 +56,11 @@ namespace Gra.Tests
             Assert.True(drzewo.umiejetnosci[0].ukonczone[0]);
             Wykonaj("klik DrzewkoLudzi0.umiejetnosci[1]", "klatki 1");
             Assert.DoesNotContain("DrzewkoLudzi0.potwierdzenie", Ekran()); // no point left
+            Wykonaj("klik DrzewkoLudzi0.wyjscieZOpisu", "klatki 1", "mysz 5.5 3.5", "klatki 60");
+            ekran = Ekran();
+            Assert.DoesNotContain("DrzewkoLudzi0.nazwa", ekran); // the description closed
+            Assert.True(Vector3.Distance(new Vector3(3.5f, 3.5f, 0), Gracz.armieGracza[0].transform.position) < 0.01f); // the open tree locks the map
+            foreach (var b in new[] { "DrzewkoLudzi0.rozkazy", "DrzewkoLudzi0.mozliwosci", "DrzewkoMroczni0.przymusowo", "DrzewkoLudzi1.vat" }) Assert.DoesNotContain(b, ekran);
         }
 
         [Fact]
@@ -104,9 +109,9 @@ namespace Gra.Tests
                     "klik Stolica0.potwierdzenieWymiany");
             Assert.Equal(3, drzewo.szanseCywilne[0]);
             Assert.Equal(100, drzewo.szanseCywilne.Sum(s => s + 25));
-            for (int i = 0; i < 10; i++) Wykonaj("klik Stolica0.plusDuzy", "klik Stolica0.potwierdzenieWymiany");
+            for (int i = 0; i < 21; i++) Wykonaj("klik Stolica0.plusDuzy", "klik Stolica0.potwierdzenieWymiany");
             Assert.All(drzewo.szanseCywilne, s => Assert.InRange(s, -20, 20));
-            Assert.Equal(100, drzewo.szanseCywilne.Sum(s => s + 25));
+            Assert.InRange(drzewo.szanseCywilne.Sum(s => s + 25), 90, 100); // a clamped share goes to another, halved where none can take it
         }
 
         [Fact]
@@ -131,6 +136,23 @@ namespace Gra.Tests
             Wykonaj(NowaTura);
             Assert.Equal(zloto + 500 + 500 + koszt / 2, Gracz.złoto); // the income, the treasury's bonus and half the sacrificed unit's cost
             Assert.Equal(drewno + 2 * 2, Gracz.drewno); // the mine works twice as hard
+            zloto = Gracz.złoto;
+            Wykonaj(NowaTura);
+            Assert.Equal(zloto + 500 + 500, Gracz.złoto); // the sacrifice paid once
+        }
+
+        [Fact]
+        public void MroczniNowiRekruciPytajaOWiosceINieDajeDoswiadczenie()
+        {
+            Trening(2);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 1");
+            PierwszaTura();
+            Naucz("mroczni", "DrzewkoMroczni0", 11);
+            Wykonaj("mysz 6.5 7.5", "klatki 80", "mysz 7.5 7.5", "klatki 2");
+            Assert.Contains("DrzewkoMroczni0.nie", Ekran());
+            Wykonaj("klik DrzewkoMroczni0.nie", "klatki 2");
+            Assert.Equal(2, Gracz.mojBohater.poziom); // 200 experience
+            Assert.DoesNotContain("DrzewkoMroczni0.alternatywa", Ekran());
         }
 
         [Fact]
@@ -143,7 +165,7 @@ namespace Gra.Tests
             Wykonaj("mysz 5.5 3.5", "klatki 60");
             Wykonaj(NowaTura);
             var armia = Gracz.armieGracza[0];
-            Assert.True(armia.movementPoints > armia.maxPoints);
+            Assert.Equal(armia.maxPoints + armia.maxPoints - 2, armia.movementPoints, 2); // the two cells walked are not carried on
         }
 
         [Fact]
@@ -237,6 +259,7 @@ namespace Gra.Tests
             PierwszaTura();
             var typ = Tura.tpy.typyJednostek[2];
             Assert.Equal("Strzelec królewski", typ.nazwa[0]);
+            Assert.NotEqual("Strzelec królewski", Object.FindObjectsOfType<NeutralArmii>().First().jednostkiNeutralne[2].typ.nazwa[0]); // not the neutrals' type
             Assert.Equal(8, typ.atak[0]); // the hero has no attack yet: nothing added
             Assert.Equal(40, typ.zycie[0]);
         }

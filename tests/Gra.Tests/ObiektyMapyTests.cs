@@ -178,6 +178,9 @@ namespace Gra.Tests
                 Wykonaj(NowaTura);
             }
             Assert.True(wioska.siecHandlowa);
+            int zloto = Gracz.złoto;
+            Wykonaj(NowaTura);
+            Assert.Equal(zloto + 500 + 4 * 250 + 150, Gracz.złoto); // the network's village pays 150 more
             Assert.Equal(1, Gracz.drzewka.ludzieDrzewo[0].liczbaSieci);
         }
     }

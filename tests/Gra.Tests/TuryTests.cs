@@ -64,7 +64,7 @@ namespace Gra.Tests
             var ekran = Ekran();
             Assert.Contains("Drzewka.mroczni", ekran);
             Assert.Contains("TurnAndGame.zloto: 2000", ekran);
-            Assert.Contains("TurnAndGame.zaopatrzenie: 20/0", ekran);
+            Assert.Contains("TurnAndGame.zaopatrzenie: 20/30", ekran); // turn 1 has its supply
             Assert.Contains("MovementManager.wielkosc[0]: 20", ekran);
         }
 

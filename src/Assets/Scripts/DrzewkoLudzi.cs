@@ -605,7 +605,7 @@ public class DrzewkoLudzi : MonoBehaviour
             }
             else if (szanseCywilne[h] < (-20))
             {
-                przereunek = 5 - (int)szanseCywilne[h];
+                przereunek = (-20) - (int)szanseCywilne[h];
                 szanseCywilne[h] = -20;
 
                 for (int i = 0; i < szanseCywilne.Length; i++)

@@ -324,7 +324,7 @@ public class TurnAndGame : MonoBehaviour
 
                 for (int i = 0; i < gracze[aktualnyGracz].armieGracza.Length; i++)
                 {
-                    if(gracze[aktualnyGracz].armieGracza[i].bezWytchnienia)
+                    if(gracze[aktualnyGracz].armieGracza[i].bezWytchnienia && gracze[aktualnyGracz].armieGracza[i].aktywnosc)
                         rozdanie = gracze[aktualnyGracz].armieGracza[i].rozdzieleniePunktow();
                     gracze[aktualnyGracz].armieGracza[i].przywrocPunkty();
                     gracze[aktualnyGracz].armieGracza[i].zwyciestwoDusze = false;
@@ -445,6 +445,7 @@ public class TurnAndGame : MonoBehaviour
             gracze[aktualnyGracz].drewno += gracze[aktualnyGracz].przyszłeDrewno;
             gracze[aktualnyGracz].zelazo += gracze[aktualnyGracz].przyszłeZelazo;
             gracze[aktualnyGracz].oddajZasoby = false;
+            gracze[aktualnyGracz].przyszleZłoto = gracze[aktualnyGracz].przyszłeDrewno = gracze[aktualnyGracz].przyszłeZelazo = 0;
             gracze[aktualnyGracz].snapBudynkow();
         }
 

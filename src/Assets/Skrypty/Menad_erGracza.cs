@@ -221,6 +221,7 @@ public class MenadzerGracza : MonoBehaviour
                 if (ekspansje[a].numerPosiadacza == numerGracza)
                 {
                     ekspansje[a].snap = true;
+                    if (ekspansje[a].siecHandlowa) przyrostZloto += 150; // the trade network's village
                     //cześć pierwsza
                     if (ekspansje[a].jedenTag == "Zloto")
                     {

@@ -319,6 +319,7 @@ public class MainUnit : MonoBehaviour
                 }
             }
         }
+        utilityC[Number] = Actual; // the last cluster's, as the loop stores the others
         while (true)
         {
             Actual = 0;
@@ -337,7 +338,7 @@ public class MainUnit : MonoBehaviour
             }
             else
             {
-                utilityC[0]--;
+                return; // no cluster has a target left: none found
             }
         }
         Actual = Number;

@@ -34,6 +34,7 @@ public class MovUnit : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (main.manadzerTury && main.manadzerTury.aktualnyGracz != main.numerGracza) return; // only in her turn
         if (main.manadzerTury) {
             if ((drone.poruszanie == false && main.manadzerTury.movMan.aktualnaArmia.movementPoints < 1 && main.manadzerTury.movMan.aktualnaArmia.isMoving == false) || !main.manadzerTury.movMan.aktualnaArmia.aktywnosc)
             {

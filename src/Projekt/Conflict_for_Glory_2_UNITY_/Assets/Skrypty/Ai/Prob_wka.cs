@@ -37,6 +37,7 @@ public class Probówka : MonoBehaviour
         {
             movman = FindObjectOfType<MovementManager>();
         }
+        if (movman.manadzerTury.aktualnyGracz != mov.main.numerGracza) return; // only in her turn
         if (movman.aktualnaArmia.movementPoints < 1)
         {
             poruszanie = false;
