@@ -17,6 +17,7 @@ namespace Gra
                 case 0:
                     mapa.bezLosowania = true;
                     mapa.zasobyStartowe = new[] { 1000, 10, 10, 0, 0 };
+                    mapa.zasadzki = new[] { (new Vector3(3.5f, 1.5f, 0), new Vector3(4.5f, 0.5f, 0), 1) }; // the danger zone: its army fights Sabrina wherever she comes from
                     mapa.rozdzial = Swiatynia;
                     break;
                 case 1:

@@ -81,9 +81,13 @@ namespace Gra
                 mm.liczebnikObrona[i].transform.SetParent(mm.armiaBroniaca[i].transform, false);
             }
             mm.UIwalki = Obiekt("UIWalki", start.gameObject.transform.parent, aktywny: false);
-            mm.goButton = mm.doBoju.gameObject.AddComponent<PrzyciskDoBoju>();
-            mm.goButton.ja = mm.doBoju;
-            WypelnijPod(mm.goButton, mm.UIwalki, ("stronaAtakujaca", 5), ("stronaBroniaca", 5));
+            // the players' battle (goButton) and the neutrals' encounter (on doBoju) each have their own, as one keeps its neutral army
+            mm.goButton = Nowy<PrzyciskDoBoju>("MovementManager.goButton", mm);
+            foreach (var p in new[] { mm.goButton, mm.doBoju.gameObject.AddComponent<PrzyciskDoBoju>() })
+            {
+                p.ja = mm.doBoju;
+                WypelnijPod(p, mm.UIwalki, ("stronaAtakujaca", 5), ("stronaBroniaca", 5));
+            }
             mm.interfejs = new[] { panelArmii.Interfays, spotkanie, ekspansja.panelBudowy };
             // the step buttons stand in the village button, which shows only while the player owns a village
             Pole<Button>(mm, "budynek", hud);
@@ -192,7 +196,7 @@ namespace Gra
             start.poczatekTury = tag.poczatekTury;
             Drzewa.Buduj(drzewka, tag, 2);
             Walki.Buduj(walka, tag, mm, gra.gameObject, muzyka);
-            mm.goButton.walki = walka;
+            mm.goButton.walki = mm.doBoju.GetComponent<PrzyciskDoBoju>().walki = walka;
             var dialogi = Nowy<DialogManadz>("DialogManadz", gra);
             Pole<GameObject>(dialogi, "notice", gra, aktywny: false).AddComponent<Text>();
             foreach (var strona in new[] { "Lmaly", "Lduzy", "Pmaly", "Pduzy" })

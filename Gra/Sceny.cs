@@ -28,7 +28,6 @@ namespace Gra
                                             ("ZbrojowniaAtak", 0, new Vector3(1.5f, 5.5f, 0)), ("ZbrojowniaObrona", 0, new Vector3(1.5f, 1.5f, 0)) };
                     mapa.zbrojownie = new[] { new Vector3(7.5f, 3.5f, 0) };
                     mapa.neutralne = new[] { (new Vector3(2.5f, 0.5f, 0), 3), (new Vector3(11.5f, 8.5f, 0), 30) };
-                    mapa.zasadzki = new[] { (new Vector3(2.5f, 2.5f, 0), new Vector3(0.5f, 3.5f, 0), 3) };
                 }
                 if (i == 2) { mapa.kapliczki = new[] { new Vector3(2.5f, 6.5f, 0) }; mapa.przygody = new[] { new Vector3(4.5f, 1.5f, 0) };
                               mapa.neutralne = new[] { (new Vector3(11.5f, 5.5f, 0), 10) };

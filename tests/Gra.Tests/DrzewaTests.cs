@@ -179,7 +179,7 @@ namespace Gra.Tests
             var armia = Gracz.armieGracza[0];
             (armia.jednostki[0].poziomJednostki, armia.jednostki[0].liczebność, armia.jednostki[0].frakcja) = (3, 10, 1);
             (armia.jednostki[1].poziomJednostki, armia.jednostki[1].liczebność, armia.jednostki[1].frakcja) = (2, 3, 1);
-            foreach (var o in Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == "Neutralna0").jednostkiNeutralne) if (o.poziomJednostki > 0) o.liczebność = 6;
+            foreach (var o in Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == "Neutralna0").jednostkiNeutralne) if (o.poziomJednostki > 0) o.liczebność = 10;
             Wykonaj("mysz 3.5 1.5", "klatki 60", "mysz 2.5 0.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
             Walcz();
             Assert.Contains("Zwyciestwo", Ekran());

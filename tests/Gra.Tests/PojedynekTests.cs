@@ -62,6 +62,25 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void PoBitwieZNeutralnaBitwaGraczyUsuwaPokonanegoAtakujacego()
+        {
+            Pojedynek();
+            Wykonaj("klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 60", "mysz 7.5 6.5", "klatki 80",
+                    "mysz 8.5 7.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
+            Wykonaj(KoniecTury);
+            var ala = Tura.gracze[0].armieGracza[0];
+            var olek = Tura.gracze[1].armieGracza[0];
+            foreach (var o in olek.jednostki) o.liczebność = o.poziomJednostki > 0 ? 1 : 0;
+            Wykonaj("mysz 8.5 6.5", "klatki 80", "mysz 7.5 6.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            Assert.True(Walka.walka && Walka.pvp);
+            Walcz();
+            Assert.True(ala.aktywnosc); // the winner, not the neutral's old attacker
+            Assert.False(olek.aktywnosc);
+        }
+
+        [Fact]
         public void PokonanieZalogiStolicyDajeWygrana()
         {
             Pojedynek();

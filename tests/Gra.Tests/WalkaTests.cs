@@ -102,6 +102,19 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void JednostkaKomputeraAtakujacaZMiejscaMaCelWZasiegu()
+        {
+            Uruchom(15); // scene 6, where a Piechur attacks a Goblin from where it stands
+            Wykonaj("klawisz A M", "klatki 3", "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 20",
+                    "mysz 6.5 4.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            for (int k = 0; k < 3000 && Walka.walka && !Ekran().Contains("DialogManadz.PduzyText: P"); k++)
+            {
+                Wykonaj("klatki 1");
+                Assert.False(Walka.nieZaatakowano); // its range scanned, not cleared: the attack lands
+            }
+        }
+
+        [Fact]
         public void ObronaDPomijanieILeczenieAdepta()
         {
             Bitwa();
@@ -120,7 +133,7 @@ namespace Gra.Tests
             Assert.Equal(0, trzecia.defence);
 
             var adept = Walka.armiaAtakujaca.First(o => o.poziomJednostki == 2 && o.frakcja == 0);
-            var ranny = Walka.armiaAtakujaca.First(o => o.poziomJednostki > 0 && o != adept);
+            var ranny = Walka.armiaAtakujaca.Where(o => o.poziomJednostki > 0 && o != adept).OrderByDescending(o => o.liczebność).First(); // a stack that outlives one wound
             ranny.zycko = 1;
             Walcz(() => Walka.obecnaJednostka == adept);
             Wykonaj("klik ManadzerWalki.umiejetnosc", Mysz(ranny.transform.position), "klatki 2");
@@ -208,14 +221,17 @@ namespace Gra.Tests
         }
 
         [Fact]
-        public void StrefaZagrozeniaZaczynaWalkeZJejArmia()
+        public void StrefaZagrozeniaZaczynaWalkeZJejArmiaSkadkolwiekPrzyjdzieSabrina()
         {
-            Trening(1);
-            PierwszaTura();
-            Wykonaj("mysz 2.5 2.5", "klatki 60");
+            Rozdzial(0); // chapter I hides the capital: its zone holds Sabrina's army wherever she is
+            Wykonaj("mysz 3.5 2.5", "klatki 60", "mysz 3.5 1.5", "klatki 60");
             Assert.True(Walka.walka);
             Assert.Same(Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == "Zasadzka0").gameObject, Walka.bruni);
-            Assert.Contains("Zasadzka0.Oddzial0", Ekran());
+            Assert.Contains("Armia0.0.Oddzial0 Driada", Ekran());
+            Walcz();
+            Assert.False(Walka.walka); // fought to the end
+            Assert.Contains("ManadzerWalki.zwyciestwoPorazka", Ekran());
+            Assert.DoesNotContain(Silnik.wyjatki, e => e.StackTrace.Contains("StrefaZagro"));
         }
 
         [Fact]

@@ -946,6 +946,8 @@ public class ManadzerWalki : MonoBehaviour
             {
                 if (obecnaJednostka.probiusz.obliczanieOdleglosci(obecnaJednostka.transform.position, cel.transform.position) < obecnaJednostka.typ.zasieg[obecnaJednostka.frakcja] + 0.5f)
                 {
+                    obecnaJednostka.zasieg.gameObject.SetActive(true); // the range, cleared above, scanned as after a move
+                    obecnaJednostka.zasieg.skanowanieTerenu();
                     atakobrona(obecnaJednostka, cel);
                 }
                 else
