@@ -11,7 +11,7 @@ namespace Gra
     {
         public static Mapa Mapa(int n)
         {
-            var mapa = new Mapa { nazwa = ScenaMenu.Rozdzialy[n].nazwa, kolejnyRozdzial = n < 4 ? ScenaMenu.Rozdzialy[n + 1].scena : 0 };
+            var mapa = new Mapa { nazwa = ScenaMenu.Rozdzialy[n].nazwa, kolejnyRozdzial = n + 1 < ScenaMenu.Rozdzialy.Length ? ScenaMenu.Rozdzialy[n + 1].scena : 0 };
             switch (n)
             {
                 case 0:
@@ -22,7 +22,7 @@ namespace Gra
                     break;
                 case 1:
                     mapa.neutralne = new[] { (new Vector3(7.5f, 4.5f, 0), 4), (new Vector3(10.5f, 7.5f, 0), 4) };
-                    mapa.rozdzial = gracz => { Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy; Spotkanie(); Przemarsz(); Przejscie(); };
+                    mapa.rozdzial = gracz => { Nowy<Wygrana>("Wygrana").przeciwnicy = ScenaMapy.Straznicy; Spotkanie(); Przemarsz(); };
                     break;
                 case 2:
                     mapa.neutralne = new[] { (new Vector3(6.5f, 3.5f, 0), 3), (new Vector3(6.5f, 4.5f, 0), 3), (new Vector3(6.5f, 5.5f, 0), 3), (new Vector3(6.5f, 2.5f, 0), 3),
@@ -36,6 +36,10 @@ namespace Gra
                     break;
                 case 4:
                     mapa.rozdzial = gracz => { Zwyciestwo(gracz); Zasadzka(); Sabotaz(gracz); };
+                    break;
+                case 5:
+                    mapa.bezLosowania = true;
+                    mapa.rozdzial = gracz => { Polowanie(gracz); Przejscie(); };
                     break;
             }
             return mapa;
@@ -83,6 +87,33 @@ namespace Gra
             wilk.gameObject.AddComponent<SpriteRenderer>();
             wilk.zaKim = gracz.armieGracza[0].gameObject;
             wilk.speed = 3;
+        }
+
+        /// <summary>Chapter VI (PierwszePolowanie): Sabrina alone meets the hunters at 6.5, 4.5, who join her; five animals to hunt
+        /// (CelZnajdzka, the first guarded by the poacher at 8.5, 5.5); the talk at the lake's shore, 13.5, 6.5, shows the lake
+        /// and starts the last battle against the army at 14.5, 7.5: won when it falls, lost when Sabrina's units are gone.</summary>
+        static void Polowanie(MenadzerGracza gracz)
+        {
+            var sabrina = gracz.armieGracza[0].jednostki[0];
+            (sabrina.poziomJednostki, sabrina.liczebność, sabrina.frakcja) = (1, 1, 2);
+            var p = Nowy<PierwszePolowanie>("PierwszePolowanie");
+            (p.obj, p.Sabrina) = (Licznik(9), gracz.armieGracza[0]);
+            Dialogi.Strefa("DialogBox.Spotkanie", Dialogi.Dialog("Dialog.Spotkanie", ("Łowczy", "Jesteś wreszcie. Ruszamy na łowy.", false, true)), new Vector3(6.5f, 4.5f, 0)).cel = true;
+            var miejsca = new[] { new Vector3(8.5f, 4.5f, 0), new Vector3(9.5f, 3.5f, 0), new Vector3(10.5f, 5.5f, 0), new Vector3(11.5f, 4.5f, 0), new Vector3(12.5f, 3.5f, 0) };
+            p.jelonki = miejsca.Select((m, i) =>
+            {
+                var j = Budynek<CelZnajdzka>("CelZnajdzka.Zwierze" + i, m);
+                j.tag = "Znajdzka";
+                (j.kratka, j.brakStrażnika, j.limit) = (ScenaMapy.Kratka, i > 0, 6);
+                return j;
+            }).ToArray();
+            p.jelonki[0].mojStraznik = Walki.Neutralna("Klusownik", new Vector3(8.5f, 5.5f, 0), 2);
+            var jezioro = Dialogi.Strefa("DialogBox.Jezioro", Dialogi.Dialog("Dialog.Jezioro", ("Sabrina", "Jezioro... Coś czeka na nas w wodzie.", true, true)), new Vector3(13.5f, 6.5f, 0));
+            (jezioro.cel, jezioro.ustawNa) = (true, 8);
+            p.Jeziorko = Obiekt("Jeziorko", aktywny: false);
+            p.Jeziorko.AddComponent<SpriteRenderer>();
+            p.Jeziorko.transform.position = new Vector3(14.5f, 8.5f, 0);
+            p.ostatniaWalka = Walki.Neutralna("OstatniaWalka", new Vector3(14.5f, 7.5f, 0), 3);
         }
 
         /// <summary>Chapter III: three zones of two armies each, two more in reserve; the last zone is the main one.</summary>
@@ -138,7 +169,7 @@ namespace Gra
             p.wizja = Widzenie(n, 1.5f, 0).gameObject;
         }
 
-        /// <summary>Chapter II's gate (PrzejsciePolowe): a unit of the attackers that steps on the battlefield's cell 100.5, 2.5
+        /// <summary>Chapter VI's gate (PrzejsciePolowe): a unit of the attackers that steps on the battlefield's cell 100.5, 2.5
         /// carries the battle on to the second battlefield, at 100, 10, where the gate's defenders from 0.5, 11.5 wait.</summary>
         static void Przejscie()
         {

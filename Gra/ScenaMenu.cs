@@ -20,9 +20,13 @@ namespace Gra
         {
             ("Leśna świątynia", "Rozdział I: wyprawa do świątyni w sercu lasu.", 9),
             ("Drzwi do starego lasu", "Rozdział II: przejście przez granicę starego lasu.", 10),
-            ("Pierwsze polowanie", "Rozdział III: łowy na bestie z głębin puszczy.", 11),
+            ("Odsiecz", "Rozdział III: odsiecz dla oblężonych stref.", 11),
             ("Stała wizja", "Rozdział IV: wizja, która nie daje spokoju.", 12),
             ("Ostatnia bitwa", "Rozdział V: rozstrzygnięcie wojny o chwałę.", 13),
+            // with no button: each is opened by winning the chapter before it and loading the story
+            ("Pierwsze polowanie", "Rozdział VI: łowy na bestie z głębin puszczy.", 14),
+            ("Konsekwencje", "Rozdział VII: wioska po polowaniu.", 15),
+            ("Zwierzyna", "Rozdział VIII: obrona lasu.", 16),
         };
         public static readonly (string nazwa, string opis, int scena, int gracze) Pojedynek =
             ("Dwie doliny", "Dwóch graczy przy jednym komputerze walczy o dwie doliny.", 4, 2);

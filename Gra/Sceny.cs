@@ -39,7 +39,7 @@ namespace Gra
             // nothing moves here: the army stands next to the neutral army
             var bitwa = new Mapa { nazwa = "Pole bitwy", testBitwy = true, pierwszaArmia = new Vector3(5.5f, 4.5f, 0), neutralne = new[] { (new Vector3(6.5f, 4.5f, 0), 6) } };
             Silnik.budowniczowie[6] = () => ScenaMapy.Buduj(bitwa);
-            for (int n = 0; n < 5; n++)
+            for (int n = 0; n < ScenaMenu.Rozdzialy.Length; n++)
             {
                 var rozdzial = Rozdzialy.Mapa(n);
                 Silnik.budowniczowie[ScenaMenu.Rozdzialy[n].scena] = () => ScenaMapy.Buduj(rozdzial);

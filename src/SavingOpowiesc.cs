@@ -253,6 +253,7 @@ public class SavingOpowiesc : MonoBehaviour
 			}
 			else
 			{
+				manadzerTury.opowiesc = true; // the story's next chapter: its win saves the one after
 				Application.LoadLevel(aktywnyZapis.numerMisji);
 				for(int i = 0; i < start.doWłączenia.Length; i++)
 				{

@@ -51,7 +51,7 @@ namespace Gra.Tests
             Assert.Contains("Ranking speedrunów", ekran);
             Assert.DoesNotContain("Ranking: brak", ekran);
             ekran = Wykonaj("klik EkranStartowy.wrocTrening", "klik EkranStartowy.opowiesc", "klik EkranStartowy.rozdziały[2]", "ekran");
-            Assert.Contains("EkranStartowy.nazwaRozdzialu: Pierwsze polowanie", ekran);
+            Assert.Contains("EkranStartowy.nazwaRozdzialu: Odsiecz", ekran);
             Assert.True(Object.FindObjectOfType<EkranStartowy>().movMan.manadzerTury.opowiesc);
             ekran = Wykonaj("klik EkranStartowy.wrocOpowiesc", "klik EkranStartowy.pojedynkek", "klik EkranStartowy.pojedynek[0]", "ekran");
             Assert.Contains("EkranStartowy.opisMapy: Dwóch graczy", ekran);

@@ -128,6 +128,33 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void PierwszePolowanieSpotkanieLowyJezioroIOstatniaWalka()
+        {
+            KolejnyRozdzial(5);
+            Assert.Equal(14, Application.loadedLevel);
+            Assert.Contains("Cele.objectiveText: Udaj się na miejsce spotkania wzdłuż drogi", Ekran());
+            Wykonaj("mysz 6.5 4.5", "klatki 80");
+            Wykonaj(DoKonca.Take(4).ToArray());
+            Assert.Contains("Cele.objectiveText: Upoluj zwierzyne: 0/5", Ekran());
+            Assert.Equal(16, Tura.gracze[0].armieGracza[0].jednostki.Sum(o => o.liczebność)); // the hunters joined Sabrina
+            Wykonaj("mysz 8.5 3.5", "klatki 60", "mysz 9.5 3.5", "klatki 2");
+            Assert.Contains("Cele.objectiveText: Upoluj zwierzyne: 1/5", Ekran());
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 10.5 4.5", "klatki 60", "mysz 10.5 5.5", "klatki 2", "mysz 11.5 4.5", "klatki 2", "mysz 11.5 3.5", "klatki 60", "mysz 12.5 3.5", "klatki 2");
+            Assert.Contains("Cele.objectiveText: Upoluj zwierzyne: 4/5", Ekran());
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 13.5 6.5", "klatki 80");
+            Assert.True(Object.FindObjectOfType<PierwszePolowanie>().Jeziorko.activeSelf);
+            Assert.True(Tura.walka); // the last battle starts by itself
+            Wykonaj(DoKonca.Take(4).ToArray());
+            foreach (var o in Object.FindObjectOfType<PierwszePolowanie>().ostatniaWalka.jednostkiNeutralne) (o.liczebność, o.zycko) = (1, 1); // a weak lake monster
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
+            Assert.Contains("TurnAndGame.victorytext: Wygrana!!!", Ekran());
+            Assert.Contains("<numerMisji>15</numerMisji>", File.ReadAllText(Plik)); // chapter VII next
+        }
+
+        [Fact]
         public void ZapisWczytanieIUsuniecieWRozdziale()
         {
             Rozdzial(1);

@@ -37,6 +37,16 @@ namespace Gra.Tests
                     "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
         }
 
+        /// <summary>A chapter with no button (5: VI, 6: VII, 7: VIII): the chapter before it is won (set up) and the story loaded from the menu.</summary>
+        public static void KolejnyRozdzial(int n)
+        {
+            if (n == 5) Rozdzial(4); else KolejnyRozdzial(n - 1);
+            Tura.wygrałes();
+            Uruchom();
+            Wykonaj("klik EkranStartowy.graj", "klik EkranStartowy.opowiesc", "klik SavingOpowiesc.wczytaj", "klatki 3",
+                    "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
+        }
+
         /// <summary>The turn ended and the next one confirmed.</summary>
         public static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 5" };
 

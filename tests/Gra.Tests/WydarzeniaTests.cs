@@ -38,14 +38,16 @@ namespace Gra.Tests
         [Fact]
         public void BitwaPrzechodziNaDrugiePoleGdyJednostkaStanieWBramie()
         {
-            Rozdzial(1);
-            Wykonaj("mysz 6.5 4.5", "klatki 60", "mysz 7.5 4.5", "klatki 2", "klik MovementManager.doBoju", "klatki 40");
+            KolejnyRozdzial(5); // chapter VI, whose hidden capital's zone holds Sabrina's army
+            Wykonaj("mysz 6.5 4.5", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5", "mysz 7.5 5.5", "klatki 60", "mysz 8.5 5.5", "klatki 2",
+                    "klik MovementManager.doBoju", "klatki 40");
             var w = Object.FindObjectOfType<ManadzerWalki>();
             Walcz(() => !w.obecnaJednostka.AIkontrolled && Vector3.Distance(w.obecnaJednostka.transform.position, new Vector3(100.5f, 2.5f, 0)) < 2.1f);
             Wykonaj("mysz 100.5 2.5", "klatki 60");
             Assert.Equal(1, w.obecnePole);
             Assert.Contains("kamera @ 105 13", Ekran());
             Assert.Contains(w.armiaAtakujaca, o => o.poziomJednostki > 0 && o.transform.position.y > 10);
+            Assert.All(w.armiaBroniaca, o => Assert.Equal("ObroncyBramy", o.transform.parent.name)); // the gate's defenders
         }
 
         [Fact]
