@@ -41,6 +41,9 @@ namespace Gra
                     mapa.bezLosowania = true;
                     mapa.rozdzial = gracz => { Polowanie(gracz); Przejscie(); };
                     break;
+                case 6:
+                    mapa.rozdzial = Konsekwencje;
+                    break;
             }
             return mapa;
         }
@@ -114,6 +117,30 @@ namespace Gra
             p.Jeziorko.AddComponent<SpriteRenderer>();
             p.Jeziorko.transform.position = new Vector3(14.5f, 8.5f, 0);
             p.ostatniaWalka = Walki.Neutralna("OstatniaWalka", new Vector3(14.5f, 7.5f, 0), 3);
+        }
+
+        /// <summary>Chapter VII (Konsekwencje): the opening talk on turn 1; the hunters' story at 5.5, 4.5 (it hides Ziutek at 7.5, 6.5 and
+        /// shows the hunters' camp); the last hunter's encounter at 7.5, 3.5 with his guard at 8.5, 3.5; once he falls, the sheep's talk and
+        /// the elimination: three villagers' groups (10.5–12.5, 7.5–8.5) and two raiders' bands (10.5 and 12.5, 9.5); the ending talk at
+        /// 13.5, 5.5 puts the survivors into the army and forces the last battle against the army at 14.5, 5.5.</summary>
+        static void Konsekwencje(MenadzerGracza gracz)
+        {
+            var k = Nowy<Konsekwencje>("Konsekwencje");
+            k.gracz = gracz;
+            Dialog Rozmowa(string nazwa, string kto, string tekst) => Dialogi.Dialog("Dialog." + nazwa, (kto, tekst, kto == "Sabrina", true));
+            k.wprowadzenie = Rozmowa("Konsekwencje", "Sabrina", "Po polowaniu wioska nie jest już ta sama.");
+            k.owcaDialog = Rozmowa("Owca", "Pasterz", "Ostatni łowczy padł. Pomóż nam przegonić najeźdźców!");
+            k.expositionDump = Dialogi.Strefa("DialogBox.Ekspozycja", Rozmowa("Ekspozycja", "Ziutek", "Łowcy obozują na wschodzie. Ja znikam."), new Vector3(5.5f, 4.5f, 0));
+            k.ending = Dialogi.Strefa("DialogBox.Zakonczenie", Rozmowa("Zakonczenie", "Sabrina", "Mieszkańcy, za mną! Ostatnia walka."), new Vector3(13.5f, 5.5f, 0));
+            k.ziutek = Walki.Neutralna("Ziutek", new Vector3(7.5f, 6.5f, 0), 1);
+            k.łowcyWizja = Widzenie(Obiekt("Lowcy"), 2f, 0, aktywny: false).gameObject;
+            k.łowcyWizja.transform.position = new Vector3(9.5f, 3.5f, 0);
+            k.ostatniŁowczy = Spotkanie("EventJednostki.OstatniLowczy", new Vector3(7.5f, 3.5f, 0), "OstatniLowczy", new Vector3(8.5f, 3.5f, 0));
+            k.mieszkańcyWizja = Widzenie(Obiekt("Mieszkancy"), 3f, 0, aktywny: false).gameObject;
+            k.mieszkańcyWizja.transform.position = new Vector3(11.5f, 8.5f, 0);
+            k.armieLudzi = new[] { 10.5f, 11.5f, 12.5f }.Select((x, i) => Walki.Neutralna("Mieszkancy" + i, new Vector3(x, 7.5f + i % 2, 0), 2)).ToArray();
+            k.armieMroczni = new[] { 10.5f, 12.5f }.Select((x, i) => Walki.Neutralna("Najezdzcy" + i, new Vector3(x, 9.5f, 0), 2)).ToArray();
+            k.finał = Walki.Neutralna("Final", new Vector3(14.5f, 5.5f, 0), 3);
         }
 
         /// <summary>Chapter III: three zones of two armies each, two more in reserve; the last zone is the main one.</summary>

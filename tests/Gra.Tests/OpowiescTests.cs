@@ -155,6 +155,38 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void KonsekwencjeOstatniLowczyEliminacjaIFinalZMieszkancami()
+        {
+            KolejnyRozdzial(6);
+            Assert.Equal(15, Application.loadedLevel);
+            Assert.Contains("DialogManadz.LduzyText: Po polowaniu", Ekran());
+            Wykonaj(DoKonca.Take(4).ToArray());
+            Assert.Contains("Cele.objectiveText: Wróć do Wioski", Ekran());
+            Wykonaj("mysz 5.5 4.5", "klatki 80");
+            Wykonaj(DoKonca.Take(4).ToArray());
+            var k = Object.FindObjectOfType<Konsekwencje>();
+            Assert.False(k.ziutek.gameObject.activeSelf);
+            Assert.True(k.łowcyWizja.activeSelf);
+            Wykonaj("mysz 6.5 3.5", "klatki 60", "mysz 7.5 3.5", "klatki 60", "klik EventJednostki.OstatniLowczy.opcje[0]", "klatki 40");
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
+            Wykonaj(DoKonca.Take(4).ToArray()); // the sheep's talk
+            Assert.Contains("Cele.objectiveText: Pozostało: 3 grup mieszkańców\nPozostało: 2 najeżdźców", Ekran());
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 10.5 4.5", "klatki 80");
+            Wykonaj(NowaTura);
+            Wykonaj("mysz 13.5 5.5", "klatki 80");
+            var armia = Tura.gracze[0].armieGracza[0];
+            Wykonaj(DoKonca.Take(4).Append("klatki 40").ToArray());
+            Assert.Contains(armia.jednostki, o => o.poziomJednostki == 2 && o.frakcja == 0 && o.liczebność == 5); // the villagers joined
+            Assert.True(Tura.walka); // the last battle, forced
+            Walcz();
+            Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
+            Assert.Contains("TurnAndGame.wynik: I tak to sie zmieniło", Ekran());
+            Assert.Contains("<numerMisji>16</numerMisji>", File.ReadAllText(Plik)); // chapter VIII next
+        }
+
+        [Fact]
         public void ZapisWczytanieIUsuniecieWRozdziale()
         {
             Rozdzial(1);
