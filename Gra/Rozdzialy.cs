@@ -3,6 +3,7 @@
 // III (11): relief of the enemy zones (Odsiecz); IV (12): the siege (OblężenieWg); V (13): the victory zone after a dialogue.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using static Gra.Budowa;
 
 namespace Gra
@@ -43,6 +44,9 @@ namespace Gra
                     break;
                 case 6:
                     mapa.rozdzial = Konsekwencje;
+                    break;
+                case 7:
+                    mapa.rozdzial = Zwierzyna;
                     break;
             }
             return mapa;
@@ -141,6 +145,47 @@ namespace Gra
             k.armieLudzi = new[] { 10.5f, 11.5f, 12.5f }.Select((x, i) => Walki.Neutralna("Mieszkancy" + i, new Vector3(x, 7.5f + i % 2, 0), 2)).ToArray();
             k.armieMroczni = new[] { 10.5f, 12.5f }.Select((x, i) => Walki.Neutralna("Najezdzcy" + i, new Vector3(x, 9.5f, 0), 2)).ToArray();
             k.finał = Walki.Neutralna("Final", new Vector3(14.5f, 5.5f, 0), 3);
+        }
+
+        /// <summary>Chapter VIII (Zwierzyna), the forest's defence, as Las: two scouts march in from the east (13.5, 2.5 and 13.5, 9.5);
+        /// three watchtowers to build (5.5, 3.5; 8.5, 6.5; 8.5, 1.5), each with its trap beside it (5.5, 2.5; 9.5, 6.5; 9.5, 1.5), shown
+        /// once the second phase comes with the invasion at 13.5, 5.5 and the button that lists its three waves.</summary>
+        static void Zwierzyna(MenadzerGracza gracz)
+        {
+            gracz.frakcja = "Las"; // no faction choice here
+            var z = Nowy<Zwierzyna>("Zwierzyna");
+            Dialog Rozmowa(string nazwa, string tekst) => Dialogi.Dialog("Dialog." + nazwa, ("Sabrina", tekst, true, true));
+            z.wprowadzenie = Rozmowa("Zwierzyna", "Zwiadowcy ludzi idą do lasu. Przygotujmy obronę.");
+            z.tranzision = Rozmowa("Inwazja", "Nadchodzą! Trzy fale najeźdźców.");
+            z.endDialog = Rozmowa("Ocalony", "Las przetrwał.");
+            z.scoutDialogi = new[] { Rozmowa("Zwiadowca0", "Jeden zwiadowca mniej. Zyskaliśmy czas."), Rozmowa("Zwiadowca1", "Drugi zwiadowca padł.") };
+            z.scouty = new[] { 2.5f, 9.5f }.Select((y, i) =>
+            {
+                var n = Walki.Neutralna("Zwiadowca" + i, new Vector3(13.5f, y, 0), 2);
+                var p = n.gameObject.AddComponent<PrzejscieArmii>();
+                p.punkty = new[] { 11.5f, 9.5f }.Select(x => { var g = Obiekt("Zwiadowca" + i + ".punkt"); g.transform.position = new Vector3(x, y, 0); return g; }).ToArray();
+                (p.intervał, p.kratka, p.wizja) = (2, ScenaMapy.Kratka, Widzenie(n, 1.5f, 0).gameObject);
+                return p;
+            }).ToArray();
+            z.zwiekszenieScouty = new bool[2];
+            var wieze = new[] { new Vector3(5.5f, 3.5f, 0), new Vector3(8.5f, 6.5f, 0), new Vector3(8.5f, 1.5f, 0) };
+            z.straznice = wieze.Select((w, i) => ScenaMapy.Przygoda("Straznica" + i, w)).ToArray();
+            z.pułapki = wieze.Select((w, i) => ScenaMapy.Przygoda("Pulapka" + i, w + (i == 0 ? new Vector3(0, -1, 0) : new Vector3(1, 0, 0)))).ToArray();
+            foreach (var p in z.pułapki) p.gameObject.SetActive(false);
+            z.widocznosc = wieze.Select(w => { var v = Widzenie(Obiekt("Widocznosc"), 3f, 0, aktywny: false); v.transform.position = w; return v.gameObject; }).ToArray();
+            z.deadCzaszak = z.pułapki.Select(p => { var c = Obiekt(p.name + ".czaszki", aktywny: false); c.transform.position = p.transform.position; return c; }).ToArray();
+            z.rozwalenieDialogi = z.pułapki.Select((p, i) => Rozmowa("Pulapka" + i, "Pułapka gotowa. Jedna fala mniej.")).ToArray();
+            z.inwazyjna = Walki.Neutralna("Inwazja", new Vector3(13.5f, 5.5f, 0), 4);
+            z.inwazyjna.Nielosuj = true; // its stacks are of tiers 3, 2 and 1: each wave adds to them
+            foreach (var (o, i) in z.inwazyjna.jednostkiNeutralne.Take(3).Select((o, i) => (o, i)))
+                (o.poziomJednostki, o.liczebność, o.AIkontrolled, o.typy, o.typZero) = (3 - i, 2, true, ScenaMenu.typyNeutralne, ScenaMenu.typyNeutralne.typZero);
+            z.inwazyjna.gameObject.SetActive(false);
+            z.rzeczyDrugie = Obiekt("RzeczyDrugie", aktywny: false);
+            Pole<Button>(z, "nadchodza", ScenaMenu.hud, aktywny: false);
+            Pole<GameObject>(z, "panel", ScenaMenu.hud, aktywny: false);
+            (z.armia1, z.armia2, z.armia3, z.zablokowano) = (new int[3], new int[3], new int[3], new bool[3]);
+            (z.blok1, z.blok2, z.blok3) = (new Text[3], new Text[3], new Text[3]);
+            for (int i = 0; i < 3; i++) foreach (var b in new[] { "blok1", "blok2", "blok3" }) Pole<Text>(z, b, z.panel, i);
         }
 
         /// <summary>Chapter III: three zones of two armies each, two more in reserve; the last zone is the main one.</summary>

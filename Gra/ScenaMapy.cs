@@ -135,16 +135,7 @@ namespace Gra
                 var k = Budynek<Kapliczka>("Kapliczka" + i, mapa.kapliczki[i]);
                 k.wizjaDookola = Widzenie(k, 4f, 0, aktywny: false);
             }
-            for (int i = 0; i < mapa.przygody.Length; i++)
-            {
-                var b = Budynek<BudynkiPrzygody>("BudynekPrzygody" + i, mapa.przygody[i]);
-                b.płótno = b.gameObject.AddComponent<Canvas>();
-                b.coto = Obiekt("BudynekPrzygody" + i + ".coto", b, aktywny: false);
-                b.coto.AddComponent<SpriteRenderer>();
-                b.kosztZłoto = 500;
-                b.kosztDrewno = 5;
-                Pole<Button>(b, "przycisk", b, aktywny: false);
-            }
+            for (int i = 0; i < mapa.przygody.Length; i++) Przygoda("BudynekPrzygody" + i, mapa.przygody[i]);
             if (mapa.bot)
             {
                 var siatka = Bot.Siatka();
@@ -249,6 +240,19 @@ namespace Gra
             }
             var ziemia = Nowy<SprowadzNaZiemie>("SprowadzNaZiemie");
             ziemia.spadaj = tag.wszystkieStolice[0].gameObject;
+        }
+
+        /// <summary>An adventure building (BudynkiPrzygody) that an army next to it builds for 500 gold and 5 wood; what it builds is hidden till then.</summary>
+        public static BudynkiPrzygody Przygoda(string nazwa, Vector3 miejsce)
+        {
+            var b = Budynek<BudynkiPrzygody>(nazwa, miejsce);
+            b.płótno = b.gameObject.AddComponent<Canvas>();
+            b.coto = Obiekt(nazwa + ".coto", b, aktywny: false);
+            b.coto.AddComponent<SpriteRenderer>();
+            b.kosztZłoto = 500;
+            b.kosztDrewno = 5;
+            Pole<Button>(b, "przycisk", b, aktywny: false);
+            return b;
         }
 
         static void Wybory(Mapa mapa)

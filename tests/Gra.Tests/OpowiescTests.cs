@@ -187,6 +187,36 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void ZwierzynaStraznicaPulapkaInwazjaIOcalonyLas()
+        {
+            KolejnyRozdzial(7);
+            Assert.Equal(16, Application.loadedLevel);
+            Assert.Equal("Las", Tura.gracze[0].frakcja);
+            var z = Object.FindObjectOfType<Zwierzyna>();
+            Assert.Contains("DialogManadz.LduzyText: Zwiadowcy", Ekran());
+            Wykonaj(DoKonca.Take(4).ToArray());
+            Assert.Contains("Cele.objectiveText: Pozostalo: ", Ekran());
+            Wykonaj("mysz 4.5 3.5", "klatki 60", "klik Straznica0.przycisk", "klatki 2"); // beside the tower, still in the capital's zone
+            Assert.True(z.straznice[0].zbudowane);
+            for (int t = 0; t < 8 && !z.inwazyjna.gameObject.activeSelf; t++) Wykonaj(NowaTura);
+            Wykonaj(DoKonca.Take(4).ToArray()); // the invasion's talk
+            Assert.True(z.pułapki[0].gameObject.activeSelf && z.widocznosc[0].activeSelf && !z.pułapki[1].gameObject.activeSelf); // the built tower's trap and sight
+            Assert.Contains("Zwierzyna.blok1[0]: ", Wykonaj("klik Zwierzyna.nadchodza", "ekran"));
+            Wykonaj("klik Zwierzyna.nadchodza", "klik Pulapka0.przycisk", "klatki 2");
+            Assert.True(z.pułapki[0].zbudowane && z.rozwalenieDialogi[0].wyswietlanie); // the trap built, its talk on
+            Wykonaj(DoKonca.Take(4).ToArray());
+            z.armia1 = new[] { 50, 50, 50 }; // the trapped wave: a big one
+            for (int t = 0; t < 8 && !Tura.walka; t++) Wykonaj(NowaTura);
+            Assert.True(Tura.walka); // the invasion attacks the army in the capital
+            Assert.True(z.inwazyjna.jednostkiNeutralne.Sum(o => o.liczebność) < 100); // the trapped wave stays out
+            foreach (var o in z.inwazyjna.jednostkiNeutralne) (o.liczebność, o.zycko) = (System.Math.Min(o.liczebność, 1), 1);
+            Walcz();
+            Wykonaj("klatki 30");
+            Wykonaj(DoKonca.Take(4).ToArray());
+            Assert.Contains("TurnAndGame.wynik: Udało ci się ocalić las!", Ekran());
+        }
+
+        [Fact]
         public void ZapisWczytanieIUsuniecieWRozdziale()
         {
             Rozdzial(1);
