@@ -1,6 +1,7 @@
-// The five story chapters (scenes 9-13): each is a map from the map builder with the chapter's own scripts.
+// The eight story chapters (scenes 9-16): each is a map from the map builder with the chapter's own scripts.
 // I (9): guides, dialogues and objectives, the forest temple's follower; II (10): beat every listed enemy (Wygrana);
-// III (11): relief of the enemy zones (Odsiecz); IV (12): the siege (OblężenieWg); V (13): the victory zone after a dialogue.
+// III (11): relief of the enemy zones (Odsiecz); IV (12): the siege (OblężenieWg); V (13): the victory zone after a dialogue;
+// VI (14): the first hunt (PierwszePolowanie); VII (15): the consequences (Konsekwencje); VIII (16): the forest's defence (Zwierzyna).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
