@@ -49,6 +49,7 @@ namespace Gra
             }
             // the drone before MovUnit: the newest updates first, so MovUnit sees the army between Znacznik and the drone
             var dron = Nowy<Probówka>("Sara.dron", sara);
+            // small and slow enough that, set back on the army and sent off again, it leaves the army's cell and enters the next one (its kratka)
             dron.gameObject.AddComponent<CircleCollider2D>().radius = 0.1f;
             dron.gameObject.layer = 2;
             dron.speed = 5;
