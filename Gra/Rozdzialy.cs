@@ -132,11 +132,10 @@ namespace Gra
         {
             var k = Nowy<Konsekwencje>("Konsekwencje");
             k.gracz = gracz;
-            Dialog Rozmowa(string nazwa, string kto, string tekst) => Dialogi.Dialog("Dialog." + nazwa, (kto, tekst, kto == "Sabrina", true));
-            k.wprowadzenie = Rozmowa("Konsekwencje", "Sabrina", "Po polowaniu wioska nie jest już ta sama.");
-            k.owcaDialog = Rozmowa("Owca", "Pasterz", "Ostatni łowczy padł. Pomóż nam przegonić najeźdźców!");
-            k.expositionDump = Dialogi.Strefa("DialogBox.Ekspozycja", Rozmowa("Ekspozycja", "Ziutek", "Łowcy obozują na wschodzie. Ja znikam."), new Vector3(5.5f, 4.5f, 0));
-            k.ending = Dialogi.Strefa("DialogBox.Zakonczenie", Rozmowa("Zakonczenie", "Sabrina", "Mieszkańcy, za mną! Ostatnia walka."), new Vector3(13.5f, 5.5f, 0));
+            k.wprowadzenie = Rozmowa("Konsekwencje", "Po polowaniu wioska nie jest już ta sama.");
+            k.owcaDialog = Rozmowa("Owca", "Ostatni łowczy padł. Pomóż nam przegonić najeźdźców!", "Pasterz");
+            k.expositionDump = Dialogi.Strefa("DialogBox.Ekspozycja", Rozmowa("Ekspozycja", "Łowcy obozują na wschodzie. Ja znikam.", "Ziutek"), new Vector3(5.5f, 4.5f, 0));
+            k.ending = Dialogi.Strefa("DialogBox.Zakonczenie", Rozmowa("Zakonczenie", "Mieszkańcy, za mną! Ostatnia walka."), new Vector3(13.5f, 5.5f, 0));
             k.ziutek = Walki.Neutralna("Ziutek", new Vector3(7.5f, 6.5f, 0), 1);
             k.łowcyWizja = Widzenie(Obiekt("Lowcy"), 2f, 0, aktywny: false).gameObject;
             k.łowcyWizja.transform.position = new Vector3(9.5f, 3.5f, 0);
@@ -155,19 +154,11 @@ namespace Gra
         {
             gracz.frakcja = "Las"; // no faction choice here
             var z = Nowy<Zwierzyna>("Zwierzyna");
-            Dialog Rozmowa(string nazwa, string tekst) => Dialogi.Dialog("Dialog." + nazwa, ("Sabrina", tekst, true, true));
             z.wprowadzenie = Rozmowa("Zwierzyna", "Zwiadowcy ludzi idą do lasu. Przygotujmy obronę.");
             z.tranzision = Rozmowa("Inwazja", "Nadchodzą! Trzy fale najeźdźców.");
             z.endDialog = Rozmowa("Ocalony", "Las przetrwał.");
             z.scoutDialogi = new[] { Rozmowa("Zwiadowca0", "Jeden zwiadowca mniej. Zyskaliśmy czas."), Rozmowa("Zwiadowca1", "Drugi zwiadowca padł.") };
-            z.scouty = new[] { 2.5f, 9.5f }.Select((y, i) =>
-            {
-                var n = Walki.Neutralna("Zwiadowca" + i, new Vector3(13.5f, y, 0), 2);
-                var p = n.gameObject.AddComponent<PrzejscieArmii>();
-                p.punkty = new[] { 11.5f, 9.5f }.Select(x => { var g = Obiekt("Zwiadowca" + i + ".punkt"); g.transform.position = new Vector3(x, y, 0); return g; }).ToArray();
-                (p.intervał, p.kratka, p.wizja) = (2, ScenaMapy.Kratka, Widzenie(n, 1.5f, 0).gameObject);
-                return p;
-            }).ToArray();
+            z.scouty = new[] { 2.5f, 9.5f }.Select((y, i) => Marsz("Zwiadowca" + i, 2, new Vector3(13.5f, y, 0), new Vector3(11.5f, y, 0), new Vector3(9.5f, y, 0))).ToArray();
             z.zwiekszenieScouty = new bool[2];
             var wieze = new[] { new Vector3(5.5f, 3.5f, 0), new Vector3(8.5f, 6.5f, 0), new Vector3(8.5f, 1.5f, 0) };
             z.straznice = wieze.Select((w, i) => ScenaMapy.Przygoda("Straznica" + i, w)).ToArray();
@@ -232,15 +223,22 @@ namespace Gra
         }
 
         /// <summary>Chapter II's scouts (PrzejscieArmii): every second turn they march a step up the east edge, seen as they go.</summary>
-        static void Przemarsz()
+        static void Przemarsz() => Marsz("Zwiadowcy", 3, new Vector3(13.5f, 2.5f, 0), new Vector3(13.5f, 4.5f, 0), new Vector3(13.5f, 6.5f, 0), new Vector3(13.5f, 8.5f, 0));
+
+        /// <summary>A neutral army that marches (PrzejscieArmii) from its start along the points, a step every second turn, seen as it goes.</summary>
+        static PrzejscieArmii Marsz(string nazwa, int zaopatrzenie, Vector3 start, params Vector3[] punkty)
         {
-            var n = Walki.Neutralna("Zwiadowcy", new Vector3(13.5f, 2.5f, 0), 3);
+            var n = Walki.Neutralna(nazwa, start, zaopatrzenie);
             var p = n.gameObject.AddComponent<PrzejscieArmii>();
-            p.punkty = new[] { 4.5f, 6.5f, 8.5f }.Select(y => { var g = Obiekt("Zwiadowcy.punkt"); g.transform.position = new Vector3(13.5f, y, 0); return g; }).ToArray();
+            p.punkty = punkty.Select(m => { var g = Obiekt(nazwa + ".punkt"); g.transform.position = m; return g; }).ToArray();
             p.intervał = 2;
             p.kratka = ScenaMapy.Kratka;
             p.wizja = Widzenie(n, 1.5f, 0).gameObject;
+            return p;
         }
+
+        /// <summary>A one-line talk of the chapter's scripts; Sabrina speaks from the left, the others from the right.</summary>
+        static Dialog Rozmowa(string nazwa, string tekst, string kto = "Sabrina") => Dialogi.Dialog("Dialog." + nazwa, (kto, tekst, kto == "Sabrina", true));
 
         /// <summary>Chapter VI's gate (PrzejsciePolowe): a unit of the attackers that steps on the battlefield's cell 100.5, 2.5
         /// carries the battle on to the second battlefield, at 100, 10, where the gate's defenders from 0.5, 11.5 wait.</summary>
@@ -278,7 +276,6 @@ namespace Gra
             Walki.Pole(1, new Vector3(100, 10, 0));
             var s = Nowy<Sabotaż>("Sabotaz");
             s.gracz = gracz;
-            Dialog Rozmowa(string nazwa, string tekst) => Dialogi.Dialog("Dialog." + nazwa, ("Sabrina", tekst, true, true));
             s.wprowadzenie = Rozmowa("Sabotaz", "Ludzie zbroją się przeciw lasowi. Zniszczmy ich zbrojownię.");
             s.driady = Rozmowa("Driady", "Driady są wolne. Pójdą z nami.");
             s.drzewce1 = Rozmowa("Drzewce1", "Pierwszy gaj ocalony.");

@@ -9,7 +9,6 @@ namespace Gra.Tests
     /// <summary>The story chapters: dialogues, objectives and how a chapter is won or lost (issue 14); saving the story (issue 16).</summary>
     public class OpowiescTests
     {
-        static readonly string[] DoKonca = { "klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5" };
         static string Plik => Path.Combine(Application.persistentDataPath, "Powaznie.save");
 
         /// <summary>Chapter V: the army walks to the herald at 12.5, 6.5 in three turns.</summary>
@@ -134,7 +133,7 @@ namespace Gra.Tests
             Assert.Equal(14, Application.loadedLevel);
             Assert.Contains("Cele.objectiveText: Udaj się na miejsce spotkania wzdłuż drogi", Ekran());
             Wykonaj("mysz 6.5 4.5", "klatki 80");
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             Assert.Contains("Cele.objectiveText: Upoluj zwierzyne: 0/5", Ekran());
             Assert.Equal(16, Tura.gracze[0].armieGracza[0].jednostki.Sum(o => o.liczebność)); // the hunters joined Sabrina
             Wykonaj("mysz 8.5 3.5", "klatki 60", "mysz 9.5 3.5", "klatki 2");
@@ -146,7 +145,7 @@ namespace Gra.Tests
             Wykonaj("mysz 13.5 6.5", "klatki 80");
             Assert.True(Object.FindObjectOfType<PierwszePolowanie>().Jeziorko.activeSelf);
             Assert.True(Tura.walka); // the last battle starts by itself
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             foreach (var o in Object.FindObjectOfType<PierwszePolowanie>().ostatniaWalka.jednostkiNeutralne) (o.liczebność, o.zycko) = (1, 1); // a weak lake monster
             Walcz();
             Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
@@ -160,24 +159,25 @@ namespace Gra.Tests
             KolejnyRozdzial(6);
             Assert.Equal(15, Application.loadedLevel);
             Assert.Contains("DialogManadz.LduzyText: Po polowaniu", Ekran());
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             Assert.Contains("Cele.objectiveText: Wróć do Wioski", Ekran());
             Wykonaj("mysz 5.5 4.5", "klatki 80");
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             var k = Object.FindObjectOfType<Konsekwencje>();
             Assert.False(k.ziutek.gameObject.activeSelf);
             Assert.True(k.łowcyWizja.activeSelf);
             Wykonaj("mysz 6.5 3.5", "klatki 60", "mysz 7.5 3.5", "klatki 60", "klik EventJednostki.OstatniLowczy.opcje[0]", "klatki 40");
             Walcz();
             Wykonaj("klik ManadzerWalki.przyciskOk", "klatki 30");
-            Wykonaj(DoKonca.Take(4).ToArray()); // the sheep's talk
+            Wykonaj(JednaLinia); // the sheep's talk
             Assert.Contains("Cele.objectiveText: Pozostało: 3 grup mieszkańców\nPozostało: 2 najeżdźców", Ekran());
             Wykonaj(NowaTura);
             Wykonaj("mysz 10.5 4.5", "klatki 80");
             Wykonaj(NowaTura);
             Wykonaj("mysz 13.5 5.5", "klatki 80");
             var armia = Tura.gracze[0].armieGracza[0];
-            Wykonaj(DoKonca.Take(4).Append("klatki 40").ToArray());
+            Wykonaj(JednaLinia);
+            Wykonaj("klatki 40");
             Assert.Contains(armia.jednostki, o => o.poziomJednostki == 2 && o.frakcja == 0 && o.liczebność == 5); // the villagers joined
             Assert.True(Tura.walka); // the last battle, forced
             Walcz();
@@ -194,17 +194,17 @@ namespace Gra.Tests
             Assert.Equal("Las", Tura.gracze[0].frakcja);
             var z = Object.FindObjectOfType<Zwierzyna>();
             Assert.Contains("DialogManadz.LduzyText: Zwiadowcy", Ekran());
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             Assert.Contains("Cele.objectiveText: Pozostalo: ", Ekran());
             Wykonaj("mysz 4.5 3.5", "klatki 60", "klik Straznica0.przycisk", "klatki 2"); // beside the tower, still in the capital's zone
             Assert.True(z.straznice[0].zbudowane);
             for (int t = 0; t < 8 && !z.inwazyjna.gameObject.activeSelf; t++) Wykonaj(NowaTura);
-            Wykonaj(DoKonca.Take(4).ToArray()); // the invasion's talk
+            Wykonaj(JednaLinia); // the invasion's talk
             Assert.True(z.pułapki[0].gameObject.activeSelf && z.widocznosc[0].activeSelf && !z.pułapki[1].gameObject.activeSelf); // the built tower's trap and sight
             Assert.Contains("Zwierzyna.blok1[0]: ", Wykonaj("klik Zwierzyna.nadchodza", "ekran"));
             Wykonaj("klik Zwierzyna.nadchodza", "klik Pulapka0.przycisk", "klatki 2");
             Assert.True(z.pułapki[0].zbudowane && z.rozwalenieDialogi[0].wyswietlanie); // the trap built, its talk on
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             z.armia1 = new[] { 50, 50, 50 }; // the trapped wave: a big one
             for (int t = 0; t < 8 && !Tura.walka; t++) Wykonaj(NowaTura);
             Assert.True(Tura.walka); // the invasion attacks the army in the capital
@@ -212,7 +212,7 @@ namespace Gra.Tests
             foreach (var o in z.inwazyjna.jednostkiNeutralne) (o.liczebność, o.zycko) = (System.Math.Min(o.liczebność, 1), 1);
             Walcz();
             Wykonaj("klatki 30");
-            Wykonaj(DoKonca.Take(4).ToArray());
+            Wykonaj(JednaLinia);
             Assert.Contains("TurnAndGame.wynik: Udało ci się ocalić las!", Ekran());
         }
 

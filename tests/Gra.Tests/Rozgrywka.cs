@@ -47,6 +47,10 @@ namespace Gra.Tests
                     "klik Rozpoczecie.go", "klatki 20", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 30");
         }
 
+        /// <summary>A two-line talk typed out and closed with Space; its first half closes a one-line talk.</summary>
+        public static readonly string[] DoKonca = { "klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5" };
+        public static readonly string[] JednaLinia = DoKonca.Take(4).ToArray();
+
         /// <summary>The turn ended and the next one confirmed.</summary>
         public static readonly string[] NowaTura = { "klik TurnAndGame.Koniec", "klatki 2", "klik TurnAndGame.poczatekTuryOk", "klatki 5" };
 

@@ -76,14 +76,12 @@ namespace Gra.Tests
             Assert.Equal(0f, mgla.GetComponent<SpriteRenderer>().color.a); // still seen: the sight was renewed
         }
 
-        static readonly string[] Spacje = { "klawisz Space", "klatki 2", "klawisz Space", "klatki 80", "klawisz Space", "klatki 2", "klawisz Space", "klatki 5" };
-
         [Fact]
         public void SabotazZaczynaSieRozmowaIMowiOKazdymOcalonymGaju()
         {
             Rozdzial(4);
             Assert.Contains("DialogManadz.LduzyText: Ludzie", Ekran());
-            Wykonaj(Spacje);
+            Wykonaj(DoKonca);
             Assert.Contains("Cele.objectiveText: Zniszcz zbrojownie ludzi", Ekran());
             Wykonaj("mysz 7.5 3.5", "klatki 80");
             Wykonaj(NowaTura);
@@ -98,7 +96,7 @@ namespace Gra.Tests
         public void ZasadzkaPoRozmowieWymuszaBitwe()
         {
             Rozdzial(4);
-            Wykonaj(Spacje);
+            Wykonaj(DoKonca);
             Wykonaj("mysz 6.5 2.5", "klatki 80");
             Assert.Contains("DialogManadz.PduzyImie: Bandyta", Ekran());
             Assert.False(Tura.walka);
