@@ -1,5 +1,5 @@
-// The skill trees (Drzewka): one tree of each faction for every player, each with its interface, in its
-// faction's panel under the Drzewka object; the tree buttons open the panels.
+// The skill trees (Drzewka): one tree of each faction for every player, under the Drzewka object; each faction's
+// interface is built once in its panel and shared by the players' trees; the tree buttons open the panels.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -76,7 +76,7 @@ namespace Gra
             d.lasDrzewo = new DrzewkoLas[gracze];
             for (int g = 0; g < gracze; g++)
             {
-                var l = d.ludzieDrzewo[g] = Drzewo<DrzewkoLudzi>("DrzewkoLudzi" + g, d, d.PanelLudzie, 23, g);
+                var l = d.ludzieDrzewo[g] = Drzewo("DrzewkoLudzi" + g, d, d.PanelLudzie, 23, d.ludzieDrzewo[0]);
                 l.manadzerTury = tag;
                 l.numerGracza = g;
                 l.szanseCywilne = new float[4];
@@ -88,55 +88,64 @@ namespace Gra
                 l.donation = Nowy<OnePerTurn>("Darowizna", l);
                 l.odsłonięcie = odsloniecie;
                 l.puff = puff;
-                Umiejetnosci(l.umiejetnosci, ludzie);
                 l.punkty = 1;
-                Pole<Slider>(l, "moraleWartosc", d.PanelLudzie).maxValue = 10;
-                Pole<Slider>(l, "srodki", d.PanelLudzie).maxValue = 500;
-                // shown by the code: the orders once Służby królewskie is learnt, the one-per-turn buttons once their skills are
-                foreach (var p in new[] { "rozkazy", "vat", "mandat", "zus" }) Pole<Button>(l, p, d.PanelLudzie, aktywny: false);
-                var wybor = Pole<GameObject>(l, "wyborRozkazow", d.PanelLudzie, aktywny: false);
-                l.mozliwosci = new Button[5];
-                for (int i = 0; i < 5; i++) Pole<Button>(l, "mozliwosci", wybor, i);
-                Opis(l, d.PanelLudzie);
+                if (g == 0)
+                {
+                    Umiejetnosci(l.umiejetnosci, ludzie);
+                    Pole<Slider>(l, "moraleWartosc", d.PanelLudzie).maxValue = 10;
+                    Pole<Slider>(l, "srodki", d.PanelLudzie).maxValue = 500;
+                    // shown by the code: the orders once Służby królewskie is learnt, the one-per-turn buttons once their skills are
+                    foreach (var p in new[] { "rozkazy", "vat", "mandat", "zus" }) Pole<Button>(l, p, d.PanelLudzie, aktywny: false);
+                    var wybor = Pole<GameObject>(l, "wyborRozkazow", d.PanelLudzie, aktywny: false);
+                    l.mozliwosci = new Button[5];
+                    for (int i = 0; i < 5; i++) Pole<Button>(l, "mozliwosci", wybor, i);
+                    Opis(l, d.PanelLudzie);
+                }
                 WypelnijPod(l, d.PanelLudzie);
-                var m = d.mroczniDrzewo[g] = Drzewo<DrzewkoMroczni>("DrzewkoMroczni" + g, d, d.PanelMroczni, 23, g);
+                var m = d.mroczniDrzewo[g] = Drzewo("DrzewkoMroczni" + g, d, d.PanelMroczni, 23, d.mroczniDrzewo[0]);
                 m.manadzerTury = tag;
                 m.numerGracza = g;
                 m.panel = ScenaMenu.panelArmii;
-                Umiejetnosci(m.umiejetnosci, mroczni);
                 m.punkty = 1;
-                // the sacrifice acts on the slot chosen in the army panel; the village event and raising the dead come up on the map
-                var hud = ScenaMenu.hud;
-                Pole<Button>(m, "poswiecenie", m.panel.Interfays);
-                Pole<Text>(m, "bonusArmii", m.panel.Interfays);
-                Pole<Button>(m, "przymusowo", hud, aktywny: false);
-                var los = Pole<GameObject>(m, "losWioski", hud, aktywny: false);
-                foreach (var p in new[] { "tak", "nie", "xpGain", "alternatywa" }) Pole<Component>(m, p, los);
-                Pole<GameObject>(m, "wskrzeszanie", hud, aktywny: false);
-                foreach (var p in new[] { "zamknijWskrzeszanie", "plusPrzebici", "minusPrzebici", "liczbaPrzebici", "cenaPrzebici", "ZaplacPrzebici",
-                                          "plusDusze", "minusDusze", "liczbaDusze", "cenaDusze", "ZaplacDusze" })
-                    Pole<Component>(m, p, m.wskrzeszanie);
-                Opis(m, d.PanelMroczni);
+                if (g == 0)
+                {
+                    Umiejetnosci(m.umiejetnosci, mroczni);
+                    // the sacrifice acts on the slot chosen in the army panel; the village event and raising the dead come up on the map
+                    var hud = ScenaMenu.hud;
+                    Pole<Button>(m, "poswiecenie", m.panel.Interfays);
+                    Pole<Text>(m, "bonusArmii", m.panel.Interfays);
+                    Pole<Button>(m, "przymusowo", hud, aktywny: false);
+                    var los = Pole<GameObject>(m, "losWioski", hud, aktywny: false);
+                    foreach (var p in new[] { "tak", "nie", "xpGain", "alternatywa" }) Pole<Component>(m, p, los);
+                    Pole<GameObject>(m, "wskrzeszanie", hud, aktywny: false);
+                    foreach (var p in new[] { "zamknijWskrzeszanie", "plusPrzebici", "minusPrzebici", "liczbaPrzebici", "cenaPrzebici", "ZaplacPrzebici",
+                                              "plusDusze", "minusDusze", "liczbaDusze", "cenaDusze", "ZaplacDusze" })
+                        Pole<Component>(m, p, m.wskrzeszanie);
+                    Opis(m, d.PanelMroczni);
+                }
                 WypelnijPod(m, d.PanelMroczni);
-                var s = d.lasDrzewo[g] = Drzewo<DrzewkoLas>("DrzewkoLas" + g, d, d.PanelLas, 24, g);
+                var s = d.lasDrzewo[g] = Drzewo("DrzewkoLas" + g, d, d.PanelLas, 24, d.lasDrzewo[0]);
                 s.manadzerTury = tag;
                 s.numerGracza = g;
                 s.panel = m.panel;
                 s.odjeteKoszty = new int[4];
                 s.bonusAdaptacyjny = new int[3];
-                Umiejetnosci(s.umiejetnosci, las);
-                s.umiejetnosci[3].wykluczaSie = new[] { 4 };
-                s.umiejetnosci[4].wykluczaSie = new[] { 3 };
                 s.punkty = 1;
-                var inzynier = Pole<GameObject>(s, "inżyniera", ScenaMenu.hud, aktywny: false);
-                foreach (var p in new[] { "atakInż", "obronaInż", "obrażeniaInż", "kosztInż", "predkoscInż", "inicjatywaInż", "uzyciaK", "uzyciaP", "uzyciaI", "portretInż" })
-                    Pole<Component>(s, p, inzynier);
-                Opis(s, d.PanelLas);
+                if (g == 0)
+                {
+                    Umiejetnosci(s.umiejetnosci, las);
+                    s.umiejetnosci[3].wykluczaSie = new[] { 4 };
+                    s.umiejetnosci[4].wykluczaSie = new[] { 3 };
+                    var inzynier = Pole<GameObject>(s, "inżyniera", ScenaMenu.hud, aktywny: false);
+                    foreach (var p in new[] { "atakInż", "obronaInż", "obrażeniaInż", "kosztInż", "predkoscInż", "inicjatywaInż", "uzyciaK", "uzyciaP", "uzyciaI", "portretInż" })
+                        Pole<Component>(s, p, inzynier);
+                    Opis(s, d.PanelLas);
+                }
                 WypelnijPod(s, d.PanelLas);
             }
             // the map is locked while a tree or a map window is open
-            tag.movMan.interfejs = tag.movMan.interfejs.Concat(new[] { d.PanelLudzie, d.PanelMroczni, d.PanelLas })
-                .Concat(d.mroczniDrzewo.SelectMany(m => new[] { m.losWioski, m.wskrzeszanie })).Concat(d.lasDrzewo.Select(s => s.inżyniera)).ToArray();
+            tag.movMan.interfejs = tag.movMan.interfejs.Concat(new[] { d.PanelLudzie, d.PanelMroczni, d.PanelLas,
+                d.mroczniDrzewo[0].losWioski, d.mroczniDrzewo[0].wskrzeszanie, d.lasDrzewo[0].inżyniera }).ToArray();
         }
 
         /// <summary>A tree's skill description window (info), hidden until a skill is clicked, with its parts.</summary>
@@ -155,9 +164,20 @@ namespace Gra
             }
         }
 
-        static T Drzewo<T>(string nazwa, Drzewka d, GameObject panel, int umiejetnosci, int g) where T : MonoBehaviour
+        /// <summary>A player's tree. The faction's first tree gets the interface; the others share it: its skills
+        /// (which keep each player's state), its windows, buttons, sliders and texts.</summary>
+        static T Drzewo<T>(string nazwa, Drzewka d, GameObject panel, int umiejetnosci, T pierwsze) where T : MonoBehaviour
         {
             var t = Nowy<T>(nazwa, d); // on an active object: the tree works while its panel is closed
+            if (pierwsze)
+            {
+                foreach (var p in typeof(T).GetFields())
+                {
+                    var typ = p.FieldType.IsArray ? p.FieldType.GetElementType() : p.FieldType;
+                    if (typ == typeof(Umiejetnosc) || typ == typeof(GameObject) || typ.Namespace == "UnityEngine.UI") p.SetValue(t, p.GetValue(pierwsze));
+                }
+                return t;
+            }
             var f = typeof(T).GetField("umiejetnosci");
             var u = new Umiejetnosc[umiejetnosci];
             for (int i = 0; i < umiejetnosci; i++) u[i] = Umiejetnosc(nazwa + ".umiejetnosci[" + i + "]", panel, d);

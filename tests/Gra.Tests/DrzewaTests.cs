@@ -49,6 +49,7 @@ namespace Gra.Tests
             var drzewo = Gracz.drzewka.ludzieDrzewo[0];
             Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[1]", "klatki 1");
             var ekran = Ekran();
+            Assert.DoesNotContain("DrzewkoLudzi1", ekran); // one tree's interface, though the trees are built for two players
             Assert.Contains("DrzewkoLudzi0.nazwa: Podatki II", ekran);
             Assert.DoesNotContain("DrzewkoLudzi0.potwierdzenie", ekran); // Podatki I comes first
             Wykonaj("klik DrzewkoLudzi0.umiejetnosci[0]", "klatki 1", "klik DrzewkoLudzi0.potwierdzenie", "klatki 1");
@@ -61,6 +62,25 @@ namespace Gra.Tests
             Assert.DoesNotContain("DrzewkoLudzi0.nazwa", ekran); // the description closed
             Assert.True(Vector3.Distance(new Vector3(3.5f, 3.5f, 0), Gracz.armieGracza[0].transform.position) < 0.01f); // the open tree locks the map
             foreach (var b in new[] { "DrzewkoLudzi0.rozkazy", "DrzewkoLudzi0.mozliwosci", "DrzewkoMroczni0.przymusowo", "DrzewkoLudzi1.vat" }) Assert.DoesNotContain(b, ekran);
+        }
+
+        [Fact]
+        public void GraczeTejSamejFrakcjiUczaSieWJednymDrzewieKazdyZaSwojPunkt()
+        {
+            Pojedynek();
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 0", "wybierz Wybory.wyborFrakcji[1] 0");
+            PierwszaTura();
+            Naucz("ludzie", "DrzewkoLudzi0", 0);
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[0]", "klatki 1");
+            Assert.DoesNotContain("DrzewkoLudzi0.potwierdzenie", Ekran()); // learnt by player 0
+            Wykonaj("klik Drzewka.ludzie");
+            Wykonaj(NowaTura);
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[0]", "klatki 1");
+            Assert.Contains("DrzewkoLudzi0.potwierdzenie", Ekran()); // not by player 1
+            Wykonaj("klik DrzewkoLudzi0.potwierdzenie", "klatki 1");
+            var drzewa = Object.FindObjectOfType<Drzewka>().ludzieDrzewo;
+            Assert.Equal((0, 0, 1, 1), (drzewa[0].punkty, drzewa[1].punkty, drzewa[0].podatki, drzewa[1].podatki));
+            Assert.Equal(new[] { true, true }, drzewa[1].umiejetnosci[0].ukonczone);
         }
 
         [Fact]
