@@ -11,7 +11,7 @@ namespace Gra
 {
     public static class Budowa
     {
-        static readonly Type[] typyUI = { typeof(Button), typeof(Text), typeof(Image), typeof(Slider), typeof(Toggle),
+        internal static readonly Type[] typyUI = { typeof(Button), typeof(Text), typeof(Image), typeof(Slider), typeof(Toggle),
                                           typeof(Dropdown), typeof(InputField), typeof(TextMeshProUGUI), typeof(GameObject) };
 
         /// <summary>A new object, under a parent if one is given, active or not.</summary>

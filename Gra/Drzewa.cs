@@ -174,7 +174,7 @@ namespace Gra
                 foreach (var p in typeof(T).GetFields())
                 {
                     var typ = p.FieldType.IsArray ? p.FieldType.GetElementType() : p.FieldType;
-                    if (typ == typeof(Umiejetnosc) || typ == typeof(GameObject) || typ.Namespace == "UnityEngine.UI") p.SetValue(t, p.GetValue(pierwsze));
+                    if (typ == typeof(Umiejetnosc) || typyUI.Contains(typ)) p.SetValue(t, p.GetValue(pierwsze));
                 }
                 return t;
             }
