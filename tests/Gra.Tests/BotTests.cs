@@ -56,6 +56,17 @@ namespace Gra.Tests
             }
             Assert.Equal(miejsce, ala.transform.position); // never moved in her turns
             Assert.False(Tura.walka);
+            Assert.DoesNotContain(Object.FindObjectsOfType<Zasoby>(), z => z.name == "Zasoby.Zloto0"); // short of supply with no army at home, she goes on to the gold
+        }
+
+        [Fact]
+        public void SaraWybieraCelKtoregoStraznikaPokona()
+        {
+            Obudz();
+            foreach (var o in Object.FindObjectsOfType<NeutralArmii>().First(n => n.name == "Neutralna2").jednostkiNeutralne) if (o.poziomJednostki > 0) o.liczebność = 200;
+            Wykonaj("klik TurnAndGame.Koniec", "klatki 900");
+            Assert.True(Tura.gracze[1].armieGracza[0].aktywnosc); // the wood's guard, too strong for her, is left alone
+            Assert.DoesNotContain(Object.FindObjectsOfType<Zasoby>(), z => z.name == "Zasoby.Zloto0"); // the gold's, which she beats, is taken first
         }
     }
 }

@@ -189,6 +189,24 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void MroczniBezwladnoscDuszyDajeRuchTylkoSwoimArmiomWSwojejTurze()
+        {
+            Pojedynek();
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 1", "wybierz Wybory.wyborFrakcji[1] 0");
+            PierwszaTura();
+            var mroczna = Gracz.armieGracza[0];
+            var ludzka = Tura.gracze[1].armieGracza[0];
+            float mrocznej = mroczna.maxPoints, ludzkiej = ludzka.maxPoints;
+            Gracz.drzewka.mroczniDrzewo[0].punkty = 2;
+            mroczna.jednostki[0].liczebność = 70; // more than 63 units: the most that the second level gives
+            Naucz("mroczni", "DrzewkoMroczni0", 13, 14);
+            Wykonaj("klatki 2");
+            Assert.Equal((mrocznej + 3, ludzkiej), (mroczna.maxPoints, ludzka.maxPoints));
+            Wykonaj(NowaTura);
+            Assert.Equal((mrocznej, ludzkiej), (mroczna.maxPoints, ludzka.maxPoints)); // taken back in the other player's turn
+        }
+
+        [Fact]
         public void MroczniWskrzeszajaPoleglychPoBitwieZaIchCene()
         {
             Trening(1);

@@ -111,9 +111,13 @@ namespace Gra.Tests
             var armie = Tura.gracze[0].armieGracza;
             Assert.True(armie[1].aktywnosc);
             int wielkosc = armie[0].wielkosc();
+            armie[1].jednostki[0].frakcja = 2; // recruits of another faction, as an event's units join an army (Armia.dodajJednostke)
+            int ludzie = armie[0].jednostki.Where(o => o.poziomJednostki == 1 && o.frakcja == 0).Sum(o => o.liczebność);
             Wykonaj("klawisz Alpha2", "mysz 4.5 6.5", "klatki 60", "mysz 5.5 6.5", "klatki 2");
             Assert.False(armie[1].aktywnosc);
             Assert.Equal(wielkosc + 2, armie[0].wielkosc());
+            Assert.Equal(ludzie, armie[0].jednostki.Where(o => o.poziomJednostki == 1 && o.frakcja == 0).Sum(o => o.liczebność));
+            Assert.Contains(armie[0].jednostki, o => o.poziomJednostki == 1 && o.frakcja == 2 && o.liczebność == 2); // a stack of their own
             Assert.Same(armie[0], Tura.movMan.aktualnaArmia);
         }
 

@@ -132,14 +132,14 @@ public class Armia : MonoBehaviour
         if (aktywnosc)
         {
 
-            if (movMan.manadzerTury.gracze[movMan.manadzerTury.aktualnyGracz].frakcja == "Mroczni")
+            if (movMan.manadzerTury.gracze[numerGracza].frakcja == "Mroczni")
             {
-                if(movMan.manadzerTury.gracze[movMan.manadzerTury.aktualnyGracz].drzewka.mroczniDrzewo[movMan.manadzerTury.aktualnyGracz].wartoscBezwladnosci() == 8 && !juzDane)
+                if(movMan.manadzerTury.gracze[numerGracza].drzewka.mroczniDrzewo[numerGracza].wartoscBezwladnosci() == 8 && !juzDane)
                 {
                     maxPoints += 3;
                     juzDane = true;
                 }
-                else if(juzDane && movMan.manadzerTury.gracze[movMan.manadzerTury.aktualnyGracz].drzewka.mroczniDrzewo[movMan.manadzerTury.aktualnyGracz].wartoscBezwladnosci() != 8)
+                else if(juzDane && movMan.manadzerTury.gracze[numerGracza].drzewka.mroczniDrzewo[numerGracza].wartoscBezwladnosci() != 8)
                 {
                     maxPoints -= 3;
                     juzDane = false;
@@ -314,7 +314,7 @@ public class Armia : MonoBehaviour
             {
                 for (int j = 0; j < jednostki.Length; j++)
                 {
-                    if (movMan.aktualnaArmia.jednostki[i].poziomJednostki == jednostki[j].poziomJednostki)
+                    if (movMan.aktualnaArmia.jednostki[i].poziomJednostki == jednostki[j].poziomJednostki && movMan.aktualnaArmia.jednostki[i].frakcja == jednostki[j].frakcja)
                     {
                         jednostki[j].liczebność += movMan.aktualnaArmia.jednostki[i].liczebność;
                         nieskonczone = true;
@@ -329,6 +329,7 @@ public class Armia : MonoBehaviour
                         {
                             jednostki[j].poziomJednostki = movMan.aktualnaArmia.jednostki[i].poziomJednostki;
                             jednostki[j].liczebność = movMan.aktualnaArmia.jednostki[i].liczebność;
+                            jednostki[j].frakcja = movMan.aktualnaArmia.jednostki[i].frakcja;
                             break;
                         }
                     }

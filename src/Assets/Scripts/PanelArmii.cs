@@ -194,7 +194,7 @@ public class PanelArmii : MonoBehaviour
         zaznaczonaArmia.zaznaczono = false;
         zaznaczonaArmia.nazwaArmii = zaznaczonaArmia.wpisywanieNazwy.text;
         movMan.interfejsOn = false;
-        if (movMan.interfejsOn)
+        if (!movMan.interfejsOn)
         {
             movMan.ujawnienieInterfejsów();
         }

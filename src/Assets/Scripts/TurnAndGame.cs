@@ -149,7 +149,7 @@ public class TurnAndGame : MonoBehaviour
 
             for (int i = 0; i < gracze[aktualnyGracz].armieGracza.Length; i++)
             {
-                for (int j = 0; j < gracze[aktualnyGracz].armieGracza[0].jednostki.Length; j++)
+                for (int j = 0; j < gracze[aktualnyGracz].armieGracza[i].jednostki.Length; j++)
                 {
                     gracze[aktualnyGracz].armieGracza[i].jednostki[j].typy = tpy;
                 }

@@ -64,7 +64,7 @@ public class MainUnit : MonoBehaviour
                                     mov.dolacz();
                                 }
                             }
-                            else
+                            else if (manadzerTury.gracze[numerGracza].stolicaGracza.strefa.armiaWStrefie != manadzerTury.gracze[numerGracza].stolicaGracza.strefa.armiaZero)
                             {
                                 posilki = true;
                                 manadzerTury.movMan.przyciskArmii(manadzerTury.gracze[numerGracza].stolicaGracza.strefa.armiaWStrefie.numerArmii);
@@ -176,7 +176,7 @@ public class MainUnit : MonoBehaviour
         }
         for (int i = 0; i < mov.siatkaCeli.Length; i++)
         {
-            if (mov.siatkaCeli[i].strażnik)
+            if (mov.siatkaCeli[i] && mov.siatkaCeli[i].strażnik)
             {
                 if (mov.clussterOdleglosc[mov.siatkaCeli[i].clusster] == 0)
                 {
@@ -202,15 +202,6 @@ public class MainUnit : MonoBehaviour
                             {
                                 if (Number != mov.siatkaCeli[i].clusster)
                                 {
-                                    if (!ocenaRyzyka(mov.siatkaCeli[i].strażnik.jednostkiNeutralne))
-                                    {
-                                        Actual -= 2;
-                                    }
-                                    else
-                                    {
-                                        Actual++;
-                                    }
-                                    Actual -= ((ktore - 1) * 3);
                                     utilityC[Number] = Actual;
                                     Number = mov.siatkaCeli[i].clusster;
                                     if (Number != 0)
@@ -221,6 +212,15 @@ public class MainUnit : MonoBehaviour
                                     {
                                         Actual = 0;
                                     }
+                                    if (mov.siatkaCeli[i].strażnik && !ocenaRyzyka(mov.siatkaCeli[i].strażnik.jednostkiNeutralne))
+                                    {
+                                        Actual -= 2;
+                                    }
+                                    else
+                                    {
+                                        Actual++;
+                                    }
+                                    Actual -= ((ktore - 1) * 3);
                                 }
                                 if (mov.siatkaCeli[i].rodzaj == 1)
                                 {
@@ -347,7 +347,7 @@ public class MainUnit : MonoBehaviour
         obecne = new Cele[ileCelow];
         for (int i = 0; i < mov.siatkaCeli.Length; i++)
         {
-            if (mov.siatkaCeli[i].clusster == Actual)
+            if (mov.siatkaCeli[i] && mov.siatkaCeli[i].clusster == Actual && mov.siatkaCeli[i].sprawdz())
             {
                 obecne[Number] = mov.siatkaCeli[i];
                 Number++;

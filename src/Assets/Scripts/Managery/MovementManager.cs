@@ -290,7 +290,7 @@ public class MovementManager : MonoBehaviour
             {
                 obecnyBudynek = manadzerTury.gracze[manadzerTury.aktualnyGracz].ekspansje.Length - 1;
             }
-        } while (manadzerTury.gracze[manadzerTury.aktualnyGracz].ekspansje[obecnyBudynek].numerPosiadacza != manadzerTury.gracze[manadzerTury.aktualnyGracz].numerGracza);
+        } while (sprawdzanie() && manadzerTury.gracze[manadzerTury.aktualnyGracz].ekspansje[obecnyBudynek].numerPosiadacza != manadzerTury.gracze[manadzerTury.aktualnyGracz].numerGracza);
     }
     public void kolejnyB()
     {
@@ -308,7 +308,7 @@ public class MovementManager : MonoBehaviour
             {
                 obecnyBudynek = 0;
             }
-        } while (manadzerTury.gracze[manadzerTury.aktualnyGracz].ekspansje[obecnyBudynek].numerPosiadacza != manadzerTury.gracze[manadzerTury.aktualnyGracz].numerGracza);
+        } while (sprawdzanie() && manadzerTury.gracze[manadzerTury.aktualnyGracz].ekspansje[obecnyBudynek].numerPosiadacza != manadzerTury.gracze[manadzerTury.aktualnyGracz].numerGracza);
 
     }
     public void Budynek()

@@ -273,7 +273,7 @@ public class MovUnit : MonoBehaviour
 
     public void koniec()
     {
-        if (crrnt + 1 < obecnyCel.Length && obecnyCel[crrnt]) {
+        if (crrnt + 1 < obecnyCel.Length && obecnyCel[crrnt + 1]) {
             crrnt++;
             drone.obecnyCel = obecnyCel[crrnt].gameObject.transform.position;
             Debug.Log(crrnt);

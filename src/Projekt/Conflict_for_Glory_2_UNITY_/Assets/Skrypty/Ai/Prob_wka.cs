@@ -94,7 +94,7 @@ public class Probówka : MonoBehaviour
                 omijanie = 0;
             }
         }
-        if (mov.goOn)
+        if (mov.goOn && kratka)
         {
             przebytaOdleglosc = obliczanieOdleglosci(movman.aktualnaArmia.transform.position, transform.position);
             if (obliczanieOdleglosci(kratka.transform.position, movman.aktualnaArmia.transform.position) <= movman.aktualnaArmia.movementPoints)
