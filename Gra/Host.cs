@@ -22,6 +22,11 @@ namespace Gra
 
         static float Liczba(string s) => float.Parse(s.Replace(',', '.'), CultureInfo.InvariantCulture);
 
+        static void Trzymaj(IEnumerable<string> klawisze)
+        {
+            foreach (var k in klawisze) Input.Wcisnij(Enum.Parse<KeyCode>(k));
+        }
+
         static T Kontrolka<T>(string nazwa) where T : Component
         {
             var k = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == nazwa);
@@ -33,6 +38,7 @@ namespace Gra
         public static string Wykonaj(string linia)
         {
             var czesci = linia.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            var slowa = linia.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (czesci.Length == 0) return "";
             int klatki = 1;
             try
@@ -44,12 +50,12 @@ namespace Gra
                         if (!przycisk.Dostepny) return "nieaktywny: " + czesci[1] + "\n";
                         Silnik.Bezpiecznie(przycisk.onClick.Invoke, przycisk.name + ".onClick");
                         break;
-                    case "mysz": Silnik.Kliknij(Liczba(czesci[1]), Liczba(czesci[2])); break;
-                    case "nad": Silnik.Najedz(Liczba(czesci[1]), Liczba(czesci[2])); break;
-                    case "klawisz":
-                        foreach (var k in linia.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1))
-                            Input.Wcisnij(Enum.Parse<KeyCode>(k));
+                    case "mysz": // the keys after the point are held with the click (e.g. LeftShift)
+                        Silnik.Kliknij(Liczba(slowa[1]), Liczba(slowa[2]));
+                        Trzymaj(slowa.Skip(3));
                         break;
+                    case "nad": Silnik.Najedz(Liczba(czesci[1]), Liczba(czesci[2])); break;
+                    case "klawisz": Trzymaj(slowa.Skip(1)); break;
                     case "wpisz": Kontrolka<InputField>(czesci[1]).text = czesci.Length > 2 ? czesci[2] : ""; break;
                     case "suwak": Kontrolka<Slider>(czesci[1]).value = Liczba(czesci[2]); break;
                     case "wybierz": Kontrolka<Dropdown>(czesci[1]).value = int.Parse(czesci[2]); break;

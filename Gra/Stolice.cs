@@ -67,7 +67,8 @@ namespace Gra
             s.ramka.AddComponent<SpriteRenderer>();
             foreach (var (panel, pola) in panele)
             {
-                var p = Pole<GameObject>(s, panel, panel == "PanelStolicy" ? s : panel == "opisBudynku" ? s.PanelBudowy : s.PanelStolicy, aktywny: false);
+                // the units' description shows from the capital, the army panel and a battle (KratkaWalki), so it stands beside the capital's panel
+                var p = Pole<GameObject>(s, panel, panel == "PanelStolicy" || panel == "infoOJednostkach" ? s : panel == "opisBudynku" ? s.PanelBudowy : s.PanelStolicy, aktywny: false);
                 foreach (var pole in pola) Pole<Component>(s, pole, p);
             }
             foreach (var (pole, panel, n) in tablice)

@@ -97,7 +97,7 @@ public class NeutralArmii : MonoBehaviour
                     jednostkiNeutralne[2].liczebność = (ogolnaLiczba - ogolnaLiczba % 2) / 2;
                     if (liczbaOddziałow > 1)
                     {
-                        liczbaPodzielona = (ogolnaLiczba - jednostkiNeutralne[2].liczebność - (ogolnaLiczba - jednostkiNeutralne[2].liczebność % (liczbaOddziałow - 1))) % (liczbaOddziałow - 1);
+                        liczbaPodzielona = (ogolnaLiczba - jednostkiNeutralne[2].liczebność - ((ogolnaLiczba - jednostkiNeutralne[2].liczebność) % (liczbaOddziałow - 1))) / (liczbaOddziałow - 1);
                     }
                     if (liczbaPodzielona == 0)
                     {

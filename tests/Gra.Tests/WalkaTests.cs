@@ -41,6 +41,14 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void MalaNeutralnaArmiaDajePolowieTrzeciemuOddzialowiAResztePozostalymPoRowno()
+        {
+            Trening(2); // Zwiad: the village's guard has 10 supply
+            PierwszaTura();
+            Assert.Equal(new[] { 2, 2, 5 }, Neutralna("Neutralna0").jednostkiNeutralne.Where(o => o.poziomJednostki > 0).Select(o => o.liczebność));
+        }
+
+        [Fact]
         public void NajechanieIKlikniecieNeutralnejPokazujaSkladISpotkanieAAnulujZamyka()
         {
             Trening(1);
@@ -81,6 +89,10 @@ namespace Gra.Tests
             Walcz(() => !Walka.obecnaJednostka.AIkontrolled);
             var o = Walka.obecnaJednostka;
             var start = o.transform.position;
+            Wykonaj("mysz 109.5 5.5 LeftShift", "klatki 2"); // Shift on an empty cell: nothing to describe
+            Assert.DoesNotContain(Silnik.wyjatki, e => e.StackTrace.Contains("KratkaWalki"));
+            Assert.Contains("Stolica0.infoNazwa: " + o.typ.nazwa[o.frakcja], Wykonaj(Mysz(start) + " LeftShift", "klatki 2", "ekran"));
+            Wykonaj("klik Stolica0.wyjscie", "klatki 2");
             Wykonaj(Mysz(new Vector3(109.5f, start.y, 0)), "klatki 40");
             Assert.Equal(start, o.transform.position);
             Assert.Same(o, Walka.obecnaJednostka);
@@ -136,7 +148,8 @@ namespace Gra.Tests
             var ranny = Walka.armiaAtakujaca.Where(o => o.poziomJednostki > 0 && o != adept).OrderByDescending(o => o.liczebność).First(); // a stack that outlives one wound
             ranny.zycko = 1;
             Walcz(() => Walka.obecnaJednostka == adept);
-            Wykonaj("klik ManadzerWalki.umiejetnosc", Mysz(ranny.transform.position), "klatki 2");
+            Wykonaj("klik ManadzerWalki.umiejetnosc", "mysz 109.5 5.5", Mysz(ranny.transform.position), "klatki 2"); // a click on an empty cell heals no one
+            Assert.DoesNotContain(Silnik.wyjatki, e => e.StackTrace.Contains("KratkaWalki"));
             Assert.True(ranny.zycko > 1);
             Assert.NotSame(adept, Walka.obecnaJednostka);
         }

@@ -255,7 +255,7 @@ public class ManadzerWalki : MonoBehaviour
                         }
                     }
                     if (armiaBroniaca[i].frakcja == 1 && armiaBroniaca[i].poziomJednostki == 1) { poleglePrzywolance++; }
-                    armiaBroniaca[i].zycko += armiaBroniaca[i].typ.zycie[armiaBroniaca[i].frakcja];
+                    armiaBroniaca[i].zycko += faktyczneZycko;
                     armiaBroniaca[i].liczebność -= 1;
                     if (armiaBroniaca[i].liczebność <= 0)
                     {
@@ -322,7 +322,7 @@ public class ManadzerWalki : MonoBehaviour
                     {
                         armiaAtakujaca[wyleczKogo].obecnaKratka.leczonko();
                     }
-                    else if (wyleczKogo < 9)
+                    else if (wyleczKogo < 10)
                     {
                         armiaBroniaca[wyleczKogo - 5].obecnaKratka.leczonko();
                     }
@@ -400,7 +400,7 @@ public class ManadzerWalki : MonoBehaviour
             }
             movMan.UIwalki.gameObject.SetActive(true);
         }
-        if (Input.GetKeyDown(KeyCode.D) == true && obecnaJednostka.AIkontrolled == false && walka == true)
+        if (Input.GetKeyDown(KeyCode.D) == true && walka == true && obecnaJednostka.AIkontrolled == false)
         {
             akcjaObrony();
         }
@@ -868,6 +868,7 @@ public class ManadzerWalki : MonoBehaviour
             {
                 break;
             }
+            aktualnyNumer += 1;
         }
         
         poruszanie = false;
@@ -1083,35 +1084,36 @@ public class ManadzerWalki : MonoBehaviour
         int bonDuszy2 = 0;
         
         kryt = false;
-        if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Mroczni")
+        int ktoryGracz = atakujacy.AIkontrolled ? broniacy.numerGracza : atakujacy.numerGracza; // whose unit gets its faction's bonus
+        if (manadzerTury.gracze[ktoryGracz].frakcja == "Mroczni")
         {
             if (atakujacy.AIkontrolled == false)
             {
-                bonDuszy = (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.mroczniDrzewo[manadzerTury.aktualnyGracz].bonus);
+                bonDuszy = (manadzerTury.gracze[ktoryGracz].drzewka.mroczniDrzewo[ktoryGracz].bonus);
             }
             else
             if (broniacy.AIkontrolled == false)
             {
-                bonDuszy2 = (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.mroczniDrzewo[manadzerTury.aktualnyGracz].bonus);
+                bonDuszy2 = (manadzerTury.gracze[ktoryGracz].drzewka.mroczniDrzewo[ktoryGracz].bonus);
             }
         }
-        if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Las")
+        if (manadzerTury.gracze[ktoryGracz].frakcja == "Las")
         {
             if (atakujacy.AIkontrolled == false)
             {
-                bonDuszy = (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[atakujacy.poziomJednostki - 1]);
-                if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].maxOutTimer > 0)
+                bonDuszy = (manadzerTury.gracze[ktoryGracz].drzewka.lasDrzewo[ktoryGracz].bonusAdaptacyjny[atakujacy.poziomJednostki - 1]);
+                if (manadzerTury.gracze[ktoryGracz].drzewka.lasDrzewo[ktoryGracz].maxOutTimer > 0)
                 {
-                    atakujacy.tymczasoweSzczescieWartosc = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 10;
+                    atakujacy.tymczasoweSzczescieWartosc = manadzerTury.gracze[ktoryGracz].drzewka.lasDrzewo[ktoryGracz].ekosystem * 10;
                 }
             }
             else
             if (broniacy.AIkontrolled == false)
             {
-                bonDuszy2 = (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[broniacy.poziomJednostki - 1]);
-                if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].maxOutTimer > 0)
+                bonDuszy2 = (manadzerTury.gracze[ktoryGracz].drzewka.lasDrzewo[ktoryGracz].bonusAdaptacyjny[broniacy.poziomJednostki - 1]);
+                if (manadzerTury.gracze[ktoryGracz].drzewka.lasDrzewo[ktoryGracz].maxOutTimer > 0)
                 {
-                    broniacy.tymczasoweSzczescieWartosc = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 10;
+                    broniacy.tymczasoweSzczescieWartosc = manadzerTury.gracze[ktoryGracz].drzewka.lasDrzewo[ktoryGracz].ekosystem * 10;
                 }
             }
         }
@@ -1239,6 +1241,7 @@ public class ManadzerWalki : MonoBehaviour
                     kryt = true;
                 }
             }
+            obrazeniaObrona = 0;
             bonusy(atakujacy, broniacy);
             if(mozna == true && obrazeniaAtak <= 0)
             {
@@ -1259,7 +1262,7 @@ public class ManadzerWalki : MonoBehaviour
             efektObrazen(zaokrąglanie(obrazeniaAtak), 0.5f, broniacy.transform.position, kryt);
             if (atakujacy.typ.strzelec[atakujacy.frakcja] == false)
             {
-                obrazeniaObrona = Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
+                obrazeniaObrona += Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
                 obrazeniaObrona *= 1 - mnoznik;
                 if (mozna == true && obrazeniaObrona <= 0)
                 {
@@ -1273,7 +1276,7 @@ public class ManadzerWalki : MonoBehaviour
             }
             else if (atakujacy.typ.strzelec[atakujacy.frakcja] == true && atakujacy.zwiazanieWalka == true)
             {
-                obrazeniaObrona = Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
+                obrazeniaObrona += Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
                 obrazeniaObrona *= 1 - mnoznik;
                 if (mozna == true && obrazeniaObrona <= 0)
                 {
@@ -1344,6 +1347,7 @@ public class ManadzerWalki : MonoBehaviour
                     kryt = true;
                 }
             }
+            obrazeniaObrona = 0;
             bonusy(atakujacy, broniacy);
             if (mozna == true && obrazeniaAtak <= 0)
             {
@@ -1364,7 +1368,7 @@ public class ManadzerWalki : MonoBehaviour
             efektObrazen(zaokrąglanie(obrazeniaAtak), 0.5f, broniacy.transform.position, kryt);
             if (atakujacy.typ.strzelec[atakujacy.frakcja] == false)
             {
-                obrazeniaObrona = Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
+                obrazeniaObrona += Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
                 obrazeniaObrona *= 1 + mnoznik;
                 if (mozna == true && obrazeniaObrona <= 0)
                 {
@@ -1378,7 +1382,7 @@ public class ManadzerWalki : MonoBehaviour
             }
             else if (atakujacy.typ.strzelec[atakujacy.frakcja] == true && atakujacy.zwiazanieWalka == true)
             {
-                        obrazeniaObrona = Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
+                        obrazeniaObrona += Random.Range(((broniacy.typ.obrazeniaMin[broniacy.frakcja]) * broniacy.liczebność), ((broniacy.typ.obrazeniaMaks[broniacy.frakcja]) * broniacy.liczebność));
                 obrazeniaObrona *= 1 + mnoznik;
                 if (mozna == true && obrazeniaObrona <= 0)
                 {
@@ -1524,6 +1528,7 @@ public class ManadzerWalki : MonoBehaviour
             {
                 if (i != 0 || j != 0)
                 {
+                    heh = false;
                     Vector3 mniejszaOdleglosc;
                     mniejszaOdleglosc.x = obecnaJednostka.gameObject.transform.position.x - (odKogo.gameObject.transform.position.x + i);
                     mniejszaOdleglosc.y = obecnaJednostka.gameObject.transform.position.y - (odKogo.gameObject.transform.position.y + j);
@@ -1533,7 +1538,7 @@ public class ManadzerWalki : MonoBehaviour
                     {
                         for (int k = 0; k < armiaBroniaca.Length; k++)
                         {
-                            if (armiaBroniaca[k].gameObject.transform.position == new Vector3(i, j, 0))
+                            if (armiaBroniaca[k].gameObject.transform.position == odKogo.gameObject.transform.position + new Vector3(i, j, 0))
                             {
                                 heh = true;
                             }
@@ -1543,7 +1548,7 @@ public class ManadzerWalki : MonoBehaviour
                     {
                         for (int k = 0; k < armiaAtakujaca.Length; k++)
                         {
-                            if (armiaAtakujaca[k].gameObject.transform.position == new Vector3(i, j, 0))
+                            if (armiaAtakujaca[k].gameObject.transform.position == odKogo.gameObject.transform.position + new Vector3(i, j, 0))
                             {
                                 heh = true;
                             }

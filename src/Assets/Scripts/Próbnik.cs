@@ -37,13 +37,13 @@ public class Próbnik : MonoBehaviour
     
     void Update()
     {
-        if (walka.obecnaJednostka.numerWWalce != numerecek)
-        {
-            gameObject.SetActive(false);
-        }
         if (!walka)
         {
             walka = FindObjectOfType<ManadzerWalki>();
+        }
+        if (walka.obecnaJednostka.numerWWalce != numerecek)
+        {
+            gameObject.SetActive(false);
         }
 
         if (walka.obecnaJednostka.AIkontrolled)
@@ -131,7 +131,7 @@ public class Próbnik : MonoBehaviour
                 enemy = true;
             }
 
-            if (collision != walka.obecnaJednostka.gameObject)
+            if (collision.gameObject != walka.obecnaJednostka.gameObject)
             {                    
                 gameObject.transform.position = szukanieNajblizszej(collision.GetComponent<OddziałJednostek>().obecnaKratka.transform.position);
                 movement = false;

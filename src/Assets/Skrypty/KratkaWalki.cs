@@ -177,7 +177,7 @@ public class KratkaWalki : MonoBehaviour
     
     public void OnMouseDown()
     {
-        if (Input.GetKey(KeyCode.LeftShift) && jednostkaNaKratce.poziomJednostki != 0)
+        if (Input.GetKey(KeyCode.LeftShift) && jednostkaNaKratce && jednostkaNaKratce.poziomJednostki != 0)
         {
             int atak = jednostkaNaKratce.typ.atak[jednostkaNaKratce.frakcja];
             int obrona = jednostkaNaKratce.typ.obrona[jednostkaNaKratce.frakcja];
@@ -264,12 +264,12 @@ public class KratkaWalki : MonoBehaviour
             }
             return;
         }
-        if(manadzerWalki.leczenie == true && manadzerWalki.obecnaJednostka.numerWWalce < 5 && jednostkaNaKratce.numerWWalce < 5 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
+        if(manadzerWalki.leczenie == true && manadzerWalki.obecnaJednostka.numerWWalce < 5 && jednostkaNaKratce && jednostkaNaKratce.numerWWalce < 5 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
         {
             leczonko();
             return;
         }
-        if(manadzerWalki.leczenie == true && manadzerWalki.obecnaJednostka.numerWWalce > 4 && jednostkaNaKratce.numerWWalce > 4 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
+        if(manadzerWalki.leczenie == true && manadzerWalki.obecnaJednostka.numerWWalce > 4 && jednostkaNaKratce && jednostkaNaKratce.numerWWalce > 4 && manadzerWalki.obecnaJednostka.AIkontrolled == false && manadzerWalki.movMan.aktualnaArmia.stolicaGracza.infoOJednostkach.gameObject.activeSelf == false)
         {
             leczonko();
             return;
@@ -360,7 +360,7 @@ public class KratkaWalki : MonoBehaviour
                 pomocy = lecz * manadzerWalki.obecnaJednostka.liczebność;
             }
             jednostkaNaKratce.zycko -= pomocy;
-            pomocy = pomocy / 2;
+            pomocy = manadzerWalki.zaokrąglanie(pomocy / 2f);
             jednostkaNaKratce.zycko += manadzerWalki.zaokrąglanie(pomocy);
         }
 
