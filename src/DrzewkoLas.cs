@@ -85,6 +85,8 @@ public class DrzewkoLas : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (manadzerTury == null)
+            manadzerTury = FindObjectOfType<TurnAndGame>();
         if ((Time.frameCount % 15) == 0)
         {
             liczenieJednostek();
@@ -154,6 +156,7 @@ public class DrzewkoLas : MonoBehaviour
                     for (int i = 0; i < manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek.Length; i++)
                     {
                         manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[i].koszt[2] *= 2;
+                        if (rozneKoszty) odjeteKoszty[i] *= 2;
                     }
                 }
             }
@@ -169,6 +172,7 @@ public class DrzewkoLas : MonoBehaviour
                     for (int i = 0; i < manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek.Length; i++)
                     {
                         manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[i].koszt[2] *= 2;
+                        if (rozneKoszty) odjeteKoszty[i] *= 2;
                     }
                 }
             }
@@ -185,6 +189,7 @@ public class DrzewkoLas : MonoBehaviour
                     for (int i = 0; i < manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek.Length; i++)
                     {
                         manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[i].koszt[2] *= 2;
+                        if (rozneKoszty) odjeteKoszty[i] *= 2;
                     }
                 }
             }
@@ -193,6 +198,7 @@ public class DrzewkoLas : MonoBehaviour
                 for (int i = 0; i < manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek.Length; i++)
                 {
                     manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[i].koszt[2] /= 2;
+                    if (rozneKoszty) odjeteKoszty[i] /= 2;
                 }
                 podwojenie = false;
             }
@@ -499,9 +505,6 @@ public class DrzewkoLas : MonoBehaviour
             umiejetnosci[22].ja.onClick.AddListener(() => przyciskUmiejetnosc(22));
             umiejetnosci[23].ja.onClick.AddListener(() => przyciskUmiejetnosc(23));
         }
-
-        if (manadzerTury == null)
-            manadzerTury = FindObjectOfType<TurnAndGame>();
     }
 
     public void potwierdz()
@@ -595,6 +598,16 @@ public class DrzewkoLas : MonoBehaviour
                 else if (umiejetnosci[zaznaczona].efekt == "Nowe Pokolenia")
                 {
                     nowePokolenia++;
+                    // a bonus still running takes the second level's amounts, which its end takes back
+                    bool[] trwa = { nowePokolenieDriad, nowePokolonieDrzewcow, nowePokolenieRozcow };
+                    for (int i = 0; i < trwa.Length; i++)
+                    {
+                        if (trwa[i] && nowePokolenia == 2)
+                        {
+                            manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[i].predkosc[2] += 1;
+                            manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[i].inicjatywa[2] += 1;
+                        }
+                    }
                 }
 
                 info.gameObject.SetActive(false);
@@ -706,7 +719,7 @@ public class DrzewkoLas : MonoBehaviour
         if (numerGracza == manadzerTury.aktualnyGracz)
         {
             //driady dominuja
-            if (pierwsza > druga && pierwsza > trzecia)
+            if (pierwsza >= druga && pierwsza >= trzecia)
             {
                 //driady dominuja wsrod drzew
                 if (druga > trzecia)
@@ -726,7 +739,7 @@ public class DrzewkoLas : MonoBehaviour
                 }
             }
             //drzewce dominuja
-            else if (druga > pierwsza && druga > trzecia)
+            else if (druga >= pierwsza && druga >= trzecia)
             {
                 //drzewce dominuja nad driadami
                 if (pierwsza > trzecia)

@@ -42,6 +42,21 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void JednostkaBohateraMaAtrybutyBohateraGraczaKtoryMaTure()
+        {
+            Pojedynek();
+            PierwszaTura();
+            int atak = Tura.tpy.bohater.atak[0];
+            Gracz.mojBohater.doswiadczenie = 140; // a level, and its point
+            Wykonaj("klatki 2", "klik SzkieletBohater.plusAtak", "klatki 2");
+            Assert.Equal(atak + 2, Tura.tpy.bohater.atak[0]);
+            Wykonaj(NowaTura);
+            Assert.Equal(atak, Tura.tpy.bohater.atak[0]); // the other player's hero has no attack
+            Wykonaj(NowaTura);
+            Assert.Equal(atak + 2, Tura.tpy.bohater.atak[0]);
+        }
+
+        [Fact]
         public void UmiejetnoscUczySieTylkoZPunktemIWymaganiami()
         {
             Trening(0);
@@ -135,6 +150,20 @@ namespace Gra.Tests
         }
 
         [Fact]
+        public void WymianaKtorejNadmiaruNiktNieBierzeCalegoDzieliGoNaDwaUdzialy()
+        {
+            Trening(1);
+            PierwszaTura();
+            var drzewo = Gracz.drzewka.ludzieDrzewo[0];
+            Naucz("ludzie", "DrzewkoLudzi0", 20);
+            Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskSurowce", "klik Stolica0.KrysztalyPrzed", "klik Stolica0.zlotoPo", "klik Stolica0.plusDuzy",
+                    "klik Stolica0.potwierdzenieWymiany", "klik Stolica0.ZelazoPrzed", "klik Stolica0.zlotoPo");
+            for (int i = 0; i < 21; i++) Wykonaj("klik Stolica0.plusDuzy");
+            Wykonaj("klik Stolica0.potwierdzenieWymiany"); // iron's share past 20 by 42, which no share takes whole: wood's and crystals' take half each
+            Assert.Equal(new[] { -1f, 20, 1, -20 }, drzewo.szanseCywilne);
+        }
+
+        [Fact]
         public void MroczniDuszaDajeBonusPoswiecenieZwracaZlotoAPracePrzymusoweKosztujaDusze()
         {
             Trening(1);
@@ -159,6 +188,20 @@ namespace Gra.Tests
             zloto = Gracz.złoto;
             Wykonaj(NowaTura);
             Assert.Equal(zloto + 500 + 500, Gracz.złoto); // the sacrifice paid once
+        }
+
+        [Fact]
+        public void MroczniSilaJednejWoliIIIPoswieceniePodnosiMnoznikDuszyArmii()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 1");
+            PierwszaTura();
+            Gracz.drzewka.mroczniDrzewo[0].punkty = 3;
+            Naucz("mroczni", "DrzewkoMroczni0", 0, 1, 2);
+            var stos = Gracz.armieGracza[0].jednostki[2];
+            float mnoznik = 1 + 0.01f * stos.poziomJednostki * stos.liczebność;
+            Wykonaj("mysz 3.5 3.5", "klatki 2", "klik PanelArmii.oddzial[2]", "klatki 2", "klik DrzewkoMroczni0.poswiecenie", "klatki 2");
+            Assert.Contains("DrzewkoMroczni0.bonusArmii: " + mnoznik, Ekran());
         }
 
         [Fact]
@@ -224,6 +267,11 @@ namespace Gra.Tests
             Assert.True(drzewo.wskrzeszanie.activeSelf);
             Assert.Equal(1, drzewo.maxDusze); // one fallen skeleton can be raised
             int dusze = armia.jednostki.Where(o => o.poziomJednostki == 3).Sum(o => o.liczebność), zloto = Gracz.złoto;
+            var sklad = armia.jednostki.Select(o => (o.poziomJednostki, o.liczebność, o.frakcja)).ToArray();
+            foreach (var o in armia.jednostki) (o.poziomJednostki, o.liczebność, o.frakcja) = (1, 1, 1); // no skeletons' stack and no free slot
+            Wykonaj("klik DrzewkoMroczni0.plusDusze", "klik DrzewkoMroczni0.ZaplacDusze");
+            Assert.Equal(zloto, Gracz.złoto); // nowhere to raise them: nothing paid
+            for (int i = 0; i < sklad.Length; i++) (armia.jednostki[i].poziomJednostki, armia.jednostki[i].liczebność, armia.jednostki[i].frakcja) = sklad[i];
             Wykonaj("klik DrzewkoMroczni0.plusDusze", "klik DrzewkoMroczni0.plusDusze", "klik DrzewkoMroczni0.ZaplacDusze");
             Assert.Equal(dusze + 1, armia.jednostki.Where(o => o.poziomJednostki == 3).Sum(o => o.liczebność));
             Assert.Equal(zloto - Gracz.typy.typyJednostek[2].koszt[1], Gracz.złoto);
@@ -278,6 +326,9 @@ namespace Gra.Tests
             Naucz("las", "DrzewkoLas0", 8, 19);
             Wykonaj("klatki 20");
             Assert.Equal((int)(koszt * 0.9), Tura.tpy.typyJednostek[0].koszt[2]); // five, four and three: balanced
+            (j[0].liczebność, j[1].liczebność) = (10, 10);
+            Wykonaj("klatki 20");
+            Assert.Equal(koszt, Tura.tpy.typyJednostek[0].koszt[2]); // ten, ten and three: not
             j[2].liczebność = 0;
             Wykonaj("klatki 20");
             j[2].poziomJednostki = 3;
@@ -288,6 +339,48 @@ namespace Gra.Tests
             Wykonaj("klik DrzewkoLas0.atakInż", "klatki 2");
             Assert.Equal(atak + 2, Tura.tpy.typyJednostek[2].atak[2]);
             Assert.False(drzewo.inżyniera.activeSelf);
+        }
+
+        [Fact]
+        public void LasPodwojenieKosztowIZnizkaBioroznorodnosciWracajaDoCeny()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
+            PierwszaTura();
+            var j = Gracz.armieGracza[0].jednostki;
+            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, new[] { 10, 3, 2 }[i], 2) : (0, 0, 2);
+            Naucz("las", "DrzewkoLas0", 8);
+            for (int t = 0; t < 3; t++) Wykonaj(NowaTura);
+            int koszt = Tura.tpy.typyJednostek[0].koszt[2];
+            j[0].liczebność = 0; // the dryads gone: the costs double, and three and two are balanced
+            Wykonaj("klatki 20");
+            Assert.Equal((int)(koszt * 2 * 0.9), Tura.tpy.typyJednostek[0].koszt[2]);
+            for (int t = 0; t < 3; t++) Wykonaj(NowaTura);
+            j[1].liczebność = 10;
+            Wykonaj("klatki 20");
+            Assert.Equal(koszt, Tura.tpy.typyJednostek[0].koszt[2]);
+        }
+
+        [Fact]
+        public void LasNowePokoleniaIIUczoneWTrakcieBonusuOddajeGoCalego()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
+            PierwszaTura();
+            var j = Gracz.armieGracza[0].jednostki;
+            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, 3, 2) : (0, 0, 2);
+            var ent = Tura.tpy.typyJednostek[2];
+            (int predkosc, int inicjatywa) = (ent.predkosc[2], ent.inicjatywa[2]);
+            Gracz.drzewka.lasDrzewo[0].punkty = 2;
+            Naucz("las", "DrzewkoLas0", 20);
+            j[2].liczebność = 0;
+            Wykonaj("klatki 20");
+            (j[2].poziomJednostki, j[2].liczebność) = (3, 3); // the ents come back: the first level's speed
+            Wykonaj("klatki 20");
+            Assert.Equal(predkosc + 1, ent.predkosc[2]);
+            Naucz("las", "DrzewkoLas0", 21);
+            for (int t = 0; t < 3; t++) Wykonaj(NowaTura);
+            Assert.Equal((predkosc, inicjatywa), (ent.predkosc[2], ent.inicjatywa[2]));
         }
 
         [Fact]

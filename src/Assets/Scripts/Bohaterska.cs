@@ -26,7 +26,7 @@ public class Bohaterska : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                manadzerTury.tpy.bohater.atak[i] += 2;
+                manadzerTury.tpy.bohater.atak[i] += 2 * (manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.atak - poprzedniAtak);
             }
             poprzedniAtak = manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.atak;
         }
@@ -35,7 +35,7 @@ public class Bohaterska : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                manadzerTury.tpy.bohater.obrona[i] += 2;
+                manadzerTury.tpy.bohater.obrona[i] += 2 * (manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.obrona - poprzedniaObrona);
             }
             poprzedniaObrona = manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.obrona;
         }
@@ -44,7 +44,7 @@ public class Bohaterska : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                manadzerTury.tpy.bohater.zasieg[i] += 1;
+                manadzerTury.tpy.bohater.zasieg[i] += 1 * (manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.inteligencja - poprzedniaInteligencja);
             }
             poprzedniaInteligencja = manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.inteligencja;
         }
@@ -53,7 +53,7 @@ public class Bohaterska : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                manadzerTury.tpy.bohater.predkosc[i] += 1;
+                manadzerTury.tpy.bohater.predkosc[i] += 1 * (manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.zarzadzanie - poprzednieZarzadzanie);
             }
             poprzednieZarzadzanie = manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.zarzadzanie;
         }

@@ -161,7 +161,7 @@ public class DrzewkoLudzi : MonoBehaviour
             }
             else if (morale == 5)
             {
-                moraleColorek.color = new Color(0f, 20f, 190f);
+                moraleColorek.color = new Color(0f, 20f / 255f, 190f / 255f);
             }
 
             if (morale > 10)
@@ -260,7 +260,7 @@ public class DrzewkoLudzi : MonoBehaviour
                 postep.maxValue = trudnosc[obecneZadanie];
                 if (postep.value >= trudnosc[obecneZadanie])
                 {
-                    manadzerTury.gracze[numerGracza].złoto += (int)postep.value - trudnosc[obecneZadanie];
+                    manadzerTury.gracze[numerGracza].złoto += licznikPostepu - trudnosc[obecneZadanie];
                     rozpatrzenieZadania(obecneZadanie);
                     postep.value = 0;
                     obecneZadanie = 5;
@@ -571,6 +571,7 @@ public class DrzewkoLudzi : MonoBehaviour
 
         for (int h = 0; h < szanseCywilne.Length; h++)
         {
+            poruszono = false;
             if (szanseCywilne[h] > 20)
             {
                 przereunek = (int)szanseCywilne[h] - 20;
@@ -591,13 +592,13 @@ public class DrzewkoLudzi : MonoBehaviour
                         if (h != i && szanseCywilne[i] >= (-20) && szanseCywilne[i] + przereunek / 2 <= 20)
                         {
                             szanseCywilne[i] += przereunek / 2;
-                            if (!poruszono)
+                            if (poruszono)
                             {
                                 break;
                             }
                             else
                             {
-                                poruszono = false;
+                                poruszono = true;
                             }
                         }
                     }
@@ -624,19 +625,20 @@ public class DrzewkoLudzi : MonoBehaviour
                         if (h != i && szanseCywilne[i] - przereunek / 2 >= (-20) && szanseCywilne[i] <= 20)
                         {
                             szanseCywilne[i] -= przereunek / 2;
-                            if (!poruszono)
+                            if (poruszono)
                             {
                                 break;
                             }
                             else
                             {
-                                poruszono = false;
+                                poruszono = true;
                             }
                         }
                     }
                 }
             }
 
+            poruszono = false;
             if (szanseWojskowe[h] > 20)
             {
                 przereunek = (int)szanseWojskowe[h] - 20;
@@ -658,13 +660,13 @@ public class DrzewkoLudzi : MonoBehaviour
                         if (h != i && szanseWojskowe[i] >= (-20) && szanseWojskowe[i] + przereunek / 2 <= 20)
                         {
                             szanseWojskowe[i] += przereunek / 2;
-                            if (!poruszono)
+                            if (poruszono)
                             {
                                 break;
                             }
                             else
                             {
-                                poruszono = false;
+                                poruszono = true;
                             }
                         }
                     }
@@ -691,13 +693,13 @@ public class DrzewkoLudzi : MonoBehaviour
                         if (h != i && szanseWojskowe[i] - przereunek / 2 >= (-20) && szanseWojskowe[i] <= 20)
                         {
                             szanseWojskowe[i] -= przereunek / 2;
-                            if (!poruszono)
+                            if (poruszono)
                             {
                                 break;
                             }
                             else
                             {
-                                poruszono = false;
+                                poruszono = true;
                             }
                         }
                     }

@@ -486,7 +486,7 @@ public class DrzewkoMroczni : MonoBehaviour
                     }
                 }
                 wartoscDuszy -= racja;
-                zuzytaDusza = racja;
+                zuzytaDusza += racja;
                 czasTrwaniaZuzycia = 2;
             }
         }
@@ -498,7 +498,7 @@ public class DrzewkoMroczni : MonoBehaviour
         {
             if(lPrzebici > 0)
             {
-                if(Input.GetKeyDown(KeyCode.LeftShift) == false) 
+                if(Input.GetKey(KeyCode.LeftShift) == false) 
                 {
                     lPrzebici -=1;
                     liczbaPrzebici.text = lPrzebici.ToString();
@@ -519,7 +519,7 @@ public class DrzewkoMroczni : MonoBehaviour
         {
             if(lPrzebici < maxPrzebici)
             {
-                if(Input.GetKeyDown(KeyCode.LeftShift) == false) 
+                if(Input.GetKey(KeyCode.LeftShift) == false) 
                 {
                     lPrzebici +=1;
                     liczbaPrzebici.text = lPrzebici.ToString();
@@ -540,7 +540,7 @@ public class DrzewkoMroczni : MonoBehaviour
         {
             if(lDusze > 0)
             {
-                if(Input.GetKeyDown(KeyCode.LeftShift) == false) 
+                if(Input.GetKey(KeyCode.LeftShift) == false) 
                 {
                     lDusze -=1;
                     liczbaDusze.text = lDusze.ToString();
@@ -561,7 +561,7 @@ public class DrzewkoMroczni : MonoBehaviour
         {
             if(lDusze < maxDusze)
             {
-                if(Input.GetKeyDown(KeyCode.LeftShift) == false) 
+                if(Input.GetKey(KeyCode.LeftShift) == false) 
                 {
                     lDusze +=1;
                     liczbaDusze.text = lDusze.ToString();
@@ -606,6 +606,7 @@ public class DrzewkoMroczni : MonoBehaviour
                         }
                     }
                 }
+                if(!ok) return; // no stack of theirs and no free slot: nothing paid
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto -= lPrzebici * manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[1].koszt[1];
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo -= lPrzebici * 3;
                 licznikPrzebitych += lPrzebici;
@@ -648,6 +649,7 @@ public class DrzewkoMroczni : MonoBehaviour
                         }
                     }
                 }
+                if(!ok) return; // no stack of theirs and no free slot: nothing paid
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto -= lDusze * manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].koszt[1];
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo -= lDusze * 5;
                 licznikDusz += lDusze;
@@ -693,7 +695,7 @@ public class DrzewkoMroczni : MonoBehaviour
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].zasobyZJednostki(panel.zaznaczonaArmia.zaznaczonyOddzial.typ.koszt[panel.zaznaczonaArmia.zaznaczonyOddzial.frakcja], panel.zaznaczonaArmia.zaznaczonyOddzial.poziomJednostki, panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność);
                 if(siłaJednejWoli == 3)
                 {
-                    panel.zaznaczonaArmia.mnoznikDuszy *= 0.01f * panel.zaznaczonaArmia.zaznaczonyOddzial.poziomJednostki * panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność;
+                    panel.zaznaczonaArmia.mnoznikDuszy *= 1 + 0.01f * panel.zaznaczonaArmia.zaznaczonyOddzial.poziomJednostki * panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność;
                 }
                 else if(siłaJednejWoli == 4)
                 {
@@ -701,7 +703,7 @@ public class DrzewkoMroczni : MonoBehaviour
                     {
                         if(manadzerTury.gracze[manadzerTury.aktualnyGracz].armieGracza[i].aktywnosc)
                         {
-                            manadzerTury.gracze[manadzerTury.aktualnyGracz].armieGracza[i].mnoznikDuszy *= 0.01f * panel.zaznaczonaArmia.zaznaczonyOddzial.poziomJednostki * panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność;
+                            manadzerTury.gracze[manadzerTury.aktualnyGracz].armieGracza[i].mnoznikDuszy *= 1 + 0.01f * panel.zaznaczonaArmia.zaznaczonyOddzial.poziomJednostki * panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność;
                         }
                     }
                 }
