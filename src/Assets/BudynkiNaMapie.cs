@@ -49,6 +49,7 @@ public class BudynkiNaMapie : MonoBehaviour
 
     //efekt na ekosystemie
     public bool BonusInc;
+    int wlascicielBonusu;
 
     public int zapisanaTura;
 
@@ -135,29 +136,29 @@ public class BudynkiNaMapie : MonoBehaviour
 
         if(BonusInc)
         {
-            if(manadzerTury.aktualnaTura - zapisanaTura == 11 - manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem)
+            if(manadzerTury.aktualnaTura - zapisanaTura == 11 - manadzerTury.gracze[wlascicielBonusu].drzewka.lasDrzewo[wlascicielBonusu].ekosystem)
             {
                 zapisanaTura = manadzerTury.aktualnaTura;
 
                 if (nazwa == "Drewno")
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drewno += przychod;
+                    manadzerTury.gracze[wlascicielBonusu].drewno += przychod;
                     return;
                 }else if(nazwa == "Zelazo")
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].zelazo += przychod;
+                    manadzerTury.gracze[wlascicielBonusu].zelazo += przychod;
                     return;
                 }else if(nazwa == "Krysztaly")
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].krysztaly += przychod;
+                    manadzerTury.gracze[wlascicielBonusu].krysztaly += przychod;
                     return;
                 }else if(nazwa == "Jasnostal")
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].jasnostal += przychod;
+                    manadzerTury.gracze[wlascicielBonusu].jasnostal += przychod;
                     return;
                 }else
                 {
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].złoto += 250;
+                    manadzerTury.gracze[wlascicielBonusu].złoto += 250;
                     return;
                 }
             }
@@ -243,8 +244,8 @@ public class BudynkiNaMapie : MonoBehaviour
                         manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem += 1; //wzrost ekosystemu ekosystemu
                         liczbaDrzew++;
 
-                        losowanie1 = UnityEngine.Random.Range(-2, 2);
-                        losowanie2 = UnityEngine.Random.Range(-2, 2);
+                        losowanie1 = UnityEngine.Random.Range(-2f, 2f);
+                        losowanie2 = UnityEngine.Random.Range(-2f, 2f);
 
                         pozycjaD = new Vector3(ramka.transform.position.x + losowanie1, ramka.transform.position.y + losowanie2, 0);
 
@@ -257,18 +258,20 @@ public class BudynkiNaMapie : MonoBehaviour
                 if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].leśnaEkspansja == 3)
                 {
                     BonusInc = true;
+                    wlascicielBonusu = manadzerTury.aktualnyGracz; // the player whose forest pays the bonus
                 }
 
 
 
             }
 
+            bool przejety = aktywnyDlaGracza[manadzerTury.gracze[manadzerTury.aktualnyGracz].numerGracza]; // the armouries' bonus is given once, when taken
             manadzerTury.gracze[manadzerTury.aktualnyGracz].PrzejecieBudynku(numerUGracza);
 
             //Odpowiednie danie koloru gracza żeby wiadomo było kto położył budynek
             ramka.GetComponent<SpriteRenderer>().color = manadzerTury.gracze[manadzerTury.aktualnyGracz].kolorGracza;
 
-            if (nazwa == "ZbrojowniaAtak")
+            if (nazwa == "ZbrojowniaAtak" && !przejety)
             {
                 for (int i = 0; i < manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek.Length; i++)
                 {
@@ -279,7 +282,7 @@ public class BudynkiNaMapie : MonoBehaviour
                     }
                 }
             }
-            else if (nazwa == "ZbrojowniaObrona")
+            else if (nazwa == "ZbrojowniaObrona" && !przejety)
             {
                 for (int i = 0; i < manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.mojeTypy.typyJednostek.Length; i++)
                 {

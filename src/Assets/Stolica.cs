@@ -670,7 +670,7 @@ public class Stolica : MonoBehaviour
                     wartosciCywilne[i].text = (int)(bazoweCywilne[i] * (1 + ((wartoscR / 50) * 0.01))) + "";
                     wartosciWojskowe[i].text = (int)(bazoweWojskowe[i] * (1 + ((wartoscR / 50) * 0.01))) + "";
                 }
-                if (licznikRynku == 0)
+                if (licznikRynku == 0 && numerGracza == manadzerTury.aktualnyGracz)
                 {
                     float rng = Random.Range(0f, 100f);
                     if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].wolnyRynek[0] > 0)
@@ -742,7 +742,7 @@ public class Stolica : MonoBehaviour
                         popy[1].gameObject.SetActive(true);
                         popy[1].tekst.text = popUP1;
                         popy[1].czasZycia = 5;
-                        popy[1].obraz.color = new Color(popy[0].obraz.color.r, popy[0].obraz.color.g, popy[0].obraz.color.b, 1);
+                        popy[1].obraz.color = new Color(popy[1].obraz.color.r, popy[1].obraz.color.g, popy[1].obraz.color.b, 1);
                         popy[1].uruchom(5, popUP1);
                     }
                     if (7 - (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].ludnosc / 5) > 2)
@@ -1088,6 +1088,7 @@ public class Stolica : MonoBehaviour
                 if (cenaZaJednostki[0] < liczbaJednostki[0] * mojeTypy.typyJednostek[0].koszt[numerek])
                 {
 
+                    freeJeden *= mojeTypy.typyJednostek[0].koszt[numerek];
                     freeJeden -= cenaZaJednostki[0] - (liczbaJednostki[0] * mojeTypy.typyJednostek[0].koszt[numerek]);
                     freeJeden /= mojeTypy.typyJednostek[0].koszt[numerek];
                 }
@@ -1125,6 +1126,7 @@ public class Stolica : MonoBehaviour
             {
                 if (cenaZaJednostki[1] < liczbaJednostki[1] * mojeTypy.typyJednostek[1].koszt[numerek])
                 {
+                    freeDwa *= mojeTypy.typyJednostek[1].koszt[numerek];
                     freeDwa -= cenaZaJednostki[1] - (liczbaJednostki[1] * mojeTypy.typyJednostek[1].koszt[numerek]);
                     freeDwa /= mojeTypy.typyJednostek[1].koszt[numerek];
                 }
@@ -1162,6 +1164,7 @@ public class Stolica : MonoBehaviour
             {
                 if (cenaZaJednostki[2] < liczbaJednostki[2] * mojeTypy.typyJednostek[2].koszt[numerek])
                 {
+                    freeTsy *= mojeTypy.typyJednostek[2].koszt[numerek];
                     freeTsy -= cenaZaJednostki[2] - (liczbaJednostki[2] * mojeTypy.typyJednostek[2].koszt[numerek]);
                     freeTsy /= mojeTypy.typyJednostek[2].koszt[numerek];
                 }
@@ -2073,7 +2076,7 @@ public class Stolica : MonoBehaviour
                     }
                     for (int i = 0; i < strefa.armiaWStrefie.jednostki.Length; i++)
                     {
-                        if (strefa.armiaWStrefie.jednostki[i].poziomJednostki == 0 || strefa.armiaWStrefie.jednostki[i].poziomJednostki == numerPrzycisku + 1)
+                        if ((strefa.armiaWStrefie.jednostki[i].poziomJednostki == 0 && !wartownik) || strefa.armiaWStrefie.jednostki[i].poziomJednostki == numerPrzycisku + 1)
                         {
                             numerPrzelotowy = i;
                             wartownik = true;
@@ -2220,7 +2223,7 @@ public class Stolica : MonoBehaviour
                     manadzerTury.gracze[manadzerTury.aktualnyGracz].jasnostal -= 3 * (statsy.ulepszenie[2] + 1);
                 }
             }
-            if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Las" && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].skróconeBadania == true)   //Badania skrócone dzięki Fauno.
+            if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Las" && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].skróconeBadania == true && badanie[numer] && dzienBadania[numer] == 0)   //Badania skrócone dzięki Fauno.
             {
                 dzienBadania[numer] = 1;
 

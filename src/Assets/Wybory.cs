@@ -39,6 +39,7 @@ public class Wybory : MonoBehaviour
                 manadzerTury.movMan.homeKey.gameObject.SetActive(false);
                 manadzerTury.gracze[0].przyrostZloto = 0;
                 manadzerTury.gracze[0].maksymalneZaopatrzenie = 0;
+                manadzerTury.wszystkieStolice[0].wyjscie.onClick.RemoveListener(alternate); // once, not once a frame
                 manadzerTury.wszystkieStolice[0].wyjscie.onClick.AddListener(alternate);
                 manadzerTury.movMan.noBuild = noBuild;
             }

@@ -264,7 +264,7 @@ public class Ratusz : MonoBehaviour
         {
             zasobySymbolCztery.gameObject.SetActive(false);
         }
-        if(!siecHandlowa && jedenTag != "Brak" && dwaTag != "Brak" && trzyTag != "Brak" && czteryTag != "Brak" && manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Ludzie")
+        if(!siecHandlowa && jedenTag != "Brak" && dwaTag != "Brak" && trzyTag != "Brak" && czteryTag != "Brak" && numerPosiadacza == manadzerTury.aktualnyGracz && manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Ludzie")
         {
             if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.ludzieDrzewo[manadzerTury.aktualnyGracz].siecHandlowa > 0)
             {
@@ -314,7 +314,7 @@ public class Ratusz : MonoBehaviour
             }
             if (obsługiwany.ulepszono)
             {
-                exitButton.image.color = new Color(0, 125, 0);
+                exitButton.image.color = new Color(0, 125f / 255f, 0);
             }
             else
             {

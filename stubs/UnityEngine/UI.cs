@@ -12,6 +12,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> sluchacze = new List<UnityAction>();
         public void AddListener(UnityAction a) => sluchacze.Add(a);
+        public void RemoveListener(UnityAction a) => sluchacze.Remove(a);
         public int GetPersistentEventCount() => 0;
         public void Invoke() { foreach (var a in sluchacze.ToArray()) a(); }
     }

@@ -58,6 +58,8 @@ namespace Gra.Tests
             int atak = Tura.tpy.typyJednostek[0].atak[0];
             Wykonaj("mysz 2.5 4.5", "klatki 60", "mysz 1.5 5.5", "klatki 2");
             Assert.Equal(atak + 1, Tura.tpy.typyJednostek[0].atak[0]);
+            Wykonaj("mysz 1.5 5.5", "klatki 2");
+            Assert.Equal(atak + 1, Tura.tpy.typyJednostek[0].atak[0]); // once, when taken
         }
 
         [Fact]

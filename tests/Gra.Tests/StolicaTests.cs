@@ -58,6 +58,7 @@ namespace Gra.Tests
             Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskJednostki", "klik Stolica0.przyciskPlus[1]", "klik Stolica0.przyciskPlus[0]",
                     "klik Stolica0.przyciskPlus[0]", "klik Stolica0.przyciskZatwierdz[0]");
             Assert.Equal(wielkosc + 2, garnizon.wielkosc());
+            Assert.Single(garnizon.jednostki, o => o.poziomJednostki == 1); // joined to the stack, not to a free slot
             Assert.Equal(zloto - 200, Gracz.złoto);
             Assert.Equal(ludnosc - 2, Gracz.drzewka.ludzieDrzewo[0].ludnosc);
             Assert.Equal(suma + 2, Tura.sumyJednostek[0]);
@@ -65,6 +66,20 @@ namespace Gra.Tests
             Assert.Equal(8, Gracz.stolicaGracza.liczbaJednostki[0]); // supply 22/30 at one a unit
             Wykonaj("klik Stolica0.przyciskZatwierdz[0]", "klik Stolica0.przyciskPlus[0]");
             Assert.Equal(0, Gracz.stolicaGracza.liczbaJednostki[0]);
+        }
+
+        [Fact]
+        public void ShiftMinusOddajeDarmowychRekrutowWykorzystanychWWyborze()
+        {
+            Trening(1);
+            PierwszaTura();
+            Gracz.drzewka.ludzieDrzewo[0].punkty = 1;
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[4]", "klatki 1", "klik DrzewkoLudzi0.potwierdzenie", "klatki 1", "klik DrzewkoLudzi0.mandat", "klik Drzewka.ludzie");
+            int darmowi = Gracz.stolicaGracza.freeJeden;
+            Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskJednostki", "klik Stolica0.przyciskPlus[0]", "klik Stolica0.przyciskPlus[0]");
+            Assert.Equal(darmowi - 2, Gracz.stolicaGracza.freeJeden);
+            Wykonaj("klawisz LeftShift", "klik Stolica0.przyciskMinus[0]");
+            Assert.Equal(darmowi, Gracz.stolicaGracza.freeJeden);
         }
 
         [Fact]
@@ -125,6 +140,37 @@ namespace Gra.Tests
             Wykonaj(NowaTura);
             Assert.Equal(atak + 3, Tura.tpy.typyJednostek[0].atak[0]);
             Assert.Contains("Stolica0.atakButton.napis: Lvl 1", Wykonaj("klik MovementManager.homeKey", "ekran"));
+        }
+
+        [Fact]
+        public void SkroconeBadanieLasuNieZaczynaSieOdNowaPoPonownymKliknieciu()
+        {
+            Trening(1);
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
+            PierwszaTura();
+            var j = Gracz.armieGracza[0].jednostki;
+            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, 5 - i, 2) : (0, 0, 2); // balanced
+            Gracz.drzewka.lasDrzewo[0].punkty = 2;
+            Wykonaj("klik Drzewka.las", "klik DrzewkoLas0.umiejetnosci[8]", "klatki 1", "klik DrzewkoLas0.potwierdzenie", "klik DrzewkoLas0.umiejetnosci[9]", "klatki 1",
+                    "klik DrzewkoLas0.potwierdzenie", "klik Drzewka.las", "klatki 2");
+            Wykonaj(Buduj("budynekUlepszen"));
+            int atak = Tura.tpy.typyJednostek[0].atak[2];
+            Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskWUlepszenia", "klik Stolica0.atakButton", "klik Stolica0.przyciskWrocMain");
+            Wykonaj(NowaTura);
+            Assert.Contains("Stolica0.czasBadan[0] = 2", Wykonaj("klik MovementManager.homeKey", "klik Stolica0.atakButton", "klatki 1", "ekran")); // clicked again while it runs
+            Wykonaj("klik Stolica0.przyciskWrocMain");
+            Wykonaj(NowaTura);
+            Assert.Equal(atak + 3, Tura.tpy.typyJednostek[0].atak[2]); // two turns in all
+        }
+
+        [Fact]
+        public void WolnyRynekCudzejStolicyNieLosujeWTurzeGracza()
+        {
+            Pojedynek();
+            Wykonaj("wybierz Wybory.wyborFrakcji[0] 0", "wybierz Wybory.wyborFrakcji[1] 0");
+            PierwszaTura();
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[20]", "klatki 1", "klik DrzewkoLudzi0.potwierdzenie", "klik Drzewka.ludzie", "klatki 2");
+            Assert.DoesNotContain("Stolica1.popy", Ekran());
         }
 
         [Fact]
