@@ -77,7 +77,7 @@ public class SavingOpowiesc : MonoBehaviour
 
 			if(aktywnyZapis.aktywnosci[1])
 			{
-				for(int i = 0; i < manadzerTury.gracze[0].armieGracza[0].jednostki.Length; i++)
+				for(int i = 0; i < manadzerTury.gracze[0].armieGracza[1].jednostki.Length; i++)
 				{
 					aktywnyZapis.liczebnosci1[i] = manadzerTury.gracze[0].armieGracza[1].jednostki[i].liczebność;
 					aktywnyZapis.poziomy1[i] = manadzerTury.gracze[0].armieGracza[1].jednostki[i].poziomJednostki;
@@ -97,7 +97,7 @@ public class SavingOpowiesc : MonoBehaviour
 
 			if(aktywnyZapis.aktywnosci[3])
 			{
-				for(int i = 0; i < manadzerTury.gracze[0].armieGracza[2].jednostki.Length; i++)
+				for(int i = 0; i < manadzerTury.gracze[0].armieGracza[3].jednostki.Length; i++)
 				{
 					aktywnyZapis.liczebnosci3[i] = manadzerTury.gracze[0].armieGracza[3].jednostki[i].liczebność;
 					aktywnyZapis.poziomy3[i] = manadzerTury.gracze[0].armieGracza[3].jednostki[i].poziomJednostki;
@@ -107,7 +107,7 @@ public class SavingOpowiesc : MonoBehaviour
 
 			if(aktywnyZapis.aktywnosci[4])
 			{
-				for(int i = 0; i < manadzerTury.gracze[0].armieGracza[2].jednostki.Length; i++)
+				for(int i = 0; i < manadzerTury.gracze[0].armieGracza[4].jednostki.Length; i++)
 				{
 					aktywnyZapis.liczebnosci4[i] = manadzerTury.gracze[0].armieGracza[4].jednostki[i].liczebność;
 					aktywnyZapis.poziomy4[i] = manadzerTury.gracze[0].armieGracza[4].jednostki[i].poziomJednostki;
@@ -211,7 +211,7 @@ public class SavingOpowiesc : MonoBehaviour
 				
 				if(aktywnyZapis.aktywnosci[2])
 				{
-					for(int i = 0; i < manadzerTury.gracze[0].armieGracza[1].jednostki.Length; i++)
+					for(int i = 0; i < manadzerTury.gracze[0].armieGracza[2].jednostki.Length; i++)
 					{
 						manadzerTury.gracze[0].armieGracza[2].jednostki[i].liczebność = aktywnyZapis.liczebnosci2[i];
 						manadzerTury.gracze[0].armieGracza[2].jednostki[i].poziomJednostki = aktywnyZapis.poziomy2[i];
@@ -225,7 +225,7 @@ public class SavingOpowiesc : MonoBehaviour
 
 				if(aktywnyZapis.aktywnosci[3])
 				{
-					for(int i = 0; i < manadzerTury.gracze[0].armieGracza[1].jednostki.Length; i++)
+					for(int i = 0; i < manadzerTury.gracze[0].armieGracza[3].jednostki.Length; i++)
 					{
 						manadzerTury.gracze[0].armieGracza[3].jednostki[i].liczebność = aktywnyZapis.liczebnosci3[i];
 						manadzerTury.gracze[0].armieGracza[3].jednostki[i].poziomJednostki = aktywnyZapis.poziomy3[i];
@@ -239,7 +239,7 @@ public class SavingOpowiesc : MonoBehaviour
 
 				if(aktywnyZapis.aktywnosci[4])
 				{
-					for(int i = 0; i < manadzerTury.gracze[0].armieGracza[1].jednostki.Length; i++)
+					for(int i = 0; i < manadzerTury.gracze[0].armieGracza[4].jednostki.Length; i++)
 					{
 						manadzerTury.gracze[0].armieGracza[4].jednostki[i].liczebność = aktywnyZapis.liczebnosci4[i];
 						manadzerTury.gracze[0].armieGracza[4].jednostki[i].poziomJednostki = aktywnyZapis.poziomy4[i];

@@ -165,7 +165,7 @@ public class EkranStartowy : MonoBehaviour
             poczatek = FindObjectOfType<Rozpoczecie>();
         }
 
-        if (jakieMisje != "Pojedynek" || pojedynki[zaznaczonaMisja].liczbaGraczy <= 1 || !zaznaczono)
+        if (jakieMisje != "Pojedynek" || !zaznaczono || pojedynki[zaznaczonaMisja].liczbaGraczy <= 1)
         {
             for (int i = 0; i < wyborFrakcji.Length; i++)
             {
@@ -322,6 +322,7 @@ public class EkranStartowy : MonoBehaviour
 
     public void go()
     {
+        if (!zaznaczono) return; // no mission chosen in this mode: its index is another mode's
         if (jakieMisje == "Trening")
         {
             SceneManager.LoadScene(treningi[zaznaczonaMisja].gameObject.name);

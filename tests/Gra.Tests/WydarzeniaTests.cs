@@ -64,6 +64,8 @@ namespace Gra.Tests
             Assert.Equal(new Vector3(13.5f, 6.5f, 0), zwiadowcy.transform.position);
             Wykonaj(NowaTura);
             Assert.Equal(new Vector3(13.5f, 8.5f, 0), zwiadowcy.transform.position);
+            Wykonaj("klatki 20");
+            Assert.Contains(Object.FindObjectsOfType<KratkaTerenu>(), k => k.transform.position == new Vector3(13.5f, 6.5f, 0)); // the last step's too
         }
 
         [Fact]

@@ -84,7 +84,7 @@ public class DialogManadz : MonoBehaviour
             {
                 if(!tik)
                 {
-                    notice.gameObject.GetComponent<Text>().color = new Color(255, 0, 140);
+                    notice.gameObject.GetComponent<Text>().color = new Color(1, 0, 140f / 255f);
                     tik = true;
                 }
                 else
@@ -114,6 +114,7 @@ public class DialogManadz : MonoBehaviour
                     aktualnyDialog.wyswietlanie = false;
                     wyswietlanie = false;
                     aktualnyDialog = null;
+                    return;
                 }
                 if (aktualnyDialog.lewy[aktualnyDialog.obecnaLinia] && aktualnyDialog.duzy[aktualnyDialog.obecnaLinia])
                 {

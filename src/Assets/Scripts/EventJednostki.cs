@@ -51,7 +51,8 @@ public class EventJednostki : MonoBehaviour
             tymcz = new GameObject[0];
         }
         if (!przeciwnik.zyje && !tylkoRaz)
-        {ramka.color = manadzerTury.gracze[manadzerTury.aktualnyGracz].kolorGracza;
+        {tylkoRaz = true;
+        ramka.color = manadzerTury.gracze[manadzerTury.aktualnyGracz].kolorGracza;
         manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.doZbudowania[1+poziomJednostka].zbudowane = true;
         manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.doZbudowania[1+poziomJednostka].licznikRazy = 1;
         manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.statsy.jednostka[poziomJednostka-1] = true;}

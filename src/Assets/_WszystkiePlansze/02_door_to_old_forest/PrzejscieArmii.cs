@@ -69,11 +69,11 @@ public class PrzejscieArmii : MonoBehaviour
                 aktualny++;
                 zapisanaTura = manadzerTury.aktualnaTura;
                 licznik = 0.25f;
-                snap = true;
+                snap = wizja != null;
                 jedna = false;
             }
         }
-        else
+        else if (jedna) // the last step's cell left behind first
         {
             gameObject.GetComponent<PrzejscieArmii>().enabled = false;
         }
