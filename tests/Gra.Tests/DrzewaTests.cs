@@ -10,14 +10,6 @@ namespace Gra.Tests
     {
         static MenadzerGracza Gracz => Tura.gracze[0];
 
-        /// <summary>Opens the faction's tree, learns the skills given by number and closes the tree.</summary>
-        static void Naucz(string frakcja, string drzewo, params int[] umiejetnosci)
-        {
-            Wykonaj("klik Drzewka." + frakcja);
-            foreach (var u in umiejetnosci) Wykonaj("klik " + drzewo + ".umiejetnosci[" + u + "]", "klatki 1", "klik " + drzewo + ".potwierdzenie");
-            Wykonaj("klik Drzewka." + frakcja);
-        }
-
         [Fact]
         public void PoziomBohateraDajePunktWDrzewachIAtrybutZmieniaJednostki()
         {
@@ -319,8 +311,7 @@ namespace Gra.Tests
             Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
             PierwszaTura();
             var drzewo = Gracz.drzewka.lasDrzewo[0];
-            var j = Gracz.armieGracza[0].jednostki;
-            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, 5 - i, 2) : (0, 0, 2);
+            var j = ArmiaLasu(5, 4, 3);
             int koszt = Tura.tpy.typyJednostek[0].koszt[2];
             drzewo.punkty = 2;
             Naucz("las", "DrzewkoLas0", 8, 19);
@@ -347,8 +338,7 @@ namespace Gra.Tests
             Trening(1);
             Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
             PierwszaTura();
-            var j = Gracz.armieGracza[0].jednostki;
-            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, new[] { 10, 3, 2 }[i], 2) : (0, 0, 2);
+            var j = ArmiaLasu(10, 3, 2);
             Naucz("las", "DrzewkoLas0", 8);
             for (int t = 0; t < 3; t++) Wykonaj(NowaTura);
             int koszt = Tura.tpy.typyJednostek[0].koszt[2];
@@ -367,8 +357,7 @@ namespace Gra.Tests
             Trening(1);
             Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
             PierwszaTura();
-            var j = Gracz.armieGracza[0].jednostki;
-            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, 3, 2) : (0, 0, 2);
+            var j = ArmiaLasu(3, 3, 3);
             var ent = Tura.tpy.typyJednostek[2];
             (int predkosc, int inicjatywa) = (ent.predkosc[2], ent.inicjatywa[2]);
             Gracz.drzewka.lasDrzewo[0].punkty = 2;

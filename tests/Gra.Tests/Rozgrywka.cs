@@ -58,6 +58,22 @@ namespace Gra.Tests
         public static void PierwszaTura() =>
             Wykonaj("klik Rozpoczecie.go", "klatki 3", "klik TurnAndGame.koniecWprowadzenia", "klik TurnAndGame.poczatekTuryOk", "klatki 60");
 
+        /// <summary>Opens the faction's tree, learns the skills given by number and closes the tree.</summary>
+        public static void Naucz(string frakcja, string drzewo, params int[] umiejetnosci)
+        {
+            Wykonaj("klik Drzewka." + frakcja);
+            foreach (var u in umiejetnosci) Wykonaj("klik " + drzewo + ".umiejetnosci[" + u + "]", "klatki 1", "klik " + drzewo + ".potwierdzenie");
+            Wykonaj("klik Drzewka." + frakcja);
+        }
+
+        /// <summary>Player 0's first army made of Las units of tiers 1-3, as many of each as given, and nothing else.</summary>
+        public static OddziałJednostek[] ArmiaLasu(params int[] liczebnosci)
+        {
+            var j = Tura.gracze[0].armieGracza[0].jednostki;
+            for (int i = 0; i < j.Length; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < liczebnosci.Length ? (i + 1, liczebnosci[i], 2) : (0, 0, 2);
+            return j;
+        }
+
         /// <summary>The click on a world point.</summary>
         public static string Mysz(Vector3 p) =>
             "mysz " + p.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString(System.Globalization.CultureInfo.InvariantCulture);

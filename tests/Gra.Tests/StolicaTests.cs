@@ -74,7 +74,8 @@ namespace Gra.Tests
             Trening(1);
             PierwszaTura();
             Gracz.drzewka.ludzieDrzewo[0].punkty = 1;
-            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[4]", "klatki 1", "klik DrzewkoLudzi0.potwierdzenie", "klatki 1", "klik DrzewkoLudzi0.mandat", "klik Drzewka.ludzie");
+            Naucz("ludzie", "DrzewkoLudzi0", 4);
+            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.mandat", "klik Drzewka.ludzie");
             int darmowi = Gracz.stolicaGracza.freeJeden;
             Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskJednostki", "klik Stolica0.przyciskPlus[0]", "klik Stolica0.przyciskPlus[0]");
             Assert.Equal(darmowi - 2, Gracz.stolicaGracza.freeJeden);
@@ -148,11 +149,10 @@ namespace Gra.Tests
             Trening(1);
             Wykonaj("wybierz Wybory.wyborFrakcji[0] 2");
             PierwszaTura();
-            var j = Gracz.armieGracza[0].jednostki;
-            for (int i = 0; i < 5; i++) (j[i].poziomJednostki, j[i].liczebność, j[i].frakcja) = i < 3 ? (i + 1, 5 - i, 2) : (0, 0, 2); // balanced
+            ArmiaLasu(5, 4, 3); // balanced
             Gracz.drzewka.lasDrzewo[0].punkty = 2;
-            Wykonaj("klik Drzewka.las", "klik DrzewkoLas0.umiejetnosci[8]", "klatki 1", "klik DrzewkoLas0.potwierdzenie", "klik DrzewkoLas0.umiejetnosci[9]", "klatki 1",
-                    "klik DrzewkoLas0.potwierdzenie", "klik Drzewka.las", "klatki 2");
+            Naucz("las", "DrzewkoLas0", 8, 9);
+            Wykonaj("klatki 2");
             Wykonaj(Buduj("budynekUlepszen"));
             int atak = Tura.tpy.typyJednostek[0].atak[2];
             Wykonaj("klik MovementManager.homeKey", "klik Stolica0.przyciskWUlepszenia", "klik Stolica0.atakButton", "klik Stolica0.przyciskWrocMain");
@@ -169,7 +169,8 @@ namespace Gra.Tests
             Pojedynek();
             Wykonaj("wybierz Wybory.wyborFrakcji[0] 0", "wybierz Wybory.wyborFrakcji[1] 0");
             PierwszaTura();
-            Wykonaj("klik Drzewka.ludzie", "klik DrzewkoLudzi0.umiejetnosci[20]", "klatki 1", "klik DrzewkoLudzi0.potwierdzenie", "klik Drzewka.ludzie", "klatki 2");
+            Naucz("ludzie", "DrzewkoLudzi0", 20);
+            Wykonaj("klatki 2");
             Assert.DoesNotContain("Stolica1.popy", Ekran());
         }
 
