@@ -125,7 +125,7 @@ namespace Gra
             kamera.transform.position = new Vector3(0, 0, -10);
             var obraz = Nowy<Camera>("Kamera.obraz", kamera);
             obraz.tag = "MainCamera";
-            obraz.gameObject.AddComponent<CameraCnap>();
+            obraz.gameObject.AddComponent<CameraSnap>();
             kamera.speed = 8;
             kamera.blokadaRuchu = true;
             kamera.movMan = mm;

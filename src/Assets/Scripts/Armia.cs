@@ -270,23 +270,23 @@ public class Armia : MonoBehaviour
 
     public float rozdzieleniePunktow()
     {
-        int i = 0;
-        float movementpoints = movementPoints;
+        int aktywneArmie = 0;
+        float punktyNaArmie = movementPoints;
         if(bezWytchnienia)
         {
             for(int j = 0; j < movMan.manadzerTury.gracze[movMan.manadzerTury.aktualnyGracz].armieGracza.Length; ++j)
             {
                 if (movMan.manadzerTury.gracze[movMan.manadzerTury.aktualnyGracz].armieGracza[j].aktywnosc)
                 {
-                    ++i;
+                    ++aktywneArmie;
                 }
             }
-            if (i != 0)
+            if (aktywneArmie != 0)
             {
-                movementpoints /= i;
+                punktyNaArmie /= aktywneArmie;
             }
         }
-        return movementpoints;
+        return punktyNaArmie;
     }
 
     public int wielkosc()

@@ -543,25 +543,25 @@ public class MenadzerGracza : MonoBehaviour
     public void zarzadzanie()
     {
         //jednostki bohatera mogą dawać za darmo zasoby
-        int a;
-        a = Random.Range(0, 5);
-        if (a == 0)
+        int zasob;
+        zasob = Random.Range(0, 5);
+        if (zasob == 0)
         {
             złoto += 250 * mojBohater.zarzadzanie;
         }
-        else if (a == 1)
+        else if (zasob == 1)
         {
             drewno += mojBohater.zarzadzanie;
         }
-        else if (a == 2)
+        else if (zasob == 2)
         {
             zelazo += mojBohater.zarzadzanie;
         }
-        else if (a == 3)
+        else if (zasob == 3)
         {
             jasnostal += mojBohater.zarzadzanie;
         }
-        else if (a == 4)
+        else if (zasob == 4)
         {
             krysztaly += mojBohater.zarzadzanie;
         }
@@ -569,24 +569,24 @@ public class MenadzerGracza : MonoBehaviour
 
     public void dodatkoweAtrybuty(int liczba)
     {
-        int a = 0;
+        int atrybut = 0;
         for (int b = 0; b < liczba; b++)
         {
-            a = Random.Range(0, 3);
+            atrybut = Random.Range(0, 3);
 
-            if (a == 0)
+            if (atrybut == 0)
             {
                 mojBohater.przyciskAtak();
             }
-            else if (a == 1)
+            else if (atrybut == 1)
             {
                 mojBohater.przyciskObrona();
             }
-            else if (a == 2)
+            else if (atrybut == 2)
             {
                 mojBohater.przyciskZarzadzanie();
             }
-            else if (a == 3)
+            else if (atrybut == 3)
             {
                 mojBohater.przyciskInteligencja();
             }
@@ -634,20 +634,20 @@ public class MenadzerGracza : MonoBehaviour
 
     public int sprawdzanieFrakcji()
     {
-        int a = 0;
+        int numerFrakcji = 0;
         if (frakcja == "Ludzie")
         {
-            a = 0;
+            numerFrakcji = 0;
         }
         else if (frakcja == "Mroczni")
         {
-            a = 1;
+            numerFrakcji = 1;
         }
         else if (frakcja == "Las")
         {
-            a = 2;
+            numerFrakcji = 2;
         }
-        return a;
+        return numerFrakcji;
     }
     public void snapBudynkow()
     {

@@ -53,47 +53,47 @@ public class Bot : MonoBehaviour
 
     public int wyszukiwanieWroga()
     {
-        int ktos = 0;
+        int najblizszy = 0;
         if (obslugiwany.numerWWalce < 5)
         {
             float odleglosc = 100;
-            float temp = 0;
-            ktos = 5;
+            float odlegloscWroga = 0;
+            najblizszy = 5;
             for (int i = 0; i < manadzerWalki.armiaBroniaca.Length; i++)
             {
-                temp = obliczanieOdleglosci(this.gameObject.transform.position, manadzerWalki.armiaBroniaca[i].gameObject.transform.position);
-                if (temp < odleglosc)
+                odlegloscWroga = obliczanieOdleglosci(this.gameObject.transform.position, manadzerWalki.armiaBroniaca[i].gameObject.transform.position);
+                if (odlegloscWroga < odleglosc)
                 {
-                    ktos = i;
-                    odleglosc = temp;
+                    najblizszy = i;
+                    odleglosc = odlegloscWroga;
                 }
             }
         }
         else
         {
             float odleglosc = 100;
-            float temp = 0;
-            ktos = 0;
+            float odlegloscWroga = 0;
+            najblizszy = 0;
             for (int i = 0; i < manadzerWalki.armiaAtakujaca.Length; i++)
             {
-                temp = obliczanieOdleglosci(this.gameObject.transform.position, manadzerWalki.armiaAtakujaca[i].gameObject.transform.position);
-                if (temp < odleglosc)
+                odlegloscWroga = obliczanieOdleglosci(this.gameObject.transform.position, manadzerWalki.armiaAtakujaca[i].gameObject.transform.position);
+                if (odlegloscWroga < odleglosc)
                 {
-                    ktos = i;
-                    odleglosc = temp;
+                    najblizszy = i;
+                    odleglosc = odlegloscWroga;
                 }
             }
         }
-        return ktos;
+        return najblizszy;
 
     }
 
     public float obliczanieOdleglosci(Vector3 a, Vector3 b)
     {
-        Vector3 sumaryczny;
-        sumaryczny.x = a.x - b.x;
-        sumaryczny.y = a.y - b.y;
-        sumaryczny.z = 0;
-        return sumaryczny.magnitude;
+        Vector3 dystans;
+        dystans.x = a.x - b.x;
+        dystans.y = a.y - b.y;
+        dystans.z = 0;
+        return dystans.magnitude;
     }
 }

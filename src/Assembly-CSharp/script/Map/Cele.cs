@@ -15,7 +15,7 @@ public class Cele : MonoBehaviour
     void Start()
     {
         clusster = 0;
-        rodzaj = coTo();
+        rodzaj = rodzajCelu();
         ustawSieWKolejce();
     }
 
@@ -25,62 +25,62 @@ public class Cele : MonoBehaviour
         
     }
 
-    private int coTo()
+    private int rodzajCelu()
     {
-        int coToZa = 0;
+        int wynik = 0;
         if (zasób)
         {
             if (zasób.nazwa == "Zloto")
             {
-                coToZa = 1;
+                wynik = 1;
             }
             else if (zasób.nazwa == "Drewno")
             {
-                coToZa = 2;
+                wynik = 2;
             }
             else if (zasób.nazwa == "Zelazo")
             {
-                coToZa = 3;
+                wynik = 3;
             }
             else if (zasób.nazwa == "Krysztaly")
             {
-                coToZa = 4;
+                wynik = 4;
             }
             else if (zasób.nazwa == "Jasnostal")
             {
-                coToZa = 5;
+                wynik = 5;
             } else if (zasób.nazwa == "Ksiazka")
             {
-                coToZa = 6;
+                wynik = 6;
             } else if (zasób.nazwa == "But")
             {
-                coToZa = 7;
+                wynik = 7;
             }
         }else if (budynek)
         {
             if (budynek.nazwa == "Drewno")
             {
-                coToZa = 2;
+                wynik = 2;
             }
             else if (budynek.nazwa == "Zelazo")
             {
-                coToZa = 3;
+                wynik = 3;
             }
             else if (budynek.nazwa == "Krysztaly")
             {
-                coToZa = 4;
+                wynik = 4;
             }
             else if (budynek.nazwa == "Jasnostal")
             {
-                coToZa = 5;
+                wynik = 5;
             }
         } else if (ratusz)
         {
-            coToZa = 8;
+            wynik = 8;
         }
 
 
-        return coToZa;
+        return wynik;
     }
 
     private void ustawSieWKolejce()

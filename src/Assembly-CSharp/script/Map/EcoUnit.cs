@@ -12,7 +12,6 @@ public class EcoUnit : MonoBehaviour
     public int[] jasnostal;
     public int[] krysztaly;
     public BudynkiZeStolicy temp;
-    private bool lul;
     // Start is called before the first frame update
     void Start()
     {

@@ -13,7 +13,7 @@ public class MainUnit : MonoBehaviour
     private bool[] porzadane;
     private Cele[] obecne;
     private int[] utilityC;
-    private bool stoop;
+    private bool zbudowano;
     private bool dokup;
     private int ile;
     private bool tylkoraz;
@@ -103,13 +103,13 @@ public class MainUnit : MonoBehaviour
                         {
                             radar();
                         }
-                    } else if (!mov.goOn && !stoop)
+                    } else if (!mov.goOn && !zbudowano)
                     {
                         if (!manadzerTury.gracze[numerGracza].stolicaGracza.jedenNaTure)
                         {
                             eco.zbuduj();
                             eco.czegoBrakuje();
-                            stoop = true;
+                            zbudowano = true;
                         }
                         radar();
                         zakonczTure();
@@ -364,19 +364,19 @@ public class MainUnit : MonoBehaviour
 
     public bool ocenaRyzyka(OddziałJednostek[] wrogowie)
     {
-        bool ile = false;
-        int a = liczenieZaopatrzenie(wrogowie);
-        int b = liczenieZaopatrzenie(manadzerTury.movMan.aktualnaArmia.jednostki);
-        if (b > a)
+        bool silniejsi = false;
+        int zaopatrzenieWrogow = liczenieZaopatrzenie(wrogowie);
+        int zaopatrzenieArmii = liczenieZaopatrzenie(manadzerTury.movMan.aktualnaArmia.jednostki);
+        if (zaopatrzenieArmii > zaopatrzenieWrogow)
         {
-            ile = true;
+            silniejsi = true;
         }
-        if (!ile)
+        if (!silniejsi)
         {
-            this.ile = (a - b) / 2;
+            ile = (zaopatrzenieWrogow - zaopatrzenieArmii) / 2;
         }
         
-        return ile;
+        return silniejsi;
     }
 
     public int liczenieZaopatrzenie(OddziałJednostek[] kto)
@@ -392,7 +392,7 @@ public class MainUnit : MonoBehaviour
     public void zakonczTure()
     {
         jedenIPol = false;
-        stoop = false;
+        zbudowano = false;
         manadzerTury.KoniecTury();
     }
 

@@ -398,6 +398,5 @@ public class MovementManager : MonoBehaviour
             manadzerTury.movMan.interfejs[i] = pomocnik[i];
         }
         manadzerTury.movMan.interfejs[(manadzerTury.movMan.interfejs.Length-1)] = co;
-        pomocnik = new GameObject[0];
     }
 }

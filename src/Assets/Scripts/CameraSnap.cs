@@ -2,7 +2,7 @@ using UnityEngine;
 
 // Pixel perfect camera.
 
-public class CameraCnap : MonoBehaviour {
+public class CameraSnap : MonoBehaviour {
 	
 	// Pixels per Unit
 	public float pixPerUnit = 16.0f;

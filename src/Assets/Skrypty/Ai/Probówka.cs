@@ -2,28 +2,28 @@ using UnityEngine;
 
 public class Probówka : MonoBehaviour
 {
-    public MovUnit mov;//jest;
-    public float przebytaOdleglosc;//jest;
-    public float speed;//jest;
-    public Vector3 cel;//jest;
-    public bool poruszanie;//jest;
-    public bool reverseMovement;//jest;
-    public KratkaTerenu kratka;//jest;
-    public Vector3 poczatek;//jest;
-    public Vector3 obecnyCel;//jest;
-    public GameObject coTO;//jest;
-    Kolizja złap; //jest;
-    BoxCollider2D kolizja; //jest;
-    int omijanie;//jest;
-    Vector3[] rogiKolizji;//jest;
-    float[] odleglosci;//jest;
-    int[] numerki;//jest;
-    int ktoredy;//jest;
-    float min;//jest;
-    public MovementManager movman; //jest;
-    public bool dolacz; //jest;
-    Vector3 tymcz;//jest
-    bool pomoc;//jest;
+    public MovUnit mov;
+    public float przebytaOdleglosc;
+    public float speed;
+    public Vector3 cel;
+    public bool poruszanie;
+    public bool reverseMovement;
+    public KratkaTerenu kratka;
+    public Vector3 poczatek;
+    public Vector3 obecnyCel;
+    public GameObject coTO;
+    Kolizja złap;
+    BoxCollider2D kolizja;
+    int omijanie;
+    Vector3[] rogiKolizji;
+    float[] odleglosci;
+    int[] numerki;
+    int ktoredy;
+    float min;
+    public MovementManager movman;
+    public bool dolacz;
+    Vector3 obokArmii;
+    bool pomoc;
     // Start is called before the first frame update
     void Start()
     {
@@ -115,16 +115,16 @@ public class Probówka : MonoBehaviour
                     kratka = null;
                     pomoc = true;
                 }
-                tymcz = movman.aktualnaArmia.transform.position;
+                obokArmii = movman.aktualnaArmia.transform.position;
                 if (cel.y < movman.aktualnaArmia.transform.position.y)
                 {
-                    tymcz.y += 1.1f;
+                    obokArmii.y += 1.1f;
                 }
                 else
                 {
-                    tymcz.y -= 1.1f;
+                    obokArmii.y -= 1.1f;
                 }
-                gameObject.transform.position = tymcz;
+                gameObject.transform.position = obokArmii;
                 if (kratka && obliczanieOdleglosci(kratka.transform.position, movman.aktualnaArmia.transform.position) > 0.75f)
                 {
                     kratka.klikniecie();
@@ -217,10 +217,10 @@ public class Probówka : MonoBehaviour
 
     public float obliczanieOdleglosci(Vector3 start, Vector3 meta)
     {
-        Vector3 tyl;
-        tyl.x = start.x - meta.x;
-        tyl.y = start.y - meta.y;
-        tyl.z = 0;
-        return (tyl.magnitude);
+        Vector3 dystans;
+        dystans.x = start.x - meta.x;
+        dystans.y = start.y - meta.y;
+        dystans.z = 0;
+        return (dystans.magnitude);
     }
 }

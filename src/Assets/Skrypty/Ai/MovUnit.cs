@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class MovUnit : MonoBehaviour
 {
-    public MainUnit main;//jest;
-    public Cele[] siatkaCeli;//jest;
-    public int[] clussterLiczebnosc;//jest;
-    public float[] clussterOdleglosc;//jest;
-    public SiatkaCeli placeHolder;//jest;
-    public Probówka drone;//jest;
-    public bool nope;//jest;
-    public Cele[] obecnyCel;//jest;
-    public int teraz;//jest;
-    public bool goOn;//jest;
-    int crrnt; //jest
-    bool poczatek;//jest
-    bool czekamyNaBitwe;//jest;
-    public KratkaTerenu pobitwowe;//jest;
+    public MainUnit main;
+    public Cele[] siatkaCeli;
+    public int[] clussterLiczebnosc;
+    public float[] clussterOdleglosc;
+    public SiatkaCeli placeHolder;
+    public Probówka drone;
+    public bool nope;
+    public Cele[] obecnyCel;
+    public int teraz;
+    public bool goOn;
+    int numerCelu;
+    bool poczatek;
+    bool czekamyNaBitwe;
+    public KratkaTerenu pobitwowe;
 
 
     // Start is called before the first frame update
@@ -45,9 +45,9 @@ public class MovUnit : MonoBehaviour
         
         if (goOn&&!poczatek)
         {
-            crrnt = 0;
-            przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
-            drone.obecnyCel = obecnyCel[crrnt].gameObject.transform.position;
+            numerCelu = 0;
+            przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
+            drone.obecnyCel = obecnyCel[numerCelu].gameObject.transform.position;
             poczatek = true;
         }
 
@@ -66,46 +66,46 @@ public class MovUnit : MonoBehaviour
         }    
         else if (goOn)
         {
-            if (obecnyCel[crrnt].zasób)
+            if (obecnyCel[numerCelu].zasób)
             {
-                if (obecnyCel[crrnt].zasób.brakStrażnika == true)
+                if (obecnyCel[numerCelu].zasób.brakStrażnika == true)
                 {
-                    if (obecnyCel[crrnt].zasób.wZasiegu == true)
+                    if (obecnyCel[numerCelu].zasób.wZasiegu == true)
                     {
-                        obecnyCel[crrnt].zasób.podniesienieZasobu();
+                        obecnyCel[numerCelu].zasób.podniesienieZasobu();
                         koniec();
                     }
                     else
                     {
-                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                     }
                 }
                 else
                 {
-                    if (obecnyCel[crrnt].zasób.mojStraznik.wZasiegu&&nope==false && obecnyCel[crrnt].zasób.mojStraznik.zyje && main.manadzerTury.movMan.aktualnaArmia.isMoving==false)
+                    if (obecnyCel[numerCelu].zasób.mojStraznik.wZasiegu&&nope==false && obecnyCel[numerCelu].zasób.mojStraznik.zyje && main.manadzerTury.movMan.aktualnaArmia.isMoving==false)
                     {
                         for(int zeGra = 0; zeGra < main.manadzerTury.movMan.aktualnaArmia.jednostki.Length; zeGra++)
                         {
                             main.manadzerTury.movMan.aktualnaArmia.jednostki[zeGra].AIkontrolled = true;
                         }
-                        obecnyCel[crrnt].zasób.mojStraznik.klikniecie();
-                        obecnyCel[crrnt].zasób.mojStraznik.doBoju();
+                        obecnyCel[numerCelu].zasób.mojStraznik.klikniecie();
+                        obecnyCel[numerCelu].zasób.mojStraznik.doBoju();
                         czekamyNaBitwe = true;
-                        obecnyCel[crrnt].zasób.mojStraznik.walka.GetComponent<PrzyciskDoBoju>().przycisk();
+                        obecnyCel[numerCelu].zasób.mojStraznik.walka.GetComponent<PrzyciskDoBoju>().przycisk();
                         nope = true;
                         drone.poruszanie = false;
                         drone.reverseMovement = false;
                     }    
-                    else if(obecnyCel[crrnt].zasób.mojStraznik.wZasiegu==false && obecnyCel[crrnt].zasób.mojStraznik.zyje && !drone.poruszanie && !drone.reverseMovement)
+                    else if(obecnyCel[numerCelu].zasób.mojStraznik.wZasiegu==false && obecnyCel[numerCelu].zasób.mojStraznik.zyje && !drone.poruszanie && !drone.reverseMovement)
                     {
-                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                     }
-                    else if (!obecnyCel[crrnt].zasób.mojStraznik.zyje && obecnyCel[crrnt].zasób.wZasiegu && !drone.poruszanie)
+                    else if (!obecnyCel[numerCelu].zasób.mojStraznik.zyje && obecnyCel[numerCelu].zasób.wZasiegu && !drone.poruszanie)
                     {
-                        obecnyCel[crrnt].zasób.podniesienieZasobu();
+                        obecnyCel[numerCelu].zasób.podniesienieZasobu();
                         koniec();
                     }
-                    else if (!obecnyCel[crrnt].zasób.wZasiegu && !drone.poruszanie)
+                    else if (!obecnyCel[numerCelu].zasób.wZasiegu && !drone.poruszanie)
                     {
                         if (drone.kratka && drone.obliczanieOdleglosci(main.manadzerTury.movMan.aktualnaArmia.gameObject.transform.position, drone.kratka.transform.position) > 0.5f)
                         {
@@ -114,42 +114,42 @@ public class MovUnit : MonoBehaviour
                         }
                         else
                         {
-                            przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                            przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                         }
                     }
-                    else if (!obecnyCel[crrnt].zasób.wZasiegu && drone.obliczanieOdleglosci(obecnyCel[crrnt].transform.position, drone.transform.position) < 0.5f && !drone.poruszanie && !drone.reverseMovement)
+                    else if (!obecnyCel[numerCelu].zasób.wZasiegu && drone.obliczanieOdleglosci(obecnyCel[numerCelu].transform.position, drone.transform.position) < 0.5f && !drone.poruszanie && !drone.reverseMovement)
                     {
-                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                     }
                 }
             }
-            else if(obecnyCel[crrnt].budynek)
+            else if(obecnyCel[numerCelu].budynek)
             {
 
-                if (obecnyCel[crrnt].budynek.mojStraznik.wZasiegu && nope == false && obecnyCel[crrnt].budynek.mojStraznik.zyje && main.manadzerTury.movMan.aktualnaArmia.isMoving == false)
+                if (obecnyCel[numerCelu].budynek.mojStraznik.wZasiegu && nope == false && obecnyCel[numerCelu].budynek.mojStraznik.zyje && main.manadzerTury.movMan.aktualnaArmia.isMoving == false)
                 {
                     for (int zeGra = 0; zeGra < main.manadzerTury.movMan.aktualnaArmia.jednostki.Length; zeGra++)
                     {
                         main.manadzerTury.movMan.aktualnaArmia.jednostki[zeGra].AIkontrolled = true;
                     }
-                    obecnyCel[crrnt].budynek.mojStraznik.klikniecie();
-                    obecnyCel[crrnt].budynek.mojStraznik.doBoju();
+                    obecnyCel[numerCelu].budynek.mojStraznik.klikniecie();
+                    obecnyCel[numerCelu].budynek.mojStraznik.doBoju();
                     czekamyNaBitwe = true;
-                    obecnyCel[crrnt].budynek.mojStraznik.walka.GetComponent<PrzyciskDoBoju>().przycisk();
+                    obecnyCel[numerCelu].budynek.mojStraznik.walka.GetComponent<PrzyciskDoBoju>().przycisk();
                     nope = true;
                     drone.poruszanie = false;
                     drone.reverseMovement = false;
                 }
-                else if (obecnyCel[crrnt].budynek.mojStraznik.wZasiegu == false && obecnyCel[crrnt].budynek.mojStraznik.zyje && !drone.poruszanie && !drone.reverseMovement)
+                else if (obecnyCel[numerCelu].budynek.mojStraznik.wZasiegu == false && obecnyCel[numerCelu].budynek.mojStraznik.zyje && !drone.poruszanie && !drone.reverseMovement)
                 {
-                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                 }
-                else if (!obecnyCel[crrnt].budynek.mojStraznik.zyje && obecnyCel[crrnt].budynek.wZasiegu&&!drone.poruszanie)
+                else if (!obecnyCel[numerCelu].budynek.mojStraznik.zyje && obecnyCel[numerCelu].budynek.wZasiegu&&!drone.poruszanie)
                 {
-                    obecnyCel[crrnt].budynek.klikniecie();
+                    obecnyCel[numerCelu].budynek.klikniecie();
                     koniec();
                 }
-                else if (!obecnyCel[crrnt].budynek.wZasiegu&&!drone.poruszanie)
+                else if (!obecnyCel[numerCelu].budynek.wZasiegu&&!drone.poruszanie)
                 {
                     if (drone.kratka && drone.obliczanieOdleglosci(main.manadzerTury.movMan.aktualnaArmia.gameObject.transform.position, drone.kratka.transform.position) > 0.5f)
                     {
@@ -158,42 +158,42 @@ public class MovUnit : MonoBehaviour
                     }
                     else
                     {
-                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                     }
                 }
-                else if(!obecnyCel[crrnt].budynek.wZasiegu && drone.obliczanieOdleglosci(obecnyCel[crrnt].transform.position, drone.transform.position) < 0.5f && !drone.poruszanie && !drone.reverseMovement)
+                else if(!obecnyCel[numerCelu].budynek.wZasiegu && drone.obliczanieOdleglosci(obecnyCel[numerCelu].transform.position, drone.transform.position) < 0.5f && !drone.poruszanie && !drone.reverseMovement)
                 {
-                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                 }
             }
-            else if (obecnyCel[crrnt].ratusz)
+            else if (obecnyCel[numerCelu].ratusz)
             {
 
-                if (obecnyCel[crrnt].ratusz.mojStraznik.wZasiegu && nope == false && obecnyCel[crrnt].ratusz.mojStraznik.zyje && main.manadzerTury.movMan.aktualnaArmia.isMoving == false)
+                if (obecnyCel[numerCelu].ratusz.mojStraznik.wZasiegu && nope == false && obecnyCel[numerCelu].ratusz.mojStraznik.zyje && main.manadzerTury.movMan.aktualnaArmia.isMoving == false)
                 {
                     for (int zeGra = 0; zeGra < main.manadzerTury.movMan.aktualnaArmia.jednostki.Length; zeGra++)
                     {
                         main.manadzerTury.movMan.aktualnaArmia.jednostki[zeGra].AIkontrolled = true;
                     }
-                    obecnyCel[crrnt].ratusz.mojStraznik.klikniecie();
-                    obecnyCel[crrnt].ratusz.mojStraznik.doBoju();
+                    obecnyCel[numerCelu].ratusz.mojStraznik.klikniecie();
+                    obecnyCel[numerCelu].ratusz.mojStraznik.doBoju();
                     czekamyNaBitwe = true;
-                    obecnyCel[crrnt].ratusz.mojStraznik.walka.GetComponent<PrzyciskDoBoju>().przycisk();
+                    obecnyCel[numerCelu].ratusz.mojStraznik.walka.GetComponent<PrzyciskDoBoju>().przycisk();
                     nope = true;
                     drone.poruszanie = false;
                     drone.reverseMovement = false;
                 }
-                else if (obecnyCel[crrnt].ratusz.mojStraznik.wZasiegu == false && obecnyCel[crrnt].ratusz.mojStraznik.zyje && !drone.poruszanie && !drone.reverseMovement)
+                else if (obecnyCel[numerCelu].ratusz.mojStraznik.wZasiegu == false && obecnyCel[numerCelu].ratusz.mojStraznik.zyje && !drone.poruszanie && !drone.reverseMovement)
                 {
-                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                 }
-                else if (!obecnyCel[crrnt].ratusz.mojStraznik.zyje && obecnyCel[crrnt].ratusz.wZasiegu && !drone.poruszanie)
+                else if (!obecnyCel[numerCelu].ratusz.mojStraznik.zyje && obecnyCel[numerCelu].ratusz.wZasiegu && !drone.poruszanie)
                 {
-                    obecnyCel[crrnt].ratusz.klikniecie();
+                    obecnyCel[numerCelu].ratusz.klikniecie();
                     koniec();
                     Debug.Log("Huh?");
                 }
-                else if (!obecnyCel[crrnt].ratusz.wZasiegu &&!drone.poruszanie)
+                else if (!obecnyCel[numerCelu].ratusz.wZasiegu &&!drone.poruszanie)
                 {
                     if (drone.kratka && drone.obliczanieOdleglosci(main.manadzerTury.movMan.aktualnaArmia.gameObject.transform.position, drone.kratka.transform.position) > 0.5f)
                     {
@@ -202,12 +202,12 @@ public class MovUnit : MonoBehaviour
                     }
                     else
                     {
-                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                        przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                     }
                 }
-                else if (!obecnyCel[crrnt].ratusz.wZasiegu&&drone.obliczanieOdleglosci(obecnyCel[crrnt].transform.position, drone.transform.position) < 0.5f && !drone.poruszanie && !drone.reverseMovement)
+                else if (!obecnyCel[numerCelu].ratusz.wZasiegu&&drone.obliczanieOdleglosci(obecnyCel[numerCelu].transform.position, drone.transform.position) < 0.5f && !drone.poruszanie && !drone.reverseMovement)
                 {
-                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[crrnt]);
+                    przejscieArmia(main.manadzerTury.movMan.aktualnaArmia, obecnyCel[numerCelu]);
                 }
 
             }
@@ -273,15 +273,15 @@ public class MovUnit : MonoBehaviour
 
     public void koniec()
     {
-        if (crrnt + 1 < obecnyCel.Length && obecnyCel[crrnt + 1]) {
-            crrnt++;
-            drone.obecnyCel = obecnyCel[crrnt].gameObject.transform.position;
-            Debug.Log(crrnt);
+        if (numerCelu + 1 < obecnyCel.Length && obecnyCel[numerCelu + 1]) {
+            numerCelu++;
+            drone.obecnyCel = obecnyCel[numerCelu].gameObject.transform.position;
+            Debug.Log(numerCelu);
         }
         else
         {
             goOn = false;
-            crrnt = 0;
+            numerCelu = 0;
             clussterOdleglosc = new float[0];
             obecnyCel = new Cele[0];
         }

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class SiatkaCeli : MonoBehaviour
 {
-    public Cele[] wszystkie;//jest;
-    public Cele[] temp;//jest;
-    public int lastOne;//jest;
-    public TurnAndGame manadzerTury;//jest;
-    public bool juz;//jest;
+    public Cele[] wszystkie;
+    public Cele[] temp;
+    public int lastOne;
+    public TurnAndGame manadzerTury;
+    public bool juz;
 
     // Start is called before the first frame update
     void Start()
@@ -25,8 +25,8 @@ public class SiatkaCeli : MonoBehaviour
 
     public void zamien(int jeden, int dwa)
     {
-        Cele hola = wszystkie[jeden];
+        Cele zamieniany = wszystkie[jeden];
         wszystkie[jeden] = wszystkie[dwa];
-        wszystkie[dwa] = hola;
+        wszystkie[dwa] = zamieniany;
     }
 }
