@@ -81,7 +81,7 @@ namespace Gra
             for (int i = 0; i < 5; i++) { w.atak[i] = Licznik("ManadzerWalki.atak[" + i + "]", ui); w.obrona[i] = Licznik("ManadzerWalki.obrona[" + i + "]", ui); }
             w.shields = new GameObject[10];
             for (int i = 0; i < 10; i++) Pole<GameObject>(w, "shields", ui, i, aktywny: false);
-            var log = w.zapiski = Nowy<Battleloh>("Battleloh", ui);
+            var log = w.zapiski = Nowy<BattleLog>("BattleLog", ui);
             log.teksty = new Text[6];
             log.czyJest = new bool[6];
             Pole<GameObject>(log, "panel", ui);

@@ -348,18 +348,18 @@ public class NeutralArmii : MonoBehaviour
     {
         if (!manadzerTury.movMan.pVp)
         {
-            PrzyciskDoBoju Gdzie = walka.gameObject.GetComponent<PrzyciskDoBoju>();
+            PrzyciskDoBoju przyciskDoBoju = walka.gameObject.GetComponent<PrzyciskDoBoju>();
             if (wZasiegu == true && jestemAtakowany == true)
             {
-                Gdzie.armia = this.gameObject.GetComponent<NeutralArmii>();
+                przyciskDoBoju.armia = this.gameObject.GetComponent<NeutralArmii>();
                 for (int i = 0; i < jednostkiNeutralne.Length; i++)
                 {
-                    Gdzie.stronaBroniaca[i] = jednostkiNeutralne[i];
-                    Gdzie.stronaAtakujaca[i] = atakującaArmia.jednostki[i];
+                    przyciskDoBoju.stronaBroniaca[i] = jednostkiNeutralne[i];
+                    przyciskDoBoju.stronaAtakujaca[i] = atakującaArmia.jednostki[i];
 
                 }
-                Gdzie.go = true;
-                Gdzie.licznik = 0.5f;
+                przyciskDoBoju.go = true;
+                przyciskDoBoju.licznik = 0.5f;
 
                 if (obrot)
                 {

@@ -108,7 +108,7 @@ namespace Gra.Tests
             var obrona = Walka.armiaBroniaca.ToArray();
             int zywych = obrona.Sum(o => o.liczebność);
             Walcz(() => Ekran().Contains("Obrazenia.liczba: "));
-            Assert.Matches("Battleloh.teksty\\[\\d\\]: .+ zadaje \\d+ obrażeń", Ekran());
+            Assert.Matches("BattleLog.teksty\\[\\d\\]: .+ zadaje \\d+ obrażeń", Ekran());
             Walcz(() => obrona.Sum(o => o.liczebność) < zywych);
             Assert.True(obrona.Sum(o => o.liczebność) < zywych);
         }

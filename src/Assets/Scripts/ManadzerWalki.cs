@@ -87,7 +87,7 @@ public class ManadzerWalki : MonoBehaviour
     public float delay;
     public bool wylecz; public int wyleczKogo;
     public bool zwiazany;
-    public Battleloh zapiski;
+    public BattleLog zapiski;
     public bool odPrawejDoLewej;
     public bool innyCel;
     public bool dialogStop;
@@ -528,15 +528,15 @@ public class ManadzerWalki : MonoBehaviour
         }
         if (armiaBroniaca[0].poziomJednostki == 0 && armiaBroniaca[1].poziomJednostki == 0 && armiaBroniaca[2].poziomJednostki == 0 && armiaBroniaca[3].poziomJednostki == 0 && armiaBroniaca[4].poziomJednostki == 0)
         {
-            int gracz = manadzerTury.aktualnyGracz; bool heh= false;
+            int gracz = manadzerTury.aktualnyGracz; bool drugiGracz= false;
             zwyciestwoPorazka.text = "Zwyciestwo!!";
             if (pvp == false)
             {
                 bruni.GetComponent<NeutralArmii>().zyje = false;
                 bruni.GetComponent<NeutralArmii>().wZasiegu = false;
                 bruni.gameObject.SetActive(false);
-                GameObject patataj = Instantiate(kratka, bruni.gameObject.transform.position, Quaternion.Euler(Vector3.zero));
-                if (manadzerTury.gracze[manadzerTury.aktualnyGracz].Bot == true) { manadzerTury.gracze[manadzerTury.aktualnyGracz].systemyBota.mov.pobitwowe = patataj.GetComponent<KratkaTerenu>(); }
+                GameObject kratkaPoBitwie = Instantiate(kratka, bruni.gameObject.transform.position, Quaternion.Euler(Vector3.zero));
+                if (manadzerTury.gracze[manadzerTury.aktualnyGracz].Bot == true) { manadzerTury.gracze[manadzerTury.aktualnyGracz].systemyBota.mov.pobitwowe = kratkaPoBitwie.GetComponent<KratkaTerenu>(); }
                 manadzerTury.wygraneBitwy[manadzerTury.aktualnyGracz]++;
             }
             
@@ -668,7 +668,7 @@ public class ManadzerWalki : MonoBehaviour
                         }
                     }
                 }
-                if (pvp == true && heh == false)
+                if (pvp == true && drugiGracz == false)
                 {
                     if(manadzerTury.aktualnyGracz == armiaBroniaca[0].numerGracza)
                     {
@@ -678,7 +678,7 @@ public class ManadzerWalki : MonoBehaviour
                     {
                         gracz = armiaBroniaca[0].numerGracza;
                     }
-                    heh = true;
+                    drugiGracz = true;
                 }
                 else
                 {
@@ -712,8 +712,8 @@ public class ManadzerWalki : MonoBehaviour
         else { nieExp = false; }
         warunekNaKoniecAtak = false;
         warunekNaKoniecObrona = false;
-        int gracz1; bool heh2;
-        gracz1 = manadzerTury.aktualnyGracz; heh2 = false;
+        int gracz1; bool drugiGraczZbrodnie;
+        gracz1 = manadzerTury.aktualnyGracz; drugiGraczZbrodnie = false;
         while (true)
         {
             if (manadzerTury.gracze[gracz1].frakcja == "Mroczni")
@@ -737,7 +737,7 @@ public class ManadzerWalki : MonoBehaviour
                     }
                 }
             }
-            if (pvp == true && heh2 == false && bruni !=null && atakuje != null)
+            if (pvp == true && drugiGraczZbrodnie == false && bruni !=null && atakuje != null)
             {
                 if (manadzerTury.aktualnyGracz == armiaBroniaca[0].numerGracza)
                 {
@@ -747,7 +747,7 @@ public class ManadzerWalki : MonoBehaviour
                 {
                     gracz1 = armiaBroniaca[0].numerGracza;
                 }
-                heh2 = true;
+                drugiGraczZbrodnie = true;
             }
             else
             {
@@ -764,29 +764,29 @@ public class ManadzerWalki : MonoBehaviour
         zniszczenie = true;
         if (pvp == true)
         {
-            bool dr = false;
+            bool ktosPrzezyl = false;
             for (int i = 0; i < armiaAtakujaca.Length; i++)
             {
                 if (armiaAtakujaca[i].poziomJednostki != 0 || armiaAtakujaca[i].liczebność > 0)
                 {
-                    dr = true;
+                    ktosPrzezyl = true;
                 }
             }
-            if (dr == false && atakuje != null)
+            if (ktosPrzezyl == false && atakuje != null)
             {
                 manadzerTury.wygraneBitwy[armiaBroniaca[0].numerGracza]++;
                 atakuje.GetComponent<Armia>().aktywnosc = false;
                 atakuje.gameObject.SetActive(false);
             }
-            dr = false;
+            ktosPrzezyl = false;
             for (int i = 0; i < armiaBroniaca.Length; i++)
             {
                 if (armiaBroniaca[i].poziomJednostki != 0 || armiaBroniaca[i].liczebność > 0)
                 {
-                    dr = true;
+                    ktosPrzezyl = true;
                 }
             }
-            if (dr == false && bruni != null)
+            if (ktosPrzezyl == false && bruni != null)
             {
                 manadzerTury.wygraneBitwy[armiaAtakujaca[0].numerGracza]++;
                 bruni.GetComponent<Armia>().aktywnosc = false;
@@ -1073,9 +1073,9 @@ public class ManadzerWalki : MonoBehaviour
         }
     }
 
-    public int zaokrąglanie(float heheszek)
+    public int zaokrąglanie(float wartosc)
     {
-        return (int)(heheszek + 0.5f);
+        return (int)(wartosc + 0.5f);
     }
 
     public void atakobrona(OddziałJednostek atakujacy, OddziałJednostek broniacy)
@@ -1520,7 +1520,7 @@ public class ManadzerWalki : MonoBehaviour
     {
         float odległość, najkrótsza; najkrótsza = 20f;
         Vector3 actualPos = new Vector3(0, 0, 0);
-        bool heh = false;
+        bool zajeta = false;
         int posun = obecnaJednostka.typ.zasieg[obecnaJednostka.frakcja];
         for (int i = -posun; i <= posun; i++)
         {
@@ -1528,7 +1528,7 @@ public class ManadzerWalki : MonoBehaviour
             {
                 if (i != 0 || j != 0)
                 {
-                    heh = false;
+                    zajeta = false;
                     Vector3 mniejszaOdleglosc;
                     mniejszaOdleglosc.x = obecnaJednostka.gameObject.transform.position.x - (odKogo.gameObject.transform.position.x + i);
                     mniejszaOdleglosc.y = obecnaJednostka.gameObject.transform.position.y - (odKogo.gameObject.transform.position.y + j);
@@ -1540,7 +1540,7 @@ public class ManadzerWalki : MonoBehaviour
                         {
                             if (armiaBroniaca[k].gameObject.transform.position == odKogo.gameObject.transform.position + new Vector3(i, j, 0))
                             {
-                                heh = true;
+                                zajeta = true;
                             }
                         }
                     }
@@ -1550,11 +1550,11 @@ public class ManadzerWalki : MonoBehaviour
                         {
                             if (armiaAtakujaca[k].gameObject.transform.position == odKogo.gameObject.transform.position + new Vector3(i, j, 0))
                             {
-                                heh = true;
+                                zajeta = true;
                             }
                         }
                     }
-                    if (odległość< najkrótsza && odległość < obecnaJednostka.typ.predkosc[obecnaJednostka.frakcja] && heh ==false && odległość < obecnaJednostka.typ.zasieg[obecnaJednostka.frakcja])
+                    if (odległość< najkrótsza && odległość < obecnaJednostka.typ.predkosc[obecnaJednostka.frakcja] && zajeta ==false && odległość < obecnaJednostka.typ.zasieg[obecnaJednostka.frakcja])
                     {
                         actualPos.x = odKogo.gameObject.transform.position.x + i;
                         actualPos.y = odKogo.gameObject.transform.position.y + j;
@@ -1582,15 +1582,15 @@ public class ManadzerWalki : MonoBehaviour
 
     public bool PanTuNieStal(Vector3 gdzie)
     {
-        bool heh = false;
+        bool zajeta = false;
         for (int i = 0; i < armiaAtakujaca.Length; i++)
         {
             if (otoczeniePunktu(gdzie, armiaAtakujaca[i].gameObject.transform.position) || otoczeniePunktu(gdzie, armiaBroniaca[i].gameObject.transform.position))
             {
-                heh = true;
+                zajeta = true;
             }
         }
-        return heh;
+        return zajeta;
     }
 
     int faktycznyModyfikator()

@@ -153,54 +153,54 @@ public class Próbnik : MonoBehaviour
 
     public float obliczanieOdleglosci(Vector3 start, Vector3 meta)
     {
-        Vector3 x;
-        x.x = start.x - meta.x;
-        x.y = start.y - meta.y;
-        x.z = 0;
-        return x.magnitude;
+        Vector3 dystans;
+        dystans.x = start.x - meta.x;
+        dystans.y = start.y - meta.y;
+        dystans.z = 0;
+        return dystans.magnitude;
     }
 
     public Vector3 szukanieNajblizszej(Vector3 skad)
     {
-        bool triger;
-        Vector3 sprawdzianka;
+        bool wolna;
+        Vector3 sprawdzanyPunkt;
         Vector3 wynik = skad;
-        sprawdzianka = walka.obecnaJednostka.gameObject.transform.position;
+        sprawdzanyPunkt = walka.obecnaJednostka.gameObject.transform.position;
 
         for (int k = -zasieg; k < zasieg + 1; k++)
         {
             for (int x = -zasieg; x < zasieg + 1; x++)
             {
-                sprawdzianka = new Vector3(skad.x + k, skad.y + x, 0);
-                triger = true;
+                sprawdzanyPunkt = new Vector3(skad.x + k, skad.y + x, 0);
+                wolna = true;
 
                 for (int b = 0; b < walka.armiaAtakujaca.Length; b++)
                 {
-                    if(walka.otoczeniePunktu(sprawdzianka, walka.armiaAtakujaca[b].transform.position) || obliczanieOdleglosci(sprawdzianka, walka.obecnaJednostka.gameObject.transform.position) > speed + 0.5f)
+                    if(walka.otoczeniePunktu(sprawdzanyPunkt, walka.armiaAtakujaca[b].transform.position) || obliczanieOdleglosci(sprawdzanyPunkt, walka.obecnaJednostka.gameObject.transform.position) > speed + 0.5f)
                     {
-                        triger = false;
+                        wolna = false;
                     }
 
-                    if (walka.otoczeniePunktu(sprawdzianka, walka.armiaBroniaca[b].transform.position))
+                    if (walka.otoczeniePunktu(sprawdzanyPunkt, walka.armiaBroniaca[b].transform.position))
                     {
-                        triger = false;
+                        wolna = false;
                     }
                 }
                 if (!walka.obecnaJednostka.typ.strzelec[walka.obecnaJednostka.frakcja])
                 {
-                    if (triger && obliczanieOdleglosci(sprawdzianka, walka.obecnaJednostka.gameObject.transform.position) < obliczanieOdleglosci(wynik, walka.obecnaJednostka.gameObject.transform.position)
-                && !walka.otoczeniePunktu(sprawdzianka, gameObject.transform.position))
+                    if (wolna && obliczanieOdleglosci(sprawdzanyPunkt, walka.obecnaJednostka.gameObject.transform.position) < obliczanieOdleglosci(wynik, walka.obecnaJednostka.gameObject.transform.position)
+                && !walka.otoczeniePunktu(sprawdzanyPunkt, gameObject.transform.position))
                     {
-                        wynik = sprawdzianka;
+                        wynik = sprawdzanyPunkt;
                         X = k;
                         Y = x;
                     }
                 }
                 else if (walka.obecnaJednostka.typ.strzelec[walka.obecnaJednostka.frakcja])
                 {
-                    if (triger && obliczanieOdleglosci(sprawdzianka, walka.obecnaJednostka.gameObject.transform.position) > obliczanieOdleglosci(wynik, walka.obecnaJednostka.gameObject.transform.position))
+                    if (wolna && obliczanieOdleglosci(sprawdzanyPunkt, walka.obecnaJednostka.gameObject.transform.position) > obliczanieOdleglosci(wynik, walka.obecnaJednostka.gameObject.transform.position))
                     {
-                        wynik = sprawdzianka;
+                        wynik = sprawdzanyPunkt;
                         X = k;
                         Y = x;
                     }

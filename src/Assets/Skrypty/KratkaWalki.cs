@@ -193,21 +193,21 @@ public class KratkaWalki : MonoBehaviour
 
             if (manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].frakcja == "Ludzie" && !jednostkaNaKratce.AIkontrolled)
             {
-                int p;
-                int m = 0;
+                int bonusMorale;
+                int modyfikator = 0;
                 if (manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].drzewka.ludzieDrzewo[manadzerWalki.manadzerTury.aktualnyGracz].morale > 5)
                 {
-                    p = manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].drzewka.ludzieDrzewo[jednostkaNaKratce.numerGracza].morale - 5;
+                    bonusMorale = manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].drzewka.ludzieDrzewo[jednostkaNaKratce.numerGracza].morale - 5;
                 }
                 else
                 {
-                    p = manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].drzewka.ludzieDrzewo[jednostkaNaKratce.numerGracza].morale - 5;
+                    bonusMorale = manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].drzewka.ludzieDrzewo[jednostkaNaKratce.numerGracza].morale - 5;
                 }
-                m = faktycznyModyfikator();
-                predkosc = predkosc + m;
-                inicjatywa = inicjatywa + m;
-                zycie = zycie + p;
-                kryt = kryt + p * 10;
+                modyfikator = faktycznyModyfikator();
+                predkosc = predkosc + modyfikator;
+                inicjatywa = inicjatywa + modyfikator;
+                zycie = zycie + bonusMorale;
+                kryt = kryt + bonusMorale * 10;
             }
             if (manadzerWalki.manadzerTury.gracze[jednostkaNaKratce.numerGracza].frakcja == "Mroczni" && !jednostkaNaKratce.AIkontrolled)
             {
@@ -371,31 +371,31 @@ public class KratkaWalki : MonoBehaviour
 
     int faktycznyModyfikator()
     {
-        int i = 0;
+        int modyfikator = 0;
                 
         if (manadzerWalki.manadzerTury.gracze[manadzerWalki.obecnaJednostka.numerGracza].drzewka.ludzieDrzewo[manadzerWalki.obecnaJednostka.numerGracza].morale < 3)
         {
-            i = -2;
+            modyfikator = -2;
         }
         else
         {
             if (manadzerWalki.manadzerTury.gracze[manadzerWalki.obecnaJednostka.numerGracza].drzewka.ludzieDrzewo[manadzerWalki.obecnaJednostka.numerGracza].morale < 5)
             {
-                i = -1;
+                modyfikator = -1;
             }
             else
             {
                 if (manadzerWalki.manadzerTury.gracze[manadzerWalki.obecnaJednostka.numerGracza].drzewka.ludzieDrzewo[manadzerWalki.obecnaJednostka.numerGracza].morale < 9)
                 {
-                    i = 1;
+                    modyfikator = 1;
                 }
                 else
                 {
-                    i = 2;
+                    modyfikator = 2;
                 }
             }
         }
-        return i;
+        return modyfikator;
     }
 
     public void wyczyscMnie()

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// To jest panel zapiskowy walki
 /// </summary>
-public class Battleloh : MonoBehaviour
+public class BattleLog : MonoBehaviour
 {
     public Text[] teksty;
     public bool[] czyJest;
@@ -26,7 +26,7 @@ public class Battleloh : MonoBehaviour
         if (!walka)
         {
             walka = FindObjectOfType<ManadzerWalki>();
-            walka.zapiski = this.gameObject.GetComponent<Battleloh>();
+            walka.zapiski = this.gameObject.GetComponent<BattleLog>();
         }
 
         for (int i = 0; i < teksty.Length; i++)
