@@ -240,7 +240,7 @@ public class DrzewkoLudzi : MonoBehaviour
         if (tendencja > 0 && manadzerTury.aktualnyGracz == numerGracza)
         {
             tendent.color = new Color(255, 255, 255);
-            tendent.transform.localScale = new Vector3(1, (float)tendencja);
+            tendent.transform.localScale = new Vector3(1, tendencja);
         }
         else if (manadzerTury.aktualnyGracz == numerGracza)
         {
@@ -547,7 +547,7 @@ public class DrzewkoLudzi : MonoBehaviour
     public void sprawdzanieSzans()
     {
         bool poruszono = false;
-        int przereunek = 0;
+        int nadmiar = 0;
         float powtorzenia = 0;
 
 
@@ -574,13 +574,13 @@ public class DrzewkoLudzi : MonoBehaviour
             poruszono = false;
             if (szanseCywilne[h] > 20)
             {
-                przereunek = (int)szanseCywilne[h] - 20;
+                nadmiar = (int)szanseCywilne[h] - 20;
                 szanseCywilne[h] = 20;
                 for (int i = 0; i < szanseCywilne.Length; i++)
                 {
-                    if (h != i && szanseCywilne[i] >= (-20) && szanseCywilne[i] + przereunek <= 20)
+                    if (h != i && szanseCywilne[i] >= (-20) && szanseCywilne[i] + nadmiar <= 20)
                     {
-                        szanseCywilne[i] += przereunek;
+                        szanseCywilne[i] += nadmiar;
                         poruszono = true;
                         break;
                     }
@@ -589,9 +589,9 @@ public class DrzewkoLudzi : MonoBehaviour
                 {
                     for (int i = 0; i < szanseCywilne.Length; i++)
                     {
-                        if (h != i && szanseCywilne[i] >= (-20) && szanseCywilne[i] + przereunek / 2 <= 20)
+                        if (h != i && szanseCywilne[i] >= (-20) && szanseCywilne[i] + nadmiar / 2 <= 20)
                         {
-                            szanseCywilne[i] += przereunek / 2;
+                            szanseCywilne[i] += nadmiar / 2;
                             if (poruszono)
                             {
                                 break;
@@ -606,14 +606,14 @@ public class DrzewkoLudzi : MonoBehaviour
             }
             else if (szanseCywilne[h] < (-20))
             {
-                przereunek = (-20) - (int)szanseCywilne[h];
+                nadmiar = (-20) - (int)szanseCywilne[h];
                 szanseCywilne[h] = -20;
 
                 for (int i = 0; i < szanseCywilne.Length; i++)
                 {
-                    if (h != i && szanseCywilne[i] - przereunek >= (-20) && szanseCywilne[i] <= 20)
+                    if (h != i && szanseCywilne[i] - nadmiar >= (-20) && szanseCywilne[i] <= 20)
                     {
-                        szanseCywilne[i] -= przereunek;
+                        szanseCywilne[i] -= nadmiar;
                         poruszono = true;
                         break;
                     }
@@ -622,9 +622,9 @@ public class DrzewkoLudzi : MonoBehaviour
                 {
                     for (int i = 0; i < szanseCywilne.Length; i++)
                     {
-                        if (h != i && szanseCywilne[i] - przereunek / 2 >= (-20) && szanseCywilne[i] <= 20)
+                        if (h != i && szanseCywilne[i] - nadmiar / 2 >= (-20) && szanseCywilne[i] <= 20)
                         {
-                            szanseCywilne[i] -= przereunek / 2;
+                            szanseCywilne[i] -= nadmiar / 2;
                             if (poruszono)
                             {
                                 break;
@@ -641,14 +641,14 @@ public class DrzewkoLudzi : MonoBehaviour
             poruszono = false;
             if (szanseWojskowe[h] > 20)
             {
-                przereunek = (int)szanseWojskowe[h] - 20;
+                nadmiar = (int)szanseWojskowe[h] - 20;
                 szanseWojskowe[h] = 20;
 
                 for (int i = 0; i < szanseWojskowe.Length; i++)
                 {
-                    if (h != i && szanseWojskowe[i] >= (-20) && szanseWojskowe[i] + przereunek <= 20)
+                    if (h != i && szanseWojskowe[i] >= (-20) && szanseWojskowe[i] + nadmiar <= 20)
                     {
-                        szanseWojskowe[i] += przereunek;
+                        szanseWojskowe[i] += nadmiar;
                         poruszono = true;
                         break;
                     }
@@ -657,9 +657,9 @@ public class DrzewkoLudzi : MonoBehaviour
                 {
                     for (int i = 0; i < szanseWojskowe.Length; i++)
                     {
-                        if (h != i && szanseWojskowe[i] >= (-20) && szanseWojskowe[i] + przereunek / 2 <= 20)
+                        if (h != i && szanseWojskowe[i] >= (-20) && szanseWojskowe[i] + nadmiar / 2 <= 20)
                         {
-                            szanseWojskowe[i] += przereunek / 2;
+                            szanseWojskowe[i] += nadmiar / 2;
                             if (poruszono)
                             {
                                 break;
@@ -674,14 +674,14 @@ public class DrzewkoLudzi : MonoBehaviour
             }
             else if (szanseWojskowe[h] < (-20))
             {
-                przereunek = (-20) - (int)szanseWojskowe[h];
+                nadmiar = (-20) - (int)szanseWojskowe[h];
                 szanseWojskowe[h] = -20;
 
                 for (int i = 0; i < szanseWojskowe.Length; i++)
                 {
-                    if (h != i && szanseWojskowe[i] - przereunek >= (-20) && szanseWojskowe[i] <= 20)
+                    if (h != i && szanseWojskowe[i] - nadmiar >= (-20) && szanseWojskowe[i] <= 20)
                     {
-                        szanseWojskowe[i] -= przereunek;
+                        szanseWojskowe[i] -= nadmiar;
                         poruszono = true;
                         break;
                     }
@@ -690,9 +690,9 @@ public class DrzewkoLudzi : MonoBehaviour
                 {
                     for (int i = 0; i < szanseWojskowe.Length; i++)
                     {
-                        if (h != i && szanseWojskowe[i] - przereunek / 2 >= (-20) && szanseWojskowe[i] <= 20)
+                        if (h != i && szanseWojskowe[i] - nadmiar / 2 >= (-20) && szanseWojskowe[i] <= 20)
                         {
-                            szanseWojskowe[i] -= przereunek / 2;
+                            szanseWojskowe[i] -= nadmiar / 2;
                             if (poruszono)
                             {
                                 break;
@@ -761,17 +761,17 @@ public class DrzewkoLudzi : MonoBehaviour
         {
             float x = manadzerTury.movMan.minPunkt.transform.position.x;
             float y = manadzerTury.movMan.minPunkt.transform.position.y;
-            int zmienna = 0;
+            int przesuniecie = 0;
 
-            zmienna = (int)manadzerTury.movMan.maxPunkt.transform.position.x -
+            przesuniecie = (int)manadzerTury.movMan.maxPunkt.transform.position.x -
                 (int)manadzerTury.movMan.minPunkt.transform.position.x;
-            zmienna = Random.Range(0, zmienna);
-            x = x + zmienna;
+            przesuniecie = Random.Range(0, przesuniecie);
+            x = x + przesuniecie;
 
-            zmienna = (int)manadzerTury.movMan.maxPunkt.transform.position.y -
+            przesuniecie = (int)manadzerTury.movMan.maxPunkt.transform.position.y -
                 (int)manadzerTury.movMan.minPunkt.transform.position.y;
-            zmienna = Random.Range(0, zmienna);
-            y = y + zmienna;
+            przesuniecie = Random.Range(0, przesuniecie);
+            y = y + przesuniecie;
 
             Vector3 odkrycie = new Vector3(x, y, 0);
             Instantiate(odsłonięcie, odkrycie, Quaternion.Euler(Vector3.zero)).GetComponent<Wizja>().numerGracza = numerGracza;
@@ -784,8 +784,8 @@ public class DrzewkoLudzi : MonoBehaviour
         }
         else if (numer == 3)
         {
-            float wszysko = manadzerTury.wszystkieStolice[numerGracza].statsy.bonusZloto * 0.25f;
-            manadzerTury.wszystkieStolice[numerGracza].statsy.bonusZloto += (int)wszysko;
+            float czescBonusu = manadzerTury.wszystkieStolice[numerGracza].statsy.bonusZloto * 0.25f;
+            manadzerTury.wszystkieStolice[numerGracza].statsy.bonusZloto += (int)czescBonusu;
         }
         else if (numer == 4)
         {

@@ -353,19 +353,19 @@ public class DrzewkoMroczni : MonoBehaviour
 
     public void razNaTak()
     {
-        float liczym = wartoscDuszy;
+        float nowaWartosc = wartoscDuszy;
         if(numerGracza == manadzerTury.aktualnyGracz)
         {
             if(NowiRekruci == 1)
             {
-                liczym *= 1.1f;
-                wartoscDuszy = (int)liczym;
+                nowaWartosc *= 1.1f;
+                wartoscDuszy = (int)nowaWartosc;
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.freeDwa += 3;
             }
             else if(NowiRekruci == 2)
             {
-                liczym *= 1.2f;
-                wartoscDuszy = (int)liczym;
+                nowaWartosc *= 1.2f;
+                wartoscDuszy = (int)nowaWartosc;
                 manadzerTury.gracze[manadzerTury.aktualnyGracz].stolicaGracza.freeDwa += 5;
             }
             losWioski.gameObject.SetActive(false);
@@ -709,7 +709,7 @@ public class DrzewkoMroczni : MonoBehaviour
                 }
                 if(zbrodnieWojenne > 0)
                 {
-                    int xp = (int)(panel.zaznaczonaArmia.zaznaczonyOddzial.typ.zaopatrzenie[panel.zaznaczonaArmia.zaznaczonyOddzial.frakcja] * panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność / 3);
+                    int xp = panel.zaznaczonaArmia.zaznaczonyOddzial.typ.zaopatrzenie[panel.zaznaczonaArmia.zaznaczonyOddzial.frakcja] * panel.zaznaczonaArmia.zaznaczonyOddzial.liczebność / 3;
                     if(manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.mroczniDrzewo[manadzerTury.aktualnyGracz].zbrodnieWojenne > 0)
                     {
                         manadzerTury.gracze[manadzerTury.aktualnyGracz].mojBohater.xpGain(xp*3);
