@@ -6,7 +6,7 @@ public class Kapliczka : MonoBehaviour
     public Wizja wizjaDookola;
 
     float licznik;
-    bool kolko;
+    bool wizjaWlaczona;
 
     public TurnAndGame manadzerTury;
     // Start is called before the first frame update
@@ -28,9 +28,9 @@ public class Kapliczka : MonoBehaviour
             licznik -= Time.deltaTime;
         }
 
-        if(kolko && licznik <= 0)
+        if(wizjaWlaczona && licznik <= 0)
         {
-            kolko = false;
+            wizjaWlaczona = false;
             wizjaDookola.gameObject.SetActive(false);
         }
     }
@@ -41,7 +41,7 @@ public class Kapliczka : MonoBehaviour
         {
             wizjaDookola.gameObject.SetActive(true);
             wizjaDookola.numerGracza = manadzerTury.aktualnyGracz;
-            kolko = true;
+            wizjaWlaczona = true;
             licznik = 1;
         }
     }

@@ -145,7 +145,7 @@ public class Stolica : MonoBehaviour
     public Text kuponJeden;
     public Text kuponDwa;
     public Text kupotTrzy;
-    private double pomov;
+    private double bonusEkosystemu;
 
     public Wizja wizja;
     public bool snap;
@@ -2050,24 +2050,24 @@ public class Stolica : MonoBehaviour
                             //Ustalanie który z retrosów ma mniej niż 3 sojusznikó i otrzymuje bonusy
                             if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].driady < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].drzewce && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].driady < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].rozce)
                             {
-                                pomov = strefa.armiaWStrefie.bonusTutaj;
-                                pomov *= manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 0.1;
-                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[0].atak[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)pomov;
-                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[0].obrona[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)pomov;
+                                bonusEkosystemu = strefa.armiaWStrefie.bonusTutaj;
+                                bonusEkosystemu *= manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 0.1;
+                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[0].atak[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)bonusEkosystemu;
+                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[0].obrona[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)bonusEkosystemu;
                             }
                             else if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].drzewce < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].driady && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].drzewce < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].rozce)
                             {
-                                pomov = strefa.armiaWStrefie.bonusTutaj;
-                                pomov *= manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 0.1;
-                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[1].atak[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)pomov;
-                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[1].obrona[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)pomov;
+                                bonusEkosystemu = strefa.armiaWStrefie.bonusTutaj;
+                                bonusEkosystemu *= manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 0.1;
+                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[1].atak[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)bonusEkosystemu;
+                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[1].obrona[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)bonusEkosystemu;
                             }
                             else if (manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].rozce < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].driady && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].rozce < manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].drzewce)
                             {
-                                pomov = strefa.armiaWStrefie.bonusTutaj;
-                                pomov *= manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 0.1;
-                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].atak[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)pomov;
-                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].obrona[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)pomov;
+                                bonusEkosystemu = strefa.armiaWStrefie.bonusTutaj;
+                                bonusEkosystemu *= manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * 0.1;
+                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].atak[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)bonusEkosystemu;
+                                manadzerTury.gracze[manadzerTury.aktualnyGracz].typy.typyJednostek[2].obrona[manadzerTury.gracze[manadzerTury.aktualnyGracz].sprawdzanieFrakcji()] += (int)bonusEkosystemu;
                             }
                             strefa.armiaWStrefie.bonusTutaj = 0;
                             strefa.armiaWStrefie.selekcja = false;
@@ -2269,8 +2269,8 @@ public class Stolica : MonoBehaviour
                 }
                 if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Las" && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].adaptacja == 1)
                 {
-                    pomov = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * statsy.ulepszenie[0] * 0.5;
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[0] += (int)pomov;
+                    bonusEkosystemu = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * statsy.ulepszenie[0] * 0.5;
+                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[0] += (int)bonusEkosystemu;
                     manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].czasTrwaniaBonusu = 3;
                 }
             }
@@ -2304,8 +2304,8 @@ public class Stolica : MonoBehaviour
                 }
                 if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Las" && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].adaptacja == 1)
                 {
-                    pomov = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * statsy.ulepszenie[1] * 0.5;
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[1] += (int)pomov;
+                    bonusEkosystemu = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * statsy.ulepszenie[1] * 0.5;
+                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[1] += (int)bonusEkosystemu;
                     manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].czasTrwaniaBonusu = 3;
                 }
             }
@@ -2339,8 +2339,8 @@ public class Stolica : MonoBehaviour
                 }
                 if (manadzerTury.gracze[manadzerTury.aktualnyGracz].frakcja == "Las" && manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].adaptacja == 1)
                 {
-                    pomov = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * statsy.ulepszenie[2] * 0.5;
-                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[2] += (int)pomov;
+                    bonusEkosystemu = manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].ekosystem * statsy.ulepszenie[2] * 0.5;
+                    manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].bonusAdaptacyjny[2] += (int)bonusEkosystemu;
                     manadzerTury.gracze[manadzerTury.aktualnyGracz].drzewka.lasDrzewo[manadzerTury.aktualnyGracz].czasTrwaniaBonusu = 3;
                 }
             }
