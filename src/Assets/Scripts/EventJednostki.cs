@@ -20,7 +20,7 @@ public class EventJednostki : MonoBehaviour
     public bool juzDano;
     public int która;
     private Armia spotkany;
-    GameObject[] tymcz;
+    GameObject[] poprzedniInterfejs;
     public bool tylkoRaz;
     public bool tylkoRaz1;
 
@@ -39,16 +39,15 @@ public class EventJednostki : MonoBehaviour
         {
             manadzerTury = FindObjectOfType<TurnAndGame>();
 
-            tymcz = manadzerTury.movMan.interfejs;
+            poprzedniInterfejs = manadzerTury.movMan.interfejs;
             manadzerTury.movMan.interfejs = new GameObject[manadzerTury.movMan.interfejs.Length +  1];
 
             for (int i = 0; i < manadzerTury.movMan.interfejs.Length-1; i++)
             {
-                manadzerTury.movMan.interfejs[i] = tymcz[i];
+                manadzerTury.movMan.interfejs[i] = poprzedniInterfejs[i];
             }
 
             manadzerTury.movMan.interfejs[manadzerTury.movMan.interfejs.Length-1] = panelEventu;
-            tymcz = new GameObject[0];
         }
         if (!przeciwnik.zyje && !tylkoRaz)
         {tylkoRaz = true;

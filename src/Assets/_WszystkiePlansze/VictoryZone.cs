@@ -6,7 +6,7 @@ public class VictoryZone : MonoBehaviour
     public bool BrakCeli;
     public bool poDialogu;
     public Dialog kiedy;
-    bool dawaj;
+    bool wygranaPoDialogu;
     // Start is called before the first frame update
     void Start()
     {
@@ -24,7 +24,7 @@ public class VictoryZone : MonoBehaviour
         {
             manadzerTury.brakCeli = BrakCeli;
         }
-        if(dawaj && !kiedy)
+        if(wygranaPoDialogu && !kiedy)
         {
             manadzerTury.wygrałes();
         }
@@ -40,7 +40,7 @@ public class VictoryZone : MonoBehaviour
             }
             else
             {
-                dawaj = true;
+                wygranaPoDialogu = true;
             }
         }
     }
