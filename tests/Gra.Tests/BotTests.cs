@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>The computer opponent, Sara, as the duel's second player (issue 13).</summary>
+    /// <summary>The computer opponent, Sara, as the duel's second player.</summary>
     public class BotTests
     {
         static void Obudz()

@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>The skill trees of the three factions and the hero (issue 12).</summary>
+    /// <summary>The skill trees of the three factions and the hero.</summary>
     public class DrzewaTests
     {
         static MenadzerGracza Gracz => Tura.gracze[0];

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Gra.Tests
 {
-    /// <summary>The main menu, driven through the host's commands (issue 3).</summary>
+    /// <summary>The main menu, driven through the host's commands.</summary>
     public class MenuTests
     {
         readonly List<string> bezBudowniczego = new List<string>();

@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>Resource piles, mines, armouries, the shrine, adventure buildings and villages (issue 9).</summary>
+    /// <summary>Resource piles, mines, armouries, the shrine, adventure buildings and villages.</summary>
     public class ObiektyMapyTests
     {
         static MenadzerGracza Gracz => Tura.gracze[0];

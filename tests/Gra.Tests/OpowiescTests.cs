@@ -6,7 +6,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>The story chapters: dialogues, objectives and how a chapter is won or lost (issue 14); saving the story (issue 16).</summary>
+    /// <summary>The story chapters: dialogues, objectives and how a chapter is won or lost; saving the story.</summary>
     public class OpowiescTests
     {
         static string Plik => Path.Combine(Application.persistentDataPath, "Powaznie.save");

@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>Player against player in the duel (issue 11).</summary>
+    /// <summary>Player against player in the duel.</summary>
     public class PojedynekTests
     {
         static ManadzerWalki Walka => Object.FindObjectOfType<ManadzerWalki>();

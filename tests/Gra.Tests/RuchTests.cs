@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>Moving and managing armies, the camera and the fog of war (issue 5).</summary>
+    /// <summary>Moving and managing armies, the camera and the fog of war.</summary>
     public class RuchTests
     {
         static bool Blisko(Vector3 a, float x, float y) => Vector2.Distance(a, new Vector2(x, y)) < 0.02f;

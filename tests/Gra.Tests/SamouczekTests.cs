@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>Hints, the tutorial map, the reminder, music and sounds (issue 17).</summary>
+    /// <summary>Hints, the tutorial map, the reminder, music and sounds.</summary>
     public class SamouczekTests
     {
         static MusicManadzer Muzyka => Object.FindObjectOfType<MusicManadzer>();

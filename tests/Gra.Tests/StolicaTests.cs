@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>The capital: its panels, buildings, recruits, exchange, research, market and zone (issue 8).</summary>
+    /// <summary>The capital: its panels, buildings, recruits, exchange, research, market and zone.</summary>
     public class StolicaTests
     {
         static string[] Buduj(string budynek) =>

@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>Map start and turns (issue 4).</summary>
+    /// <summary>Map start and turns.</summary>
     public class TuryTests
     {
         [Fact]
@@ -134,7 +134,7 @@ namespace Gra.Tests
 
 namespace Gra.Tests
 {
-    /// <summary>Victory and defeat (issue 4, job 5).</summary>
+    /// <summary>Victory and defeat.</summary>
     public class KoniecGryTests
     {
         static void KoniecTury(string ruch = null)

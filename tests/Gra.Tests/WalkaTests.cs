@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>Neutral armies and the tactical battle (issue 10).</summary>
+    /// <summary>Neutral armies and the tactical battle.</summary>
     public class WalkaTests
     {
         static ManadzerWalki Walka => Object.FindObjectOfType<ManadzerWalki>();

@@ -5,7 +5,7 @@ using static Gra.Tests.Rozgrywka;
 
 namespace Gra.Tests
 {
-    /// <summary>The chapters' own events (issue 15).</summary>
+    /// <summary>The chapters' own events.</summary>
     public class WydarzeniaTests
     {
         [Fact]
