@@ -417,10 +417,10 @@ public class ManadzerWalki : MonoBehaviour
         liczebnoscObrona = 0;
         polaWalki[numerPola].RozpoczecieWalki();
         supplyAtak = liczenieZaopatrzenia(armiaAtakujaca);
-        liczebnoscAtak = liczenieLiczenia(armiaAtakujaca);
+        liczebnoscAtak = liczenieLiczebnosci(armiaAtakujaca);
         walczyloAtak.text = "" + supplyAtak;
         supplyObrona = liczenieZaopatrzenia(armiaBroniaca);
-        liczebnoscObrona = liczenieLiczenia(armiaBroniaca);
+        liczebnoscObrona = liczenieLiczebnosci(armiaBroniaca);
         walczyloObrona.text = "" + supplyObrona;
         poleglePrzywolance = 0; poleglePrzebite = 0; polegleJednostki = 0; poległeDusze = 0; kosztPolegly = 0; ranneJednostkiAtak = 0; ranneJednostkiObrona = 0; straconeZaopatrzenie = 0;
         numerTury = 1;
@@ -1460,7 +1460,7 @@ public class ManadzerWalki : MonoBehaviour
         return result;
     }
 
-    public int liczenieLiczenia(OddziałJednostek[] kto)
+    public int liczenieLiczebnosci(OddziałJednostek[] kto)
     {
         int result = 0;
         for (int i = 0; i < kto.Length; i++)
